@@ -2,6 +2,7 @@ using java.util;
 using kairo.unity.ui;
 using kairo.unity.util;
 using main;
+using surface = kairo.unity.surface;
 
 namespace form
 {

@@ -1,7 +1,6 @@
 using System;
 
 // 拡張関数追加
-using bririlin.unity.extension;
 
 using UnityEngine;
 
@@ -11,18 +10,8 @@ using JMath = java.lang.JMath;
 using game;
 using data;
 using main;
-using message;
-using effect;
-using effect.object3d;
 
-using data.config;
-using stage;
 
-using data.character;
-using data.football;
-using data.team;
-using data.tutorial;
-using data.advertising;
 
 namespace game
 {
@@ -42,7 +31,7 @@ namespace game
             trace_line_ = 0;
             // Bits in 0x90 are cleared at the start of every think step, so they only last for one
             // decision.
-            flag_ = bririlin.unity.util.BitUtil.Off(flag_, 0x90);
+            flag_ = kairo.unity.util.BitUtil.Off(flag_, 0x90);
 
             notMoveAttackCount_ = 0;
             moveCount_++;
@@ -58,7 +47,7 @@ namespace game
             trace_line_ = 1010;
 
             // ジャンプ中はジャンプ終了まで全く何も行えない
-            if (state_ == 0 && bririlin.unity.util.BitUtil.Check(flag_, FLAG_JUMP))
+            if (state_ == 0 && kairo.unity.util.BitUtil.Check(flag_, FLAG_JUMP))
             {
                 trace_line_ = -1;
                 return true;
@@ -280,7 +269,7 @@ namespace game
                 if (ebwait && correctWait_ == 0)
                 {
                     SetCorrectWait(100);
-                    flag_ = bririlin.unity.util.BitUtil.On(flag_, FLAG_CHECK_ONHUMAN);
+                    flag_ = kairo.unity.util.BitUtil.On(flag_, FLAG_CHECK_ONHUMAN);
                 }
 
                 trace_line_ = 1200;
@@ -307,7 +296,7 @@ namespace game
                     trace_line_ = 1212;
                     SetCorrectWait(100);
 
-                    flag_ = bririlin.unity.util.BitUtil.Off(flag_, FLAG_CHECK_ONHUMAN);
+                    flag_ = kairo.unity.util.BitUtil.Off(flag_, FLAG_CHECK_ONHUMAN);
                 }
 
                 trace_line_ = 1220;
@@ -327,7 +316,7 @@ namespace game
                 if (chmap[cell[1]][cell[0]][0] == int.MaxValue)
                 {
                     trace_line_ = 1222;
-                    bririlin.unity.util.Log.Info("@@ 道ないぞー " + GetName() + " " + cell[0] + " " + cell[1] + " " + tgc[0] + " " + tgc[1], null);
+                    kairo.unity.util.Log.Info("@@ 道ないぞー " + GetName() + " " + cell[0] + " " + cell[1] + " " + tgc[0] + " " + tgc[1], null);
                     trace_line_ = 1223;
                     StageMap.PrintRouteNode(chmap);
                     ClearScript();
@@ -522,7 +511,7 @@ namespace game
             int ai = GetAttackSeb(movingAttackId);
             ai += dir_ == 1 ? 0 : 1;
 
-            bririlin.unity.ui.Seb seb;
+            kairo.unity.ui.Seb seb;
             seb = apdat_.resBody_.seb[ai];
 
             int max_frame = seb.GetMaxFrame();

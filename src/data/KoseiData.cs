@@ -1,0 +1,24 @@
+using System;
+using java.lang;
+using java.util;
+using java.io;
+using kairo.unity.ui;
+using kairo.unity.util;
+using kairo.unity.surface;
+using kairo.unity.form;
+using main;
+using data;
+using game;
+using form;
+using system.friend;
+using system.friend.ui;
+using system.form;
+
+namespace data {
+public class KoseiData : BaseData {
+	public int[][] nouryoku_;
+	public NouryokuData GetNouryokuData(int i) { throw new NotImplementedException(); }
+	public int GetSyuutokuLevel(NouryokuData p0) { throw new NotImplementedException(); }
+	public int GetSyuutokuLevel(int i) { throw new NotImplementedException(); }
+}
+}

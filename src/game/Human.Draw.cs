@@ -1,0 +1,21 @@
+using System;
+using java.lang;
+using java.util;
+using java.io;
+using kairo.unity.ui;
+using kairo.unity.util;
+using kairo.unity.surface;
+using kairo.unity.form;
+using main;
+using data;
+using game;
+using form;
+using system.friend;
+using system.friend.ui;
+using system.form;
+
+namespace game {
+public partial class Human {
+	public void DrawHuman(Graphics g, int p1, int p2, int bodySeb, int p4) { throw new NotImplementedException(); }
+}
+}

@@ -1,0 +1,104 @@
+// Plain stand-ins for the outside services the game calls: billing (always unpaid), ads (no reward ever arrives),
+// the publisher's analytics and package check (the package cannot be verified here), texts (no translations ship)
+// and the platform's text input (the host answers it).
+using System;
+using kairo.unity.form;
+using kairo.unity.ui;
+
+namespace system
+{
+    public static class BririlinText
+    {
+        public static string LT(string s) { return s; }
+    }
+
+    // The publisher's analytics and package check.
+    public static class PublisherService
+    {
+        public static bool IsStart() { return true; }
+
+        // The package signature cannot be verified here, so the package counts as not genuine.
+        public static bool IsIllegalPackage() { return true; }
+
+        public static int counted_;
+
+        public static void AccessCounter(int id, string name, int value, bool flag) { counted_++; }
+    }
+}
+
+namespace system.form
+{
+    public class BillingForm : Form
+    {
+        public static readonly string[] PACKS = { "チケット1枚", "チケット5枚", "チケット12枚" };
+        public readonly int mode_;
+        public bool paid_;
+
+        public BillingForm(int mode) { mode_ = mode; }
+
+        // The store cannot be reached: every purchase answers unpaid. Only a test's own call may mark one paid.
+        public bool Purchase(int pack) { return paid_; }
+
+        public void Close()
+        {
+            result_ = paid_ ? 0 : -1;
+            if (manager_ != null)
+                manager_.Remove(this);
+        }
+
+        public override void Draw(Graphics g)
+        {
+            g.DrawString("チケット購入", 120, 20, 0);
+            for (int i = 0; i < PACKS.Length; i++)
+                g.DrawString(PACKS[i], 20, 60 + i * 30, 0);
+        }
+    }
+
+    public static class TapjoyForm
+    {
+        public static int shown_;
+
+        public static void ShowOfferwall() { shown_++; }
+        public static void ShowMovie() { shown_++; }
+    }
+}
+
+namespace system.panel
+{
+    // The platform's text input: the request waits until the host answers it (its `text` command).
+    public class InputPanel
+    {
+        public static InputPanel open_;
+        public readonly string title_;
+        public readonly string text_;
+        public readonly int max_;
+        public string itemName_;
+        private Action<string> callback_;
+
+        public InputPanel(string title, string text, int max, int mode, string p4)
+        {
+            title_ = title;
+            text_ = text;
+            max_ = max;
+        }
+
+        public void SetItemName(string name) { itemName_ = name; }
+
+        public void Show(Canvas canvas, Action<string> callback)
+        {
+            callback_ = callback;
+            open_ = this;
+        }
+
+        // The user's answer: null when cancelled.
+        public static bool Answer(string text)
+        {
+            InputPanel p = open_;
+            if (p == null)
+                return false;
+            open_ = null;
+            p.callback_(text);
+            return true;
+        }
+    }
+}
