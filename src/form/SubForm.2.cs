@@ -1090,14 +1090,14 @@ namespace form
 						}
 						else
 						{
-							apdat_.save_.ints[33 + offset] = (SecureInt)(((int)apdat_.save_.ints[33 + offset] + 1 + 3) % 3);
+							apdat_.save_.ints[33 + offset] = (SecureInt)(((int)apdat_.save_.ints[33 + offset] - 1 + 3) % 3);
 						}
 					}
 					else if (canvas_.CheckKeyRepeat(262144))
 					{
 						if (select2_ % 2 == 0)
 						{
-							apdat_.save_.ints[TYPE_RESIDENT_GOUSEI + offset] = (SecureInt)(((int)apdat_.save_.ints[TYPE_RESIDENT_GOUSEI + offset] - 1 + 3) % 3);
+							apdat_.save_.ints[TYPE_RESIDENT_GOUSEI + offset] = (SecureInt)(((int)apdat_.save_.ints[TYPE_RESIDENT_GOUSEI + offset] + 1 + 3) % 3);
 						}
 						else
 						{
@@ -2830,6 +2830,7 @@ namespace form
 					ZissekiData zissekiData = (ZissekiData)ary1_.ElementAt(select_);
 					if (zissekiData.IsTassei())
 					{
+						zissekiData.count_++;
 						if (zissekiData.pointType_ == 0)
 						{
 							apdat_.AddMedal(zissekiData.point_, 0);
@@ -2881,8 +2882,6 @@ namespace form
 								}
 							}
 						}
-						// count_ is raised after payout, and the save happens before it.
-						zissekiData.count_++;
 						return true;
 					}
 				}
@@ -3038,7 +3037,7 @@ namespace form
 					if (select_ == 200 && text2_.Length > 0)
 					{
 						system.BririlinService.GetInstance().NewGame(false);
-						MyFriend.GetInstance().SetFriendName(text_);
+						MyFriend.GetInstance().SetFriendName(text2_);
 						Character character = (Character)ary1_.ElementAt(page_);
 						Human leader = apdat_.GetLeader();
 						leader.characterIndex_ = character.id_;
@@ -3064,8 +3063,8 @@ namespace form
 								th_ = null;
 							}
 						});
-						th_.Start();
 						threadState_ = 1;
+						th_.Start();
 						return true;
 					}
 				}
@@ -3217,8 +3216,8 @@ namespace form
 											th_ = null;
 										}
 									});
-									th_.Start();
 									threadState_ = 1;
+									th_.Start();
 								}
 							}
 							catch (System.Exception ex)
@@ -3396,8 +3395,8 @@ namespace form
 												th_ = null;
 											}
 										});
-										th_.Start();
 										threadState_ = 1;
+										th_.Start();
 									}
 								}
 							}

@@ -1239,7 +1239,7 @@ namespace form
                             }
                         }
                     }
-                    if (this.update_ / 10 % 2 == 0)
+                    if (takarabako.new_ && this.update_ / 10 % 2 == 0)
                     {
                         apdat_.resCom_.seb[TYPE_ITEM_SHOP].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
                     }
@@ -1508,6 +1508,7 @@ namespace form
                     {
                         this.AddScrollListTouch(g, x, y, 200, 38, listTop, viewH, i, TYPE_CONFIRM_CONTINUE);
                     }
+                    g.PopFont();
                 }
                 g.PopClip();
                 int descX = TYPE_ITEM_SHOP;
@@ -2026,9 +2027,7 @@ namespace form
                 }
                 g.SetColor(AppData.COLOR_WHITE);
                 g.PushFont(10);
-                // type_ 52 cannot reach this branch, so only the research-point achievement gets
-                // the achievement title.
-                if (this.type_ == 52 || this.type_ == TYPE_ZISSEKI_GET_RESEARCH_POINT)
+                if (this.type_ == TYPE_ZISSEKI_GET || this.type_ == TYPE_ZISSEKI_GET_RESEARCH_POINT)
                 {
                     g.DrawString("実績", (float)(band[0] + band[2] / 2), (float)(band[1] + 18), 2);
                 }
@@ -2221,9 +2220,7 @@ namespace form
                     {
                         continue;
                     }
-                    // This check uses > rather than >=, so index friends.Size() still reaches
-                    // ElementAt.
-                    if (i > friends.Size())
+                    if (i >= friends.Size())
                     {
                         continue;
                     }
@@ -2341,7 +2338,7 @@ namespace form
                     {
                         continue;
                     }
-                    if (i > helpers.Size())
+                    if (i >= helpers.Size())
                     {
                         continue;
                     }

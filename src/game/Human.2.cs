@@ -249,7 +249,7 @@ public partial class Human {
 			}
 		}
 		if (tg == null) {
-			get_target_random();
+			tg = get_target_random();
 		}
 		return tg;
 	}
@@ -642,7 +642,7 @@ public partial class Human {
 				GetLevel() >= ks.GetSyuutokuLevel(i));
 			nouryoku_.AddElement(n);
 			if (GetLevel() >= ks.GetSyuutokuLevel(i)) {
-				if (GetCost() + apdat_.nouryokuData_[i].cost_ <= GetCostMax()) {
+				if (GetCost() + n.GetCost() <= GetCostMax()) {
 					n.Equip();
 				}
 			}

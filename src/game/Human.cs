@@ -769,8 +769,9 @@ namespace game
                     if (atk_loc[j][1] > 0) { iy = 1; }
                     if (atk_loc[j][1] < 0) { iy = -1; }
 
-                    // Each step is added with the same +-1 direction, so the loop adds the same
-                    // cell again. A blocked cell is only skipped.
+                    // Step i reaches i + 1 cells beyond the ring cell; a blocked cell is only skipped.
+                    ix *= i + 1;
+                    iy *= i + 1;
                     if (!apdat_.stageMap_.CheckLot(xi + ix, yi + iy)) { continue; }
                     points.AddElement(new int[] { xi + ix, yi + iy, atk_loc[j][0] + ix, atk_loc[j][1] + iy });
                 }
@@ -981,7 +982,7 @@ namespace game
             for (int j0 = 0; j0 < atk_loc.Length; j0++)
             {
                 int xi = center[0] + atk_loc[j0][0];
-                int yi = center[1] + atk_loc[j0][0];
+                int yi = center[1] + atk_loc[j0][1];
 
                 // ステージ外かチェック
                 if (!apdat_.stageMap_.CheckLot(xi, yi)) { continue; }
@@ -1004,7 +1005,7 @@ namespace game
             for (int j0 = 0; j0 < atk_loc.Length; j0++)
             {
                 int xi = center[0] + atk_loc[j0][0];
-                int yi = center[1] + atk_loc[j0][0];
+                int yi = center[1] + atk_loc[j0][1];
 
                 // ステージ外かチェック
                 if (!apdat_.stageMap_.CheckLot(xi, yi)) { continue; }
