@@ -24,6 +24,5 @@ public partial class Human {
 	public int GetLevelMax() { throw new NotImplementedException(); }
 	public int GetNextExp(int p0) { throw new NotImplementedException(); }
 	public int GetPrice() { throw new NotImplementedException(); }
-	public void InitializeValue() { throw new NotImplementedException(); }
 }
 }

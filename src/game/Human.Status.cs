@@ -36,5 +36,8 @@ public partial class Human {
 	public string GetName() { throw new NotImplementedException(); }
 	public int GetPower(int level = default, bool p1 = default) { throw new NotImplementedException(); }
 	public int GetSpeed(int level = default, bool p1 = default) { throw new NotImplementedException(); }
+	public void InitializeValue() { throw new NotImplementedException(); }
+	public void Serialize(OutputStream os) { throw new NotImplementedException(); }
+	public void Deserialize(InputStream stream) { throw new NotImplementedException(); }
 }
 }

@@ -22,5 +22,8 @@ public partial class AppData {
 	public int GetFriendRecastTime(Friend friend) { throw new NotImplementedException(); }
 	public Vector GetResidentFriendList() { throw new NotImplementedException(); }
 	public void RefreshServerInfo() { throw new NotImplementedException(); }
+	public void NewGameFriends() { throw new NotImplementedException(); }
+	public void SerializeFriends(OutputStream os) { throw new NotImplementedException(); }
+	public void DeserializeFriends(InputStream stream) { throw new NotImplementedException(); }
 }
 }

@@ -19,7 +19,6 @@ public partial class AppData {
 	public Human[] editResidents_;
 	public Vector<StageItemData> editStageItem_;
 	public Gakkou gakkou_;
-	public Vector<Human> humans_;
 	public Vector<Syugyou> syugyouList_;
 	public Vector<Takarabako> takarabako_;
 	public void AddExpHonbu(int expGain) { throw new NotImplementedException(); }
@@ -33,7 +32,6 @@ public partial class AppData {
 	public SubForm ExecEvent(int p0, object p1 = default, int[] p2 = default) { throw new NotImplementedException(); }
 	public void ExecuteScript(int[] itemScript, bool p1, object p2, object p3, int p4 = default) { throw new NotImplementedException(); }
 	public int GetExp() { throw new NotImplementedException(); }
-	public Human GetHuman(int p0) { throw new NotImplementedException(); }
 	public int GetItemShopLevel() { throw new NotImplementedException(); }
 	public int GetMedal() { throw new NotImplementedException(); }
 	public int GetMoney() { throw new NotImplementedException(); }
@@ -55,5 +53,9 @@ public partial class AppData {
 	public void SubMoney(int cost) { throw new NotImplementedException(); }
 	public void SubResearchPoint(long p0) { throw new NotImplementedException(); }
 	public void SubStamina(int p0) { throw new NotImplementedException(); }
+	// Hooks of the save (system.BririlinService): the state this part keeps beyond save_.ints.
+	public void NewGameState() { throw new NotImplementedException(); }
+	public void SerializeState(OutputStream os) { throw new NotImplementedException(); }
+	public void DeserializeState(InputStream stream) { throw new NotImplementedException(); }
 }
 }

@@ -61,5 +61,7 @@ public partial class AppData {
 	public static long GetTimeMillis() { throw new NotImplementedException(); }
 	public static int Random(int p0) { throw new NotImplementedException(); }
 	public static int Random4battle(int p0, Human p1 = default) { throw new NotImplementedException(); }
+	public Vector<Human> humans_;
+	public Human GetHuman(int p0) { throw new NotImplementedException(); }
 }
 }
