@@ -15,7 +15,8 @@ using system.friend.ui;
 using system.form;
 
 namespace form {
-public class FrmStage {
+public class FrmStage : MyFormBase {
+	public FrmStage(MapData mapData) { throw new NotImplementedException(); }
 	public int nokoriSecondFrame_;
 	public void AddPopup(int p0, int p1, string p2, int[] p3, int p4, int p5) { throw new NotImplementedException(); }
 	public int GetPopupNullLine() { throw new NotImplementedException(); }

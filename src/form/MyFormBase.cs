@@ -15,7 +15,7 @@ using system.friend.ui;
 using system.form;
 
 namespace form {
-public class MyFormBase {
+public class MyFormBase : Form {
 	public const int VIEW_H = 320;
 	public const int VIEW_W = 240;
 	public const int VIEW_X = 0;

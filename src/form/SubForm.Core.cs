@@ -104,7 +104,6 @@ public partial class SubForm {
 	public int[][] qlist2_;
 	public int[][] qlist3_;
 	public ResourceManager[] resEvents_;
-	public int result_;
 	public int scrollValue_;
 	public int select2_;
 	public int select3_;

@@ -15,8 +15,7 @@ using system.friend.ui;
 using system.form;
 
 namespace system.friend.ui {
-public class FriendForm {
-	public int result_;
+public class FriendForm : MyFormBase {
 	public FriendForm(int p0) { throw new NotImplementedException(); }
 }
 }
