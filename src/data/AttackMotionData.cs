@@ -15,6 +15,10 @@ using system.friend.ui;
 using system.form;
 
 namespace data {
+/// <summary>
+/// Columns: id, name, type (0 melee, 1 moving, 2 projectile, 3 jump), ballet (projectile path: 0 straight,
+/// 1 arc, 2 none), seb, star, mp, value (damage %), frame, balletCellNum (reach in cells), flag (8 = skill), explain.
+/// </summary>
 public class AttackMotionData : BaseData {
 	public int balletCellNum_;
 	public string explain_;
@@ -23,7 +27,28 @@ public class AttackMotionData : BaseData {
 	public int seb_;
 	public int star_;
 	public int type_;
-	public int GetFrame() { throw new NotImplementedException(); }
-	public int GetValue() { throw new NotImplementedException(); }
+	public int ballet_;
+	public int value_;
+	public int frame_;
+	public AttackMotionData(string src) { Load(src); }
+	public void Load(string src)
+	{
+		int idx = 0;
+		string[] s = StringUtil.Split(src, "\t");
+		id_ = JInteger.ParseInt(s[idx++]);
+		name_ = s[idx++];
+		type_ = JInteger.ParseInt(s[idx++]);
+		ballet_ = JInteger.ParseInt(s[idx++]);
+		seb_ = JInteger.ParseInt(s[idx++]);
+		star_ = JInteger.ParseInt(s[idx++]);
+		mp_ = JInteger.ParseInt(s[idx++]);
+		value_ = JInteger.ParseInt(s[idx++]);
+		frame_ = JInteger.ParseInt(s[idx++]);
+		balletCellNum_ = JInteger.ParseInt(s[idx++]);
+		flag_ = JInteger.ParseInt(s[idx++]);
+		explain_ = s[idx++];
+	}
+	public int GetFrame() { return frame_; }
+	public int GetValue() { return value_; }
 }
 }

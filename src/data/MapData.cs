@@ -15,7 +15,13 @@ using system.friend.ui;
 using system.form;
 
 namespace data {
+/// <summary>
+/// Columns: id, name, group, type (1 = no friend helper), level, sakusen (enemy tactics, -1 none), second (time
+/// limit, -1 none), stamina, exp by difficulty ("normal,hard,veryHard"), money, researchPoint, enemies as rows
+/// "wave,characterId,level" joined by '&amp;', flag (1 = open at start).
+/// </summary>
 public class MapData : BaseData {
+	public const int FLAG_INIT_OPEN = 0x0001;
 	public bool clearHard_;
 	public bool clearVeryHard_;
 	public bool clear_;
@@ -24,9 +30,65 @@ public class MapData : BaseData {
 	public int second_;
 	public int type_;
 	public long waitSecond_;
-	public void ChangeState(int p0) { throw new NotImplementedException(); }
-	public int GetExp(int p0) { throw new NotImplementedException(); }
-	public MapGroupData GetMapGroupData() { throw new NotImplementedException(); }
-	public int GetStamina() { throw new NotImplementedException(); }
+	public string name_;
+	public int group_;
+	public int stamina_;
+	public int[] exp_;
+	public int money_;
+	public int researchPoint_;
+	public int[][] enemy_;
+	public int state_;
+	private static AppData apdat_;
+	public MapData(string src) { Load(src); }
+	public void Load(string src)
+	{
+		if (apdat_ == null) {
+			apdat_ = AppData.GetInstance();
+		}
+		int idx = 0;
+		string[] s = StringUtil.Split(src, "\t");
+		id_ = JInteger.ParseInt(s[idx++]);
+		name_ = s[idx++];
+		group_ = JInteger.ParseInt(s[idx++]);
+		type_ = JInteger.ParseInt(s[idx++]);
+		level_ = JInteger.ParseInt(s[idx++]);
+		sakusen_ = JInteger.ParseInt(s[idx++]);
+		second_ = JInteger.ParseInt(s[idx++]);
+		stamina_ = JInteger.ParseInt(s[idx++]);
+		exp_ = AppData.GetIntArray(s[idx++]);
+		money_ = JInteger.ParseInt(s[idx++]);
+		researchPoint_ = JInteger.ParseInt(s[idx++]);
+		enemy_ = AppData.GetInt2Array(s[idx++]);
+		flag_ = JInteger.ParseInt(s[idx++]);
+	}
+	/// <summary>
+	/// State 0 locked, 1 open, 2 cleared; the clear marks and the wait are reset with it.
+	/// </summary>
+	public void NewGame()
+	{
+		ChangeState(Check(FLAG_INIT_OPEN) ? 1 : 0);
+		clear_ = clearHard_ = clearVeryHard_ = false;
+		waitSecond_ = -1;
+	}
+	public void ChangeState(int p0) { state_ = p0; }
+	public int GetExp(int p0) { return exp_[AppData.Clamp(p0, 0, exp_.Length - 1)]; }
+	public MapGroupData GetMapGroupData() { return apdat_.mapgroupData_[group_]; }
+	public int GetStamina() { return stamina_; }
+	public void Serialize(OutputStream os)
+	{
+		StreamUtil.WriteInt(os, state_);
+		StreamUtil.WriteBoolean(os, clear_);
+		StreamUtil.WriteBoolean(os, clearHard_);
+		StreamUtil.WriteBoolean(os, clearVeryHard_);
+		StreamUtil.WriteLong(os, waitSecond_);
+	}
+	public void Deserialize(InputStream stream)
+	{
+		state_ = StreamUtil.ReadInt(stream);
+		clear_ = StreamUtil.ReadBoolean(stream);
+		clearHard_ = StreamUtil.ReadBoolean(stream);
+		clearVeryHard_ = StreamUtil.ReadBoolean(stream);
+		waitSecond_ = StreamUtil.ReadLong(stream);
+	}
 }
 }
