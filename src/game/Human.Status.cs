@@ -16,7 +16,7 @@ using system.form;
 
 namespace game {
 public partial class Human {
-	public static AppData apdat_;
+	public static AppData apdat_ = AppData.GetInstance();
 	public int characterIndex_;
 	public float exp_;
 	public bool favorite_;
@@ -27,17 +27,75 @@ public partial class Human {
 	public Vector<Nouryoku> nouryoku_;
 	public int skillIndex_;
 	public Vector<Skill> skill_;
-	public Character GetCharacter() { throw new NotImplementedException(); }
-	public int GetChiryoku(int level = default, bool p1 = default) { throw new NotImplementedException(); }
-	public int GetDefence(int level = default, bool p1 = default) { throw new NotImplementedException(); }
-	public int GetElement() { throw new NotImplementedException(); }
-	public int GetHpMax(int level = default, bool p1 = default) { throw new NotImplementedException(); }
-	public int GetMpMax(int level = default, bool p1 = default) { throw new NotImplementedException(); }
-	public string GetName() { throw new NotImplementedException(); }
-	public int GetPower(int level = default, bool p1 = default) { throw new NotImplementedException(); }
-	public int GetSpeed(int level = default, bool p1 = default) { throw new NotImplementedException(); }
-	public void InitializeValue() { throw new NotImplementedException(); }
-	public void Serialize(OutputStream os) { throw new NotImplementedException(); }
-	public void Deserialize(InputStream stream) { throw new NotImplementedException(); }
+	public Character GetCharacter() { return apdat_.characters_[characterIndex_]; }
+	// With p1 set the stat is read at the given level (the level-up screens); otherwise at the fighter's own.
+	public int GetChiryoku(int level = default, bool p1 = default) { return GetCharacter().GetChiryoku(p1 ? level : GetLevel()); }
+	public int GetDefence(int level = default, bool p1 = default) { return GetCharacter().GetDefence(p1 ? level : GetLevel()); }
+	public int GetElement() { return GetCharacter().element_; }
+	public int GetHpMax(int level = default, bool p1 = default) { return GetCharacter().GetHpMax(p1 ? level : GetLevel()); }
+	public int GetMpMax(int level = default, bool p1 = default) { return GetCharacter().GetMpMax(p1 ? level : GetLevel()); }
+	public string GetName() { return GetCharacter().name_; }
+	public int GetPower(int level = default, bool p1 = default) { return GetCharacter().GetPower(p1 ? level : GetLevel()); }
+	public int GetSpeed(int level = default, bool p1 = default) { return GetCharacter().GetSpeed(p1 ? level : GetLevel()); }
+	/// <summary>
+	/// A fresh fighter of characterIndex_: the table's first level, full hp, the character's special motions as
+	/// skills (the first one selected) and the abilities of its kosei.
+	/// </summary>
+	public void InitializeValue()
+	{
+		Character ch = GetCharacter();
+		level_ = (SecureInt)ch.levelInit_;
+		exp_ = 0;
+		kenkou_ = 10;
+		favorite_ = false;
+		hp_ = GetHpMax();
+		skill_ = new Vector<Skill>();
+		for (int i = 0; i < ch.specialMotion_.Length; i++) {
+			skill_.AddElement(new Skill(apdat_.attackMotionData_[ch.specialMotion_[i]]));
+		}
+		skillIndex_ = skill_.Size() > 0 ? 0 : -1;
+		InitializeKosei2Nouryoku();
+	}
+	public void Serialize(OutputStream os)
+	{
+		StreamUtil.WriteInt(os, id_);
+		StreamUtil.WriteInt(os, characterIndex_);
+		StreamUtil.WriteInt(os, level_);
+		StreamUtil.WriteFloat(os, exp_);
+		StreamUtil.WriteBoolean(os, favorite_);
+		StreamUtil.WriteInt(os, kenkou_);
+		StreamUtil.WriteInt(os, skillIndex_);
+		StreamUtil.WriteInt(os, skill_.Size());
+		foreach (Skill sk in skill_) {
+			sk.Serialize(os);
+		}
+		StreamUtil.WriteInt(os, nouryoku_.Size());
+		foreach (Nouryoku n in nouryoku_) {
+			n.Serialize(os);
+		}
+	}
+	public void Deserialize(InputStream stream)
+	{
+		id_ = StreamUtil.ReadInt(stream);
+		characterIndex_ = StreamUtil.ReadInt(stream);
+		level_ = (SecureInt)StreamUtil.ReadInt(stream);
+		exp_ = StreamUtil.ReadFloat(stream);
+		favorite_ = StreamUtil.ReadBoolean(stream);
+		kenkou_ = StreamUtil.ReadInt(stream);
+		skillIndex_ = StreamUtil.ReadInt(stream);
+		skill_ = new Vector<Skill>();
+		for (int i = StreamUtil.ReadInt(stream); i > 0; i--) {
+			Skill sk = new Skill();
+			sk.Deserialize(stream);
+			skill_.AddElement(sk);
+		}
+		nouryoku_ = new Vector<Nouryoku>();
+		for (int i = StreamUtil.ReadInt(stream); i > 0; i--) {
+			Nouryoku n = new Nouryoku();
+			n.Deserialize(stream);
+			nouryoku_.AddElement(n);
+		}
+		hp_ = GetHpMax();
+	}
 }
 }
