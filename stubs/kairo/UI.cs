@@ -141,7 +141,8 @@ namespace kairo.unity.ui
         public int GetMaxFrame() { return 1; }
         public int[] GetBoundingRect(int frame = default) { return new int[4]; }
         public int[] GetSprite(int frame, int lay) { return (int[])BLANK.Clone(); }
-        public int[][] GetSprites(int frame) { return new[] { GetSprite(frame, 0) }; }
+        // The shadow layer and four body layers, all empty.
+        public int[][] GetSprites(int frame) { return new[] { GetSprite(frame, 0), GetSprite(frame, 1), GetSprite(frame, 2), GetSprite(frame, 3), GetSprite(frame, 4) }; }
         public void Frame() { }
         public void Draw(Graphics g, float x, float y, Image[] img, int frame) { }
         public void DrawFrame(Graphics g, float x, float y, Image[] img, int frame, int lay) { }

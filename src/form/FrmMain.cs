@@ -1,0 +1,108 @@
+using System;
+using java.util;
+using kairo.unity.ui;
+using kairo.unity.surface;
+using main;
+using data;
+using game;
+
+namespace form {
+// The home form: a row per entry screen and per room slot of the school. Each row pushes its screen;
+// the answer is read when the screen has closed and this form is on top again.
+public class FrmMain : MyFormBase {
+	private static readonly int[] ENTRY_TYPES = { 12, 15, 36, 32, 33, 34, 44, 52, SubForm.TYPE_TAKARABAKO_LIST, 17 };
+	private static readonly string[] ENTRY_NAMES = { "出撃", "編成", "作戦", "育成", "ショップ", "その他", "修行", "実績", "宝箱", "ファイター一覧" };
+	public SubForm dialog_;
+	public int select_;
+	// The room slot the open room screen is for.
+	private GakkouFloor.Heya heya_;
+
+	public override void Update() {
+		if (labelOwner_ != this) {
+			labelOwner_ = this;
+			SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[0], null, null);
+		}
+		if (dialog_ != null) {
+			SubForm dialog = dialog_;
+			dialog_ = null;
+			if (dialog.result_ != -1) {
+				Answer(dialog);
+				return;
+			}
+		}
+		Vector<GakkouFloor.Heya> slots = Slots();
+		int n = ENTRY_TYPES.Length + slots.Size();
+		if (canvas_.CheckKeyRepeat(KEY_RIGHT | (1 << 19))) {
+			select_ = (select_ + 1) % n;
+		}
+		else if (canvas_.CheckKeyRepeat(KEY_LEFT | (1 << 17))) {
+			select_ = (select_ - 1 + n) % n;
+		}
+		else if (canvas_.CheckKeyPulse(KEY_OK) && select_ < ENTRY_TYPES.Length) {
+			dialog_ = new SubForm(ENTRY_TYPES[select_]);
+			// The fighter list opens for browsing.
+			dialog_.value2_ = ENTRY_TYPES[select_] == 17 ? 1 : 0;
+			Push(dialog_);
+		}
+		else if (canvas_.CheckKeyPulse(KEY_OK)) {
+			heya_ = slots.ElementAt(select_ - ENTRY_TYPES.Length);
+			dialog_ = new SubForm(!heya_.enable_ ? SubForm.TYPE_HEYA_KAIHOU_CONFIRM : heya_.data_.type_ == 0 ? 68 : SubForm.TYPE_HEYA_LEVEL_UP);
+			dialog_.value1_ = heya_.data_.id_;
+			Push(dialog_);
+		}
+	}
+
+	private void Answer(SubForm dialog) {
+		if (dialog.type_ == 12) {
+			apdat_.frmStage_ = new FrmStage(apdat_.mapData_[dialog.result_]);
+			Push(apdat_.frmStage_);
+			return;
+		}
+		if (dialog.type_ == 68) {
+			heya_.data_ = apdat_.heyaData_[dialog.result_];
+		}
+		else if (dialog.type_ == SubForm.TYPE_HEYA_KAIHOU_CONFIRM) {
+			// The unlock screen checks the price; paying it is the caller's part.
+			apdat_.SubResearchPoint(apdat_.gakkou_.GetHeyaPrice(heya_.data_.id_));
+			heya_.enable_ = true;
+		}
+		else {
+			return;
+		}
+		system.BririlinService.GetInstance().SaveAll();
+	}
+
+	private Vector<GakkouFloor.Heya> Slots() {
+		Vector<GakkouFloor.Heya> slots = new Vector<GakkouFloor.Heya>();
+		for (int i = 0; apdat_.gakkou_ != null && i < apdat_.gakkou_.floor_.Length; i++) {
+			foreach (GakkouFloor.Heya heya in apdat_.gakkou_.floor_[i].heya_) {
+				slots.AddElement(heya);
+			}
+		}
+		return slots;
+	}
+
+	protected override bool Touched(int kind, int n, bool selectFirst) {
+		select_ = n;
+		return kind == 0;
+	}
+
+	public override void Draw(Graphics g) {
+		AppData.DrawString(g, "お金 " + apdat_.GetMoney() + " チケット " + apdat_.GetMedal() + " スタミナ " + apdat_.GetStamina() + "/" + apdat_.GetStaminaMax() + " ランク " + apdat_.GetRank(), 4, 4, AppData.COLOR_BLACK, 1, 9);
+		Vector<GakkouFloor.Heya> slots = Slots();
+		for (int i = 0; i < ENTRY_TYPES.Length + slots.Size(); i++) {
+			string name;
+			if (i < ENTRY_TYPES.Length) {
+				name = ENTRY_NAMES[i];
+			}
+			else {
+				GakkouFloor.Heya heya = slots.ElementAt(i - ENTRY_TYPES.Length);
+				name = "部屋" + (i - ENTRY_TYPES.Length + 1) + " " + (!heya.enable_ ? "未開放" : heya.data_.type_ == 0 ? "空き" : heya.data_.name_ + " Lv" + heya.data_.level_);
+			}
+			int y = 20 + i * 14;
+			AppData.DrawString(g, (select_ == i ? "> " : "") + name, 12, y, AppData.COLOR_BLACK, 1, 10);
+			GameView.AddTouch(g, 32, 4, y, VIEW_W - 8, 13, 0x20000 | i);
+		}
+	}
+}
+}
