@@ -1,5 +1,8 @@
 // The engine's part: starts the game and feeds it commands from standard input (see README).
 using System;
+using kairo.unity.surface;
+using kairo.unity.ui;
+using main;
 
 namespace Host
 {
@@ -7,6 +10,64 @@ namespace Host
     {
         public static void Main(string[] args)
         {
+            GameMain game = new GameMain();
+            game.Start();
+            game.Update();
+            Print(game);
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                string[] w = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+                if (w.Length == 0)
+                    continue;
+                string arg = w.Length > 1 ? w[1] : "";
+                switch (w[0])
+                {
+                    case "quit":
+                        return;
+                    case "frames":
+                        for (int i = int.Parse(arg); i > 0; i--)
+                            game.Update();
+                        break;
+                    case "tap":
+                        string[] xy = arg.Split(' ');
+                        game.view_.Tap(int.Parse(xy[0]), int.Parse(xy[1]));
+                        game.Update();
+                        break;
+                    case "key":
+                        int k = Array.IndexOf(new[] { "left", "up", "right", "down", "ok", "soft1", "soft2" }, arg);
+                        if (k < 0)
+                        {
+                            Console.WriteLine("keys: left up right down ok soft1 soft2");
+                            continue;
+                        }
+                        game.canvas_.Press(1 << (16 + k));
+                        game.Update();
+                        break;
+                    case "text":
+                        if (!system.panel.InputPanel.Answer(arg))
+                            Console.WriteLine("no text input is open");
+                        game.Update();
+                        break;
+                    case "screen":
+                        break;
+                    default:
+                        Console.WriteLine("commands: frames N, tap X Y, key NAME, text WORDS, screen, quit");
+                        continue;
+                }
+                Print(game);
+            }
+        }
+
+        // The strings drawn in the last frame and the touch regions, then the soft labels.
+        private static void Print(GameMain game)
+        {
+            Console.WriteLine("--- screen");
+            foreach (Graphics.Text t in game.g_.texts_)
+                Console.WriteLine("  " + t);
+            foreach (GameView.Region r in game.view_.regions_)
+                Console.WriteLine("  touch " + r);
+            Console.WriteLine("  soft1=" + game.canvas_.softLabels_[0] + " soft2=" + game.canvas_.softLabels_[1]);
         }
     }
 }
