@@ -31,7 +31,7 @@ public partial class SubForm {
 	public const int SYUGYOU_MAPGROUP_LIST_TOP = 49;
 	public const int TAKARABAKO_LIST_TOP = 49;
 	// The sort orders of the fighter lists (type 31 splits it on tabs; the index is SortResidentList's key).
-	public const string TEXT_EDIT_SORT = "入手順\tレベル順\tレア度順\t名前順";
+	public const string TEXT_EDIT_SORT = "入手順\tレベル順\tレア度順\t属性順";
 	public const int TYPE_CONFIRM_CONTINUE = 21;
 	public const int TYPE_CONTINUE = 22;
 	public const int TYPE_DEBUG_TIMEADVANCE = 74;
