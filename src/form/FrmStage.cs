@@ -1,25 +1,210 @@
 using System;
-using java.lang;
 using java.util;
-using java.io;
 using kairo.unity.ui;
 using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.form;
 using main;
 using data;
 using game;
-using form;
-using system.friend;
-using system.friend.ui;
-using system.form;
 
 namespace form {
+/// <summary>
+/// The battle screen: the party (editResidents_, the friend in slot 3) against the map's waves.
+/// Opens the clear tally (11) after the last wave, the continue offer (21) when the party falls or
+/// time runs out, and the pause menu (54) on soft key 1.
+/// </summary>
 public class FrmStage : MyFormBase {
-	public FrmStage(MapData mapData) { throw new NotImplementedException(); }
+	// Drop table types: 0 none, 1 coins, 2 fighter chest, 3 item chest, 4 fighter, 5 item, 6 research points.
+	private static readonly int[] DROP_REWARD = { -1, Reward.TYPE_COINS, Reward.TYPE_TAKARABAKO_CHARA, Reward.TYPE_TAKARABAKO_ITEM, Reward.TYPE_CHARA, Reward.TYPE_ITEM, Reward.TYPE_RESEARCH_POINT };
 	public int nokoriSecondFrame_;
-	public void AddPopup(int p0, int p1, string p2, int[] p3, int p4, int p5) { throw new NotImplementedException(); }
-	public int GetPopupNullLine() { throw new NotImplementedException(); }
-	public void TouchReward(Reward p0, bool p1) { throw new NotImplementedException(); }
+	public SubForm dialog_;
+	public StageMap stageMap_;
+	public Vector<Reward> rewards_ = new Vector<Reward>();
+	// Fighters, items and chests picked up; the clear tally hands them over.
+	public Vector getRewards_ = new Vector();
+	// {message, line, frame}
+	private Vector<object[]> popups_ = new Vector<object[]>();
+
+	public FrmStage(MapData mapData)
+	{
+		apdat_ = AppData.GetInstance();
+		apdat_.frmStage_ = this;
+		stageMap_ = apdat_.stageMap_ = new StageMap(mapData);
+		apdat_.battleHumans_ = new Vector<Human>();
+		for (int j = 0; j < apdat_.editResidents_.Length; j++) {
+			Human h = apdat_.editResidents_[j];
+			if (h == null) {
+				continue;
+			}
+			h.type_ = 0;
+			h.stageItem_.RemoveAllElements();
+			h.LockTarget(null);
+			h.SetTarget(null);
+			h.UpdateKenkou(true);
+			Enter(h, j, true);
+			apdat_.battleHumans_.AddElement(h);
+		}
+		foreach (Vector<Human> wave in stageMap_.stageEnemies_) {
+			foreach (Human h in wave) {
+				apdat_.battleHumans_.AddElement(h);
+			}
+		}
+		foreach (Human h in apdat_.battleHumans_) {
+			h.UpdateAttackMotion(false, false, false, -1);
+		}
+		stageMap_.SetStageResidentsTotalHP(stageMap_.GetStageResidentsTotalHPMax());
+		stageMap_.SetStageResidentsTotalMP(stageMap_.GetStageResidentsTotalMPMax());
+		nokoriSecondFrame_ = mapData.second_ == -1 ? -1 : mapData.second_ * 20 + 19;
+	}
+	/// <summary>
+	/// Walks party slot j to its place in the current section, from off the left edge when
+	/// fromLeft, as the continue screen does.
+	/// </summary>
+	private void Enter(Human h, int j, bool fromLeft)
+	{
+		int[] cell = stageMap_.GetCellLocation(stageMap_.GetStageLeft() + StageMap.CHARA_POS[j][0], 123 + StageMap.CHARA_POS[j][1]);
+		int[] c = stageMap_.GetCellCenter(cell[0], cell[1]);
+		if (fromLeft) {
+			h.x_ = c[0] - StageMap.CHARA_POS[j][0] - h.GetCharacter().GetBodyWidth();
+			h.y_ = c[1];
+		}
+		h.ClearScript();
+		h.ChangeState(0);
+		h.AddCommandFlagOn(Human.FLAG_APPEAR_STAGE);
+		h.AddCommandMove2(c[0], c[1], 0);
+		h.AddCommandState(Human.STATE_ENTER);
+	}
+	public override void Update()
+	{
+		if (dialog_ != null) {
+			SubForm d = dialog_;
+			dialog_ = null;
+			// Over after the tally, a refused continue (21 answers 0 to go on) or a give-up from the
+			// pause menu (its confirm answers 0).
+			if (d.type_ == 11 || (d.type_ == SubForm.TYPE_CONFIRM_CONTINUE ? d.result_ != 0 : d.result_ == 0)) {
+				result_ = d.type_ == 11 ? 0 : 1;
+				apdat_.battleHumans_ = null;
+				apdat_.frmStage_ = null;
+				Pop();
+				return;
+			}
+		}
+		if (canvas_.CheckKeyPulse(Canvas.KEY_SOFT1)) {
+			Open(new SubForm(54));
+			return;
+		}
+		foreach (Human h in apdat_.battleHumans_) {
+			h.Update();
+			if (h.type_ == 0) {
+				h.hp_ = h.GetHp();
+			} else if (h.state_ == Human.STATE_DEAD && h.frame_ == 1) {
+				Drop(h);
+			}
+		}
+		bool settled = true;
+		foreach (Reward r in rewards_) {
+			r.Update();
+			settled &= r.state_ != Reward.STATE_APPEAR && r.state_ != Reward.STATE_DISPOSE_WAIT;
+		}
+		for (int i = popups_.Size() - 1; i >= 0; i--) {
+			if (++((int[])popups_.ElementAt(i)[2])[0] >= 60) {
+				popups_.RemoveElementAt(i);
+			}
+		}
+		if (nokoriSecondFrame_ > 0) {
+			nokoriSecondFrame_--;
+		}
+		if (stageMap_.totalHp_ <= 0 || nokoriSecondFrame_ == 0) {
+			Open(new SubForm(SubForm.TYPE_CONFIRM_CONTINUE));
+		} else if (settled && stageMap_.IsStageFinish(stageMap_.stageIndex_)) {
+			if (stageMap_.stageIndex_ + 1 < stageMap_.stageEnemies_.Size()) {
+				stageMap_.stageIndex_++;
+				stageMap_.viewX_ = (int)stageMap_.GetStageLeft();
+				for (int j = 0; j < apdat_.editResidents_.Length; j++) {
+					if (apdat_.editResidents_[j] != null) {
+						apdat_.editResidents_[j].SetTarget(null);
+						Enter(apdat_.editResidents_[j], j, false);
+					}
+				}
+			} else {
+				SubForm tally = new SubForm(11);
+				tally.ary1_ = getRewards_;
+				tally.list1_ = new int[] { 0, 0, 20, 40 };
+				tally.value3_ = stageMap_.mapData_.GetExp((int)apdat_.save_.ints[67]);
+				Open(tally);
+			}
+		}
+	}
+	private void Open(SubForm f)
+	{
+		dialog_ = f;
+		Push(f);
+	}
+	/// <summary>
+	/// Rolls the knocked-out enemy's drop table; a drop flies from it to a spot near by.
+	/// </summary>
+	private void Drop(Human h)
+	{
+		Character ch = h.GetCharacter();
+		int[] d = ch.GetDropRewardIndex4Percent(AppData.Random4battle(ch.GetDropRewardPercentNum()));
+		if (d == null || d[Character.REWARD_TYPE] == Character.REWARD_TYPE_NONE) {
+			return;
+		}
+		rewards_.AddElement(new Reward(DROP_REWARD[d[Character.REWARD_TYPE]], h.x_, h.y_, h.x_ + AppData.Random4battle(41) - 20, h.y_, d[Character.REWARD_VALUE]));
+	}
+	/// <summary>
+	/// Coins and research points are added to the stage's reward, the rest is listed for the clear
+	/// tally, which pays all of it (money, the box, item stock, takarabako_).
+	/// </summary>
+	public void TouchReward(Reward r, bool byUser)
+	{
+		if (r.type_ == Reward.TYPE_COIN || r.type_ == Reward.TYPE_COINS) {
+			stageMap_.rewardMoney_ += r.value_;
+		} else if (r.type_ == Reward.TYPE_RESEARCH_POINT) {
+			stageMap_.rewardResearchPoint_ += r.value_;
+		} else {
+			getRewards_.AddElement(r);
+		}
+		r.ChangeState(Reward.STATE_GETTED);
+	}
+	public void AddPopup(int kind, int icon, string message, int[] humanIds, int line, int opt)
+	{
+		popups_.AddElement(new object[] { message, line, new int[1] });
+	}
+	// The lowest line no popup is using.
+	public int GetPopupNullLine()
+	{
+		for (int line = 0; ; line++) {
+			bool used = false;
+			foreach (object[] p in popups_) {
+				used |= (int)p[1] == line;
+			}
+			if (!used) {
+				return line;
+			}
+		}
+	}
+	public override void Draw(Graphics g)
+	{
+		int vx = stageMap_.viewX_;
+		foreach (Human h in apdat_.battleHumans_) {
+			if (!h.Visible() || h.GetHp() <= 0 && (h.state_ != Human.STATE_DEAD || h.frame_ > 20)) {
+				continue;
+			}
+			Character ch = h.GetCharacter();
+			int seb = h.state_ == Human.STATE_ATTACK ? h.GetAttackSeb(h.attackId_) : h.IsDamageState() ? ch.GetSebDamage() : h.script_.Size() > 0 ? ch.GetSebWalk() : ch.GetSebWait();
+			ch.Draw(g, (int)h.x_ - vx, (int)h.y_, 0, seb + (h.dir_ == 1 ? 0 : 1), 0, h.type_ == 1);
+			g.DrawString(h.type_ == 1 ? h.GetName() + " " + h.GetHp() : h.GetName(), h.x_ - vx, h.y_ - 30, 2);
+		}
+		foreach (Reward r in rewards_) {
+			if (r.state_ != Reward.STATE_GETTED) {
+				g.DrawString("*", r.x_ - vx, r.y_ - r.z_, 2);
+			}
+		}
+		g.DrawString("HP " + stageMap_.totalHp_ + "/" + stageMap_.GetStageResidentsTotalHPMax() + " MP " + stageMap_.totalMp_, 4, 4);
+		g.DrawString("WAVE " + (stageMap_.stageIndex_ + 1) + "/" + stageMap_.stageEnemies_.Size() + (nokoriSecondFrame_ >= 0 ? " TIME " + nokoriSecondFrame_ / 20 : ""), 4, 18);
+		foreach (object[] p in popups_) {
+			g.DrawString((string)p[0], VIEW_W / 2, 60 + 12 * (int)p[1], 2);
+		}
+	}
 }
 }

@@ -1,27 +1,53 @@
 using System;
-using java.lang;
 using java.util;
-using java.io;
-using kairo.unity.ui;
-using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.form;
-using main;
 using data;
 using game;
 using form;
-using system.friend;
-using system.friend.ui;
-using system.form;
 
 namespace main {
 public partial class AppData {
 	public Vector<Human> battleHumans_;
 	public FrmStage frmStage_;
 	public StageMap stageMap_;
-	public int GetBattleResidentIndex(Human p0) { throw new NotImplementedException(); }
-	public Vector<Human> GetBattleResidentList() { throw new NotImplementedException(); }
-	public int GetElementAffinity(int p0, int p1) { throw new NotImplementedException(); }
-	public SakusenData GetSakusen() { throw new NotImplementedException(); }
+	/// <summary>
+	/// The party slot (0..3, 3 = the friend) of h, -1 when h is not in the party.
+	/// </summary>
+	public int GetBattleResidentIndex(Human h)
+	{
+		for (int i = 0; i < editResidents_.Length; i++) {
+			if (editResidents_[i] == h) {
+				return i;
+			}
+		}
+		return -1;
+	}
+	public Vector<Human> GetBattleResidentList()
+	{
+		Vector<Human> list = new Vector<Human>();
+		for (int i = 0; i < editResidents_.Length; i++) {
+			if (editResidents_[i] != null) {
+				list.AddElement(editResidents_[i]);
+			}
+		}
+		return list;
+	}
+	/// <summary>
+	/// Elements 1..3 beat each other in a ring (1 > 2 > 3 > 1); 0 has none. 0 = favourable for the
+	/// attacker, 2 = unfavourable, 1 = even.
+	/// </summary>
+	public int GetElementAffinity(int atk, int def)
+	{
+		if (atk == 0 || def == 0 || atk == def) {
+			return 1;
+		}
+		return def == atk % 3 + 1 ? 0 : 2;
+	}
+	/// <summary>
+	/// The party tactics of save slot 27 (modes 0..2; mode 3, per member, is read by Human itself).
+	/// </summary>
+	public SakusenData GetSakusen()
+	{
+		return sakusenData_[save_.ints[Human.STATE_ESCAPE]];
+	}
 }
 }
