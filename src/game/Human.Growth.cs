@@ -16,13 +16,38 @@ using system.form;
 
 namespace game {
 public partial class Human {
-	public void AddExp(int expGain) { throw new NotImplementedException(); }
-	public int GetCost() { throw new NotImplementedException(); }
-	public int GetCostMax(int level = default, bool p1 = default) { throw new NotImplementedException(); }
-	public int GetGouseiExp(Human human) { throw new NotImplementedException(); }
-	public int GetGouseiPrice() { throw new NotImplementedException(); }
-	public int GetLevelMax() { throw new NotImplementedException(); }
-	public int GetNextExp(int p0) { throw new NotImplementedException(); }
-	public int GetPrice() { throw new NotImplementedException(); }
+	// exp_ is the exp gained inside the current level; GetNextExp(lv) is what level lv needs to rise.
+	public int GetNextExp(int p0) { return 10 * p0 * (GetCharacter().lvTableIndex_ + 1); }
+	// Exp past the level cap is dropped.
+	public void AddExp(int expGain)
+	{
+		exp_ += expGain;
+		while (GetLevel() < GetLevelMax() && exp_ >= GetNextExp(level_)) {
+			exp_ -= GetNextExp(level_);
+			level_ = new SecureInt(level_ + 1);
+		}
+		if (GetLevel() >= GetLevelMax()) exp_ = 0;
+	}
+	public int GetLevelMax() { return GetCharacter().GetLevelMax(); }
+	// Selling price.
+	public int GetPrice() { return GetCharacter().price_ * GetLevel(); }
+	// Exp given as fusion material to target; a material of the target's element gives half again.
+	public int GetGouseiExp(Human human)
+	{
+		int exp = GetCharacter().GetGouseiExp(GetLevel());
+		return GetElement() == human.GetElement() ? exp * 3 / 2 : exp;
+	}
+	public int GetGouseiPrice() { return GetCharacter().gouseiPrice_ * GetLevel(); }
+	// Cost of the equipped abilities.
+	public int GetCost()
+	{
+		int cost = 0;
+		foreach (Nouryoku n in nouryoku_) {
+			if (n.IsEquip()) cost += n.GetCost();
+		}
+		return cost;
+	}
+	// With p1 the cost cap at the given level, else at the fighter's own.
+	public int GetCostMax(int level = default, bool p1 = default) { return GetCharacter().GetCostMax(p1 ? level : GetLevel()); }
 }
 }
