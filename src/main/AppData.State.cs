@@ -121,7 +121,8 @@ public partial class AppData {
 	{
 		residents_.RemoveElement(human);
 		humans_.RemoveElement(human);
-		if (friends_ != null) friends_.RemoveElement(human);
+		friends_.RemoveElement(human);
+		if (human.friend_ != null) MyFriend.GetInstance().friends_.RemoveElement(human.friend_);
 	}
 	public void RemoveBattleResident(Human material)
 	{
@@ -221,9 +222,13 @@ public partial class AppData {
 		}
 		return list.ElementAt(Random(list.Size()));
 	}
+	// The talk shows as a message dialog (MakeDialog's type 1) on top of the forms.
 	private SubForm ShowTalk(string talk)
 	{
-		throw new NotImplementedException();
+		SubForm dialog = new SubForm(1);
+		dialog.text_ = talk;
+		dialog.Push(dialog);
+		return dialog;
 	}
 
 	// The state beyond save_.ints: party, battle items, chests, training, school and events done.
