@@ -32,13 +32,23 @@ namespace java.lang
     public class JThread
     {
         private readonly Thread thread_;
+        private readonly Action run_;
+        // Tests set this to run each thread's work inside Start(), so a request that ends at once is replayed deterministically.
+        public static bool inline_;
 
         public JThread(Action run)
         {
+            run_ = run;
             thread_ = new Thread(() => run()) { IsBackground = true };
         }
 
-        public void Start() { thread_.Start(); }
+        public void Start()
+        {
+            if (inline_)
+                run_();
+            else
+                thread_.Start();
+        }
 
         public void Join() { thread_.Join(); }
     }

@@ -1,5 +1,5 @@
 // Replacement for the maker's HTTP client (kairo.unity.io): requests go to handlers registered for an address
-// in this process (the friend server stand-in); there is no socket.
+// in this process (the friend server stand-in, registered at the first use); there is no socket.
 using System;
 using System.Collections.Generic;
 
@@ -10,6 +10,9 @@ namespace kairo.unity.io
         private static readonly Dictionary<string, Func<string, string>> hosts_ = new Dictionary<string, Func<string, string>>();
         private static volatile string error_;
 
+        static Http() { system.FriendServer.Register(); }
+
+        // A null handler leaves the address unreachable.
         public static void Register(string url, Func<string, string> handler)
         {
             lock (hosts_)

@@ -135,7 +135,9 @@ namespace kairo.common.cfg
     {
         public const bool DEBUG_CMD = false;
         public const bool PRINT = false;
-        // The friend server's address: the stand-in in stubs/ answers it in this process.
+        // The maker's site, opened in the browser.
         public const string URL_SITE = "http://localhost/";
+        // The friend server's address: the stand-in in stubs/system/FriendServer.cs answers it in this process.
+        public const string URL_FRIEND = "http://localhost/friend";
     }
 }
