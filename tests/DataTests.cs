@@ -39,11 +39,10 @@ namespace tests
 				apdat_.gakkou_ = null;
 				Assert.Equal(c.levelMax_, c.GetLevelMax());
 				HeyaData room = apdat_.heyaData_[0];	// +2 per level
-				GakkouFloor floor = new GakkouFloor();
-				floor.heya_ = new[] {
-					new GakkouFloor.Heya { data_ = room, enable_ = true },
-					new GakkouFloor.Heya { data_ = apdat_.heyaData_[5], enable_ = false },
-				};
+				GakkouFloor floor = new GakkouFloor(new[] { 1, 2 });
+				floor.heya_[0].data_ = room;
+				floor.heya_[0].enable_ = true;
+				floor.heya_[1].data_ = apdat_.heyaData_[5];	// locked
 				apdat_.gakkou_ = new Gakkou { floor_ = new[] { floor } };
 				Assert.Equal(c.levelMax_ + room.bonusLevelMax_ * room.level_, c.GetLevelMax());
 				Assert.Equal(c.levelMax_, c.GetLevelMaxSyoki());

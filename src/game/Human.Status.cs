@@ -27,6 +27,8 @@ public partial class Human {
 	public Vector<Nouryoku> nouryoku_;
 	public int skillIndex_;
 	public Vector<Skill> skill_;
+	// Own fighters are numbered from 1; a loaded save moves the next number past the ids it holds.
+	private static int nextId_ = 1;
 	public Character GetCharacter() { return apdat_.characters_[characterIndex_]; }
 	// With p1 set the stat is read at the given level (the level-up screens); otherwise at the fighter's own.
 	public int GetChiryoku(int level = default, bool p1 = default) { return GetCharacter().GetChiryoku(p1 ? level : GetLevel()); }
@@ -38,12 +40,13 @@ public partial class Human {
 	public int GetPower(int level = default, bool p1 = default) { return GetCharacter().GetPower(p1 ? level : GetLevel()); }
 	public int GetSpeed(int level = default, bool p1 = default) { return GetCharacter().GetSpeed(p1 ? level : GetLevel()); }
 	/// <summary>
-	/// A fresh fighter of characterIndex_: the table's first level, full hp, the character's special motions as
+	/// A fresh fighter of characterIndex_ with a new id: the table's first level, full hp, the character's special motions as
 	/// skills (the first one selected) and the abilities of its kosei.
 	/// </summary>
 	public void InitializeValue()
 	{
 		Character ch = GetCharacter();
+		id_ = nextId_++;
 		level_ = (SecureInt)ch.levelInit_;
 		exp_ = 0;
 		kenkou_ = 10;
@@ -77,6 +80,7 @@ public partial class Human {
 	public void Deserialize(InputStream stream)
 	{
 		id_ = StreamUtil.ReadInt(stream);
+		nextId_ = System.Math.Max(nextId_, id_ + 1);
 		characterIndex_ = StreamUtil.ReadInt(stream);
 		level_ = (SecureInt)StreamUtil.ReadInt(stream);
 		exp_ = StreamUtil.ReadFloat(stream);

@@ -60,7 +60,6 @@ public class BririlinService {
 		apdat_.humans_ = new Vector<Human>();
 		// The leader is the first starter until the new-game screen puts the chosen one in its place.
 		Human leader = new Human();
-		leader.id_ = 1;
 		for (int i = apdat_.characters_.Length - 1; i >= 0; i--) {
 			if (apdat_.characters_[i].Check(Character.FLAG_INIT_RESIDENT)) {
 				leader.characterIndex_ = i;
@@ -68,6 +67,7 @@ public class BririlinService {
 		}
 		leader.InitializeValue();
 		apdat_.residents_.AddElement(leader);
+		apdat_.humans_.AddElement(leader);
 		apdat_.leader_ = leader;
 		apdat_.NewGameState();
 		apdat_.NewGameFriends();
@@ -88,9 +88,6 @@ public class BririlinService {
 		foreach (StageItemData item in apdat_.stageItemData_) {
 			item.Serialize(os);
 		}
-		foreach (HeyaData heya in apdat_.heyaData_) {
-			StreamUtil.WriteInt(os, heya.level_);
-		}
 		foreach (ZissekiData z in apdat_.zissekiData_) {
 			StreamUtil.WriteInt(os, z.count_);
 		}
@@ -99,9 +96,20 @@ public class BririlinService {
 			h.Serialize(os);
 		}
 		StreamUtil.WriteInt(os, apdat_.residents_.IndexOf(apdat_.leader_));
-		StreamUtil.WriteInt(os, apdat_.humans_.Size());
+		// A borrowed friend's fighter is rebuilt from the friend part's data, and a resident is written once.
+		Vector<Human> humans = new Vector<Human>();
 		foreach (Human h in apdat_.humans_) {
-			h.Serialize(os);
+			if (h.friend_ == null) {
+				humans.AddElement(h);
+			}
+		}
+		StreamUtil.WriteInt(os, humans.Size());
+		foreach (Human h in humans) {
+			int i = apdat_.residents_.IndexOf(h);
+			StreamUtil.WriteInt(os, i);
+			if (i < 0) {
+				h.Serialize(os);
+			}
 		}
 		apdat_.SerializeState(os);
 		apdat_.SerializeFriends(os);
@@ -126,30 +134,30 @@ public class BririlinService {
 		foreach (StageItemData item in apdat_.stageItemData_) {
 			item.Deserialize(stream);
 		}
-		foreach (HeyaData heya in apdat_.heyaData_) {
-			heya.level_ = StreamUtil.ReadInt(stream);
-		}
 		foreach (ZissekiData z in apdat_.zissekiData_) {
 			z.count_ = StreamUtil.ReadInt(stream);
 		}
-		apdat_.residents_ = ReadHumans(stream);
+		apdat_.residents_ = new Vector<Human>();
+		for (int n = StreamUtil.ReadInt(stream); n > 0; n--) {
+			apdat_.residents_.AddElement(ReadHuman(stream));
+		}
 		int leader = StreamUtil.ReadInt(stream);
 		apdat_.leader_ = leader < 0 ? null : apdat_.residents_.ElementAt(leader);
-		apdat_.humans_ = ReadHumans(stream);
+		apdat_.humans_ = new Vector<Human>();
+		for (int n = StreamUtil.ReadInt(stream); n > 0; n--) {
+			int i = StreamUtil.ReadInt(stream);
+			apdat_.humans_.AddElement(i < 0 ? ReadHuman(stream) : apdat_.residents_.ElementAt(i));
+		}
 		apdat_.DeserializeState(stream);
 		apdat_.DeserializeFriends(stream);
 		stream.Close();
 		return true;
 	}
-	private static Vector<Human> ReadHumans(InputStream stream)
+	private static Human ReadHuman(InputStream stream)
 	{
-		Vector<Human> humans = new Vector<Human>();
-		for (int i = StreamUtil.ReadInt(stream); i > 0; i--) {
-			Human h = new Human();
-			h.Deserialize(stream);
-			humans.AddElement(h);
-		}
-		return humans;
+		Human h = new Human();
+		h.Deserialize(stream);
+		return h;
 	}
 	private static string GetSavePath()
 	{
