@@ -39,7 +39,7 @@ namespace tests
 				apdat_.gakkou_ = null;
 				Assert.Equal(c.levelMax_, c.GetLevelMax());
 				HeyaData room = apdat_.heyaData_[0];	// +2 per level
-				GakkouFloor floor = new GakkouFloor();
+				GakkouFloor floor = new GakkouFloor(new int[0]);
 				floor.heya_ = new[] {
 					new GakkouFloor.Heya { data_ = room, enable_ = true },
 					new GakkouFloor.Heya { data_ = apdat_.heyaData_[5], enable_ = false },
