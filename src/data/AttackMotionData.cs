@@ -16,8 +16,8 @@ using system.form;
 
 namespace data {
 /// <summary>
-/// Columns: id, name, type (0 melee, 1 moving, 2 projectile, 3 jump), ballet (projectile path: 0 straight,
-/// 1 arc, 2 none), seb, star, mp, value (damage %), frame, balletCellNum (reach in cells), flag (8 = skill), explain.
+/// Columns: id, name, type (0 melee, 1 moving, 2 projectile, 3 jump), seb, star, mp, value (damage %), frame,
+/// balletCellNum (reach in cells), flag (8 skill; a projectile's path: 0x10 arc, 0x20 none, else straight), explain.
 /// </summary>
 public class AttackMotionData : BaseData {
 	public int balletCellNum_;
@@ -27,7 +27,6 @@ public class AttackMotionData : BaseData {
 	public int seb_;
 	public int star_;
 	public int type_;
-	public int ballet_;
 	public int value_;
 	public int frame_;
 	public AttackMotionData(string src) { Load(src); }
@@ -38,7 +37,6 @@ public class AttackMotionData : BaseData {
 		id_ = JInteger.ParseInt(s[idx++]);
 		name_ = s[idx++];
 		type_ = JInteger.ParseInt(s[idx++]);
-		ballet_ = JInteger.ParseInt(s[idx++]);
 		seb_ = JInteger.ParseInt(s[idx++]);
 		star_ = JInteger.ParseInt(s[idx++]);
 		mp_ = JInteger.ParseInt(s[idx++]);

@@ -16,9 +16,9 @@ using system.form;
 
 namespace data {
 /// <summary>
-/// Columns: id, name, type, size (cells), seb, levelInit, levelMax, price (fighter medals), jugyouryou (fee per
+/// Columns: id, name, type (6 = widens the item shop), size (cells), seb, levelInit, levelMax, jugyouryou (fee per
 /// hour and level), then the per-level bonuses: levelMax, residentNum, friendNum, staminaMax,
-/// staminaKaihukuSecond, kenkou; flag, explain. level_ is the room's state, kept in the save.
+/// staminaKaihukuSecond, kenkou; flag, explain. level_ is the room's state, kept in the school's save.
 /// </summary>
 public class HeyaData : BaseData {
 	public int bonusFriendNum_;
@@ -35,7 +35,6 @@ public class HeyaData : BaseData {
 	public int size_;
 	public int type_;
 	public int levelInit_;
-	public int price_;
 	public int jugyouryou_;
 	public HeyaData(string src) { Load(src); }
 	public void Load(string src)
@@ -49,7 +48,6 @@ public class HeyaData : BaseData {
 		seb_ = JInteger.ParseInt(s[idx++]);
 		levelInit_ = JInteger.ParseInt(s[idx++]);
 		levelMax_ = JInteger.ParseInt(s[idx++]);
-		price_ = JInteger.ParseInt(s[idx++]);
 		jugyouryou_ = JInteger.ParseInt(s[idx++]);
 		bonusLevelMax_ = JInteger.ParseInt(s[idx++]);
 		bonusResidentNum_ = JInteger.ParseInt(s[idx++]);

@@ -17,11 +17,10 @@ using system.form;
 namespace data {
 /// <summary>
 /// Columns: id, name, group, type (1 = no friend helper), level, sakusen (enemy tactics, -1 none), second (time
-/// limit, -1 none), stamina, exp by difficulty ("normal,hard,veryHard"), money, researchPoint, enemies as rows
-/// "wave,characterId,level" joined by '&amp;', flag (1 = open at start).
+/// limit, -1 none), stamina, exp by difficulty ("normal,hard,veryHard"), flag. The enemy waves
+/// are in res/stage.txt.
 /// </summary>
 public class MapData : BaseData {
-	public const int FLAG_INIT_OPEN = 0x0001;
 	public bool clearHard_;
 	public bool clearVeryHard_;
 	public bool clear_;
@@ -34,9 +33,6 @@ public class MapData : BaseData {
 	public int group_;
 	public int stamina_;
 	public int[] exp_;
-	public int money_;
-	public int researchPoint_;
-	public int[][] enemy_;
 	public int state_;
 	private static AppData apdat_;
 	public MapData(string src) { Load(src); }
@@ -56,17 +52,12 @@ public class MapData : BaseData {
 		second_ = JInteger.ParseInt(s[idx++]);
 		stamina_ = JInteger.ParseInt(s[idx++]);
 		exp_ = AppData.GetIntArray(s[idx++]);
-		money_ = JInteger.ParseInt(s[idx++]);
-		researchPoint_ = JInteger.ParseInt(s[idx++]);
-		enemy_ = AppData.GetInt2Array(s[idx++]);
 		flag_ = JInteger.ParseInt(s[idx++]);
 	}
-	/// <summary>
-	/// State 0 locked, 1 open, 2 cleared; the clear marks and the wait are reset with it.
-	/// </summary>
+	// State 2 is cleared.
 	public void NewGame()
 	{
-		ChangeState(Check(FLAG_INIT_OPEN) ? 1 : 0);
+		ChangeState(0);
 		clear_ = clearHard_ = clearVeryHard_ = false;
 		waitSecond_ = -1;
 	}
