@@ -180,7 +180,8 @@ public partial class AppData {
 	}
 	private static string ResPath(string name) { return System.IO.Path.Combine(AppContext.BaseDirectory, "res", name); }
 	/// <summary>
-	/// Each row lands at the index of its id, so a table may leave ids out (those entries stay null).
+	/// Each row lands at the index of its id (callers index the tables by id); the tables number their rows from 0
+	/// without gaps.
 	/// </summary>
 	private static T[] LoadTable<T>(string name, Func<int, string, T> make) where T : BaseData
 	{
