@@ -44,12 +44,20 @@ namespace tests
 
 		private static Form Top(GameMain game) { return game.formMan_.Top(); }
 
+		// Closes the event talks a screen opens on its first frame.
+		private static void Talks(GameMain game)
+		{
+			while (Top(game) is SubForm talk && talk.type_ == 1)
+				Key(game, MyFormBase.KEY_OK, 2);
+		}
+
 		// Opens a home row's screen (the home form has to be on top).
 		private static SubForm Open(GameMain game, int row)
 		{
 			Assert.IsType<FrmMain>(Top(game));
 			Tap(game, 0x20000 | row);
 			game.Update();
+			Talks(game);
 			return (SubForm)Top(game);
 		}
 
@@ -83,6 +91,7 @@ namespace tests
 			SubForm shop = new SubForm(SubForm.TYPE_ITEM_SHOP);
 			game.formMan_.Push(shop);
 			game.Update();
+			Talks(game);
 			int stock = ((data.StageItemData)shop.ary1_.ElementAt(1)).GetStock();
 			Tap(game, 0x20001);
 			Assert.Equal(1, shop.select_);
@@ -128,8 +137,9 @@ namespace tests
 			GameMain game = Home();
 			SubForm shop = Open(game, 4);
 			Tap(game, 0x20000 | 9);
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < 12; i++)
 				game.Update();
+			Talks(game);
 			Assert.Equal(SubForm.TYPE_ITEM_SHOP, ((SubForm)Top(game)).type_);
 			Key(game, Canvas.KEY_SOFT2);
 			Assert.IsType<FrmMain>(Top(game));

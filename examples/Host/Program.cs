@@ -32,7 +32,7 @@ namespace Host
                     case "tap":
                         string[] xy = arg.Split(' ');
                         game.view_.Tap(int.Parse(xy[0]), int.Parse(xy[1]));
-                        game.Update();
+                        Step(game);
                         break;
                     case "key":
                         int k = Array.IndexOf(new[] { "left", "up", "right", "down", "ok", "soft1", "soft2" }, arg);
@@ -42,12 +42,12 @@ namespace Host
                             continue;
                         }
                         game.canvas_.Press(1 << (16 + k));
-                        game.Update();
+                        Step(game);
                         break;
                     case "text":
                         if (!system.panel.InputPanel.Answer(arg))
                             Console.WriteLine("no text input is open");
-                        game.Update();
+                        Step(game);
                         break;
                     case "screen":
                         break;
@@ -56,6 +56,19 @@ namespace Host
                         continue;
                 }
                 Print(game);
+            }
+        }
+
+        // One frame for the input, then frames while the top form changes, so a parent has read its closed
+        // child's answer before the next input arrives (at 20 frames a second nobody is that quick).
+        private static void Step(GameMain game)
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                object top = game.formMan_.Top();
+                game.Update();
+                if (game.formMan_.Top() == top)
+                    break;
             }
         }
 

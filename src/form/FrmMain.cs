@@ -45,9 +45,10 @@ public class FrmMain : MyFormBase {
 			Push(dialog_);
 		}
 		else if (canvas_.CheckKeyPulse(KEY_OK)) {
+			// An empty slot (no room) opens the room list for its size, a locked one the unlock, a built one the level-up.
 			heya_ = slots.ElementAt(select_ - ENTRY_TYPES.Length);
-			dialog_ = new SubForm(!heya_.enable_ ? SubForm.TYPE_HEYA_KAIHOU_CONFIRM : heya_.data_.type_ == 0 ? 68 : SubForm.TYPE_HEYA_LEVEL_UP);
-			dialog_.value1_ = heya_.data_.id_;
+			dialog_ = new SubForm(heya_.data_ == null ? 68 : heya_.enable_ ? SubForm.TYPE_HEYA_LEVEL_UP : SubForm.TYPE_HEYA_KAIHOU_CONFIRM);
+			dialog_.value1_ = heya_.data_ != null ? heya_.data_.id_ : RoomOfSize(heya_.size_);
 			Push(dialog_);
 		}
 	}
@@ -60,6 +61,7 @@ public class FrmMain : MyFormBase {
 		}
 		if (dialog.type_ == 68) {
 			heya_.data_ = apdat_.heyaData_[dialog.result_];
+			heya_.enable_ = true;
 		}
 		else if (dialog.type_ == SubForm.TYPE_HEYA_KAIHOU_CONFIRM) {
 			// The unlock screen checks the price; paying it is the caller's part.
@@ -70,6 +72,16 @@ public class FrmMain : MyFormBase {
 			return;
 		}
 		system.BririlinService.GetInstance().SaveAll();
+	}
+
+	// A room of the slot's size: the room list (68) titles and checks by it.
+	private int RoomOfSize(int size) {
+		foreach (HeyaData heya in apdat_.heyaData_) {
+			if (heya != null && heya.size_ == size) {
+				return heya.id_;
+			}
+		}
+		return 0;
 	}
 
 	private Vector<GakkouFloor.Heya> Slots() {
@@ -97,7 +109,7 @@ public class FrmMain : MyFormBase {
 			}
 			else {
 				GakkouFloor.Heya heya = slots.ElementAt(i - ENTRY_TYPES.Length);
-				name = "部屋" + (i - ENTRY_TYPES.Length + 1) + " " + (!heya.enable_ ? "未開放" : heya.data_.type_ == 0 ? "空き" : heya.data_.name_ + " Lv" + heya.data_.level_);
+				name = "部屋" + (i - ENTRY_TYPES.Length + 1) + " " + (heya.data_ == null ? "空き(" + heya.size_ + "マス)" : !heya.enable_ ? "未開放" : heya.data_.name_ + " Lv" + heya.data_.level_);
 			}
 			int y = 20 + i * 14;
 			AppData.DrawString(g, (select_ == i ? "> " : "") + name, 12, y, AppData.COLOR_BLACK, 1, 10);

@@ -30,8 +30,6 @@ public class MyFormBase : Form {
 	public const int WNDRET_TOP = 1;
 	public const int WNDRET_WIDTH = 2;
 	public const int KEY_LEFT = 1 << 16, KEY_RIGHT = 1 << 18, KEY_OK = 1 << 20;
-	// Soft-label texts by id: 3 back, 30 back to the home form, 32 sort (0 is blank).
-	public static readonly string[] SOFT_LABELS = new string[33];
 	// The framework objects the start (GameMain) made; every form takes them when it is made.
 	public static Canvas sCanvas_;
 	public static GameView sView_;
@@ -45,15 +43,6 @@ public class MyFormBase : Form {
 	public FormManager formMan_;
 	public GameView view_;
 
-	static MyFormBase() {
-		for (int i = 0; i < SOFT_LABELS.Length; i++) {
-			SOFT_LABELS[i] = "";
-		}
-		SOFT_LABELS[3] = "戻る";
-		SOFT_LABELS[30] = "TOPへ";
-		SOFT_LABELS[32] = "並び替え";
-	}
-
 	public MyFormBase() {
 		apdat_ = AppData.GetInstance();
 		canvas_ = sCanvas_;
@@ -66,9 +55,6 @@ public class MyFormBase : Form {
 		sView_ = view;
 		sFormMan_ = formMan;
 		mainThread_ = System.Threading.Thread.CurrentThread.ManagedThreadId;
-		if (AppData.softLabels_ == null) {
-			AppData.softLabels_ = SOFT_LABELS;
-		}
 	}
 
 	// Worker threads (friend lookups) push and pop too: their changes wait for the main thread's next frame.

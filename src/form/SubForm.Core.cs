@@ -182,6 +182,11 @@ public partial class SubForm {
 			jingle_ = 0;
 		}
 		if (type_ >= 10) {
+			// Nothing is done for ok (or ← → on the item counts) while no row of the list is selected.
+			Vector rows = Rows();
+			if (rows != null && select2_ <= 0 && (select_ < 0 || select_ >= rows.Size()) && canvas_.CheckKeyRepeat(KEY_OK | KEY_LEFT | KEY_RIGHT)) {
+				return;
+			}
 			Update2();
 			return;
 		}
@@ -472,6 +477,20 @@ public partial class SubForm {
 		numMaxElements_ = numElements_;
 	}
 
+	// The list select_ picks a row of, on screens that take that row without checking it.
+	private Vector Rows() {
+		switch (type_) {
+		case 38: case TYPE_EDIT_ITEM: case 46: case TYPE_NOURYOKU_SYUUTOKU_LIST: case 44: case 62: case 68: case TYPE_RECYCLE_SHOP: case TYPE_ITEM_RECYCLE_LIST:
+			return ary1_;
+		case 56:
+			return (Vector)ary1_.ElementAt(page_);
+		case 17: case TYPE_RESIDENT_CELL_LIST: case 42: case TYPE_ITEM_RESIDENT_LIST: case TYPE_SYUGYOU_RESIDENT_LIST: case 67: case TYPE_RESIDENT_RECYCLE_LIST:
+		case TYPE_RESIDENT_LIST_SKILL_RESET: case TYPE_RESIDENT_LIST_NOURYOKU_RESET: case TYPE_FRIEND_LIST: case TYPE_FRIEND_OWAKARE_LIST: case TYPE_FRIEND_BONUS:
+			return ary3_;
+		}
+		return null;
+	}
+
 	private int[] MenuIds() {
 		if (type_ == 32) {
 			return new int[] { 0, 1, 2, 3, 4, 5 };
@@ -535,7 +554,7 @@ public partial class SubForm {
 		return 34;
 	}
 
-	// The list between ListTop() and the bottom bar scrolls a row per ↑/↓ on the top form.
+	// The list between ListTop() and the bottom bar scrolls a row per ↑/↓ while it takes a drag (as it did last frame).
 	public void ScrollList(int p0, int spacing, bool p2, bool p3) {
 		Scroll(GetLinesNum(), p0 + spacing, ListTop());
 	}
@@ -543,7 +562,7 @@ public partial class SubForm {
 	private void Scroll(int lines, int pitch, int top) {
 		listViewH_ = VIEW_H - 46 - top;
 		numMaxViewH_ = System.Math.Max(1, listViewH_ / pitch);
-		if (apdat_.IsTopForm(this)) {
+		if (apdat_.IsTopForm(this) && view_.regions_.Exists(r => r.kind_ == 17)) {
 			if (canvas_.CheckKeyRepeat(1 << 17)) {
 				touchScroll_ += pitch;
 			}
@@ -615,7 +634,7 @@ public partial class SubForm {
 		int[] ids = MenuIds();
 		string[] rows = new string[ids.Length];
 		for (int i = 0; i < ids.Length; i++) {
-			rows[i] = (select_ == ids[i] ? "> " : "") + MENU_NAMES[ids[i]];
+			rows[i] = MENU_NAMES[ids[i]];
 			ids[i] |= 0x20000;
 		}
 		int[] wnd = DrawFillWindow(g, Title(), 0, 0, 0);
@@ -674,14 +693,17 @@ public partial class SubForm {
 		return text_ ?? "ファイター一覧";
 	}
 
-	// One text row per entry, each a touch with its id (0 = no touch), scrolled by ↑/↓.
+	// One text row per entry, each a touch with its id (0 = no touch), the selected one marked, scrolled by ↑/↓.
 	private void DrawRows(Graphics g, int[] wnd, string[] rows, int[] ids) {
 		int top = wnd[WNDRET_BOX_TOP] + 4;
 		Scroll(rows.Length, 20, top);
 		g.ClipRect(0, top, VIEW_W, listViewH_, true);
+		if (rows.Length * 20 > listViewH_) {
+			GameView.AddTouch(g, 17, 0, top, VIEW_W, listViewH_, 0, TouchOption.Drag(1, 1).Flag(1));
+		}
 		for (int i = 0; i < rows.Length; i++) {
 			int y = top + i * 20 + touchScroll_;
-			AppData.DrawString(g, rows[i], 12, y + 3, AppData.COLOR_BLACK, 1, 10);
+			AppData.DrawString(g, (select_ >= 0 && ids[i] == (0x20000 | select_) ? "> " : "") + rows[i], 12, y + 3, AppData.COLOR_BLACK, 1, 10);
 			if (ids[i] != 0) {
 				GameView.AddTouch(g, 32, 4, y, VIEW_W - 8, 18, ids[i]);
 			}
@@ -776,14 +798,14 @@ public partial class SubForm {
 		}
 		else if (t == 31) {
 			for (int i = 0; i < selectButtons_.Length; i++) {
-				row((select_ == i ? "> " : "") + selectButtons_[i], 0x20000 | i);
+				row(selectButtons_[i], 0x20000 | i);
 			}
 		}
 		else if (t == 36) {
 			string[] modes = { "バランス", "攻撃重視", "防御重視", "個別指定" };
 			int mode = (int)apdat_.save_.ints[27];
 			for (int i = 0; i < modes.Length; i++) {
-				row((mode == i ? "> " : "") + modes[i], 0x20000 | i);
+				row(modes[i], 0x20000 | i);
 			}
 			for (int i = 0; mode == 3 && i < 4; i++) {
 				row("メンバー" + (i + 1) + " 狙い " + (int)apdat_.save_.ints[29 + i], 0xC0000 | (i * 100));
@@ -799,7 +821,7 @@ public partial class SubForm {
 		}
 		if (selectButtons_ != null && t != 31) {
 			for (int i = 0; i < selectButtons_.Length; i++) {
-				row((select_ == i ? "> " : "") + selectButtons_[i], 0x20000 | i);
+				row(selectButtons_[i], 0x20000 | i);
 			}
 		}
 		else if (t < 10 || t == TYPE_CONTINUE || t == TYPE_STAMINA_KAIHUKU || t == TYPE_RESIDENT_BOX_KAKUTYOU || t == TYPE_HONBU_LEVEL_UP || t == TYPE_NEW_RESIDENT) {

@@ -19,17 +19,18 @@ public class GameMain : UnityEngine.MonoBehaviour {
 		formMan_ = new FormManager();
 		g_ = formMan_.graphics_;
 		MyFormBase.Init(canvas_, view_, formMan_);
-		AppData apdat = AppData.GetInstance();
-		apdat.resBG_ = apdat.resBG_ ?? new ResourceManager();
-		apdat.resBody_ = apdat.resBody_ ?? new ResourceManager();
-		apdat.resCom_ = apdat.resCom_ ?? new ResourceManager();
-		apdat.resGakkou_ = apdat.resGakkou_ ?? new ResourceManager();
-		apdat.resGame_ = apdat.resGame_ ?? new ResourceManager();
-		apdat.resInterface_ = apdat.resInterface_ ?? new ResourceManager();
-		apdat.resNum_ = apdat.resNum_ ?? new ResourceManager();
+		// AppData loads the tables (and makes the resource banks) when first asked for.
+		AppData.GetInstance();
+		system.BririlinService service = system.BririlinService.GetInstance();
+		bool saved = service.Load();
+		if (!saved) {
+			service.NewGame(false);
+		}
 		// The home form stays under the new-game screen, which closes once the game is made.
 		formMan_.Push(new FrmMain());
-		formMan_.Push(new SubForm(SubForm.TYPE_NEW_GAME));
+		if (!saved) {
+			formMan_.Push(new SubForm(SubForm.TYPE_NEW_GAME));
+		}
 	}
 
 	// One frame: input, the top form's update, then every form's drawing.
@@ -43,9 +44,16 @@ public class GameMain : UnityEngine.MonoBehaviour {
 		if (top != null) {
 			top.Update();
 		}
-		view_.BeginFrame();
 		g_.BeginFrame();
-		formMan_.DrawAllForms();
+		view_.BeginFrame();
+		// Every form draws; only the top one's touch regions stay.
+		top = formMan_.Top();
+		foreach (Form f in formMan_.Forms()) {
+			if (f == top) {
+				view_.BeginFrame();
+			}
+			f.Draw(g_);
+		}
 		view_.EndFrame();
 	}
 }
