@@ -366,6 +366,9 @@ public partial class SubForm {
 			for (int i = 0; i < tabs.Length; i++) {
 				tabs[i] = new Vector();
 			}
+			foreach (ZissekiData zisseki in apdat_.zissekiData_) {
+				tabs[zisseki.type_].AddElement(zisseki);
+			}
 			SetTabs(tabs);
 		}
 		else if (t == TYPE_NEW_GAME) {
