@@ -77,7 +77,7 @@ public class FrmMain : MyFormBase {
 	// A room of the slot's size: the room list (68) titles and checks by it.
 	private int RoomOfSize(int size) {
 		foreach (HeyaData heya in apdat_.heyaData_) {
-			if (heya != null && heya.size_ == size) {
+			if (heya.size_ == size) {
 				return heya.id_;
 			}
 		}

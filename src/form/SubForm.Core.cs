@@ -237,6 +237,11 @@ public partial class SubForm {
 		return !first;
 	}
 
+	// The fighter lists Update2 runs as one family (ary3_ shown, ary2_ picked or refused).
+	private static bool FighterList(int t) {
+		return t == 17 || t == TYPE_RESIDENT_CELL_LIST || t == 42 || t == TYPE_ITEM_RESIDENT_LIST || t == TYPE_SYUGYOU_RESIDENT_LIST || t == 67 || t == TYPE_RESIDENT_RECYCLE_LIST || t == TYPE_RESIDENT_LIST_SKILL_RESET || t == TYPE_RESIDENT_LIST_NOURYOKU_RESET;
+	}
+
 	private void SetList(Vector list) {
 		ary1_ = list;
 		numElements_ = list.Size();
@@ -245,7 +250,7 @@ public partial class SubForm {
 
 	private static Vector Copy(Vector v) {
 		Vector copy = new Vector();
-		for (int i = 0; v != null && i < v.Size(); i++) {
+		for (int i = 0; i < v.Size(); i++) {
 			copy.AddElement(v.ElementAt(i));
 		}
 		return copy;
@@ -255,7 +260,7 @@ public partial class SubForm {
 	private Vector StockItems(int kind) {
 		Vector items = new Vector();
 		foreach (StageItemData item in apdat_.stageItemData_) {
-			if (item != null && item.GetStock() > 0 && (kind == -1 || item.type_ == kind)) {
+			if (item.GetStock() > 0 && (kind == -1 || item.type_ == kind)) {
 				items.AddElement(item);
 			}
 		}
@@ -286,26 +291,26 @@ public partial class SubForm {
 		else if (t == 12) {
 			Vector groups = new Vector();
 			foreach (MapGroupData group in apdat_.mapgroupData_) {
-				if (group != null) {
-					groups.AddElement(group);
-				}
+				groups.AddElement(group);
 			}
 			SetList(groups);
 		}
 		else if (t == 13) {
 			Vector maps = new Vector();
 			foreach (MapData map in apdat_.mapData_) {
-				if (map != null && map.GetMapGroupData().id_ == value1_) {
+				if (map.GetMapGroupData().id_ == value1_) {
 					maps.AddElement(map);
 				}
 			}
 			SetList(maps);
 			select2_ = (int)apdat_.save_.ints[67];
 		}
-		else if (t == 17 || t == TYPE_RESIDENT_CELL_LIST || t == 42 || t == TYPE_ITEM_RESIDENT_LIST || t == TYPE_SYUGYOU_RESIDENT_LIST || t == 67 || t == TYPE_RESIDENT_RECYCLE_LIST || t == TYPE_RESIDENT_LIST_SKILL_RESET || t == TYPE_RESIDENT_LIST_NOURYOKU_RESET || t == 18) {
+		else if (t == 18 || FighterList(t)) {
 			ary2_ = ary2_ ?? new Vector();
-			// The teacher picker refuses the learner, which its caller passes in ary2_.
-			ary1_ = t == 42 ? ary2_ : ary1_ ?? new Vector();
+			// The teacher picker refuses the fighters in ary1_; its caller passes the learner in ary2_.
+			if (t == 42) {
+				ary1_ = ary2_;
+			}
 			ary3_ = apdat_.SortResidentList(Copy(apdat_.residents_), value1_);
 			numElements_ = ary3_.Size();
 			numMaxElements_ = numElements_;
@@ -355,7 +360,7 @@ public partial class SubForm {
 			Vector normal = new Vector();
 			Vector ticket = new Vector();
 			foreach (StageItemData item in apdat_.stageItemData_) {
-				if (item != null && item.price_ > 0) {
+				if (item.price_ > 0) {
 					(item.purchaseType_ == 0 ? normal : ticket).AddElement(item);
 				}
 			}
@@ -374,7 +379,7 @@ public partial class SubForm {
 		else if (t == TYPE_NEW_GAME) {
 			Vector starters = new Vector();
 			foreach (Character character in apdat_.characters_) {
-				if (character != null && character.Check(Character.FLAG_INIT_RESIDENT)) {
+				if (character.Check(Character.FLAG_INIT_RESIDENT)) {
 					starters.AddElement(character);
 				}
 			}
@@ -395,7 +400,7 @@ public partial class SubForm {
 		else if (t == 62) {
 			Vector groups = new Vector();
 			foreach (MapGroupData group in apdat_.mapgroupData_) {
-				if (group != null && group.syugyouMoney_ > 0) {
+				if (group.syugyouMoney_ > 0) {
 					groups.AddElement(group);
 				}
 			}
@@ -408,7 +413,7 @@ public partial class SubForm {
 		else if (t == 68) {
 			Vector[] tabs = { new Vector(), new Vector() };
 			foreach (HeyaData heya in apdat_.heyaData_) {
-				if (heya != null && heya.size_ >= 1 && heya.size_ <= 2) {
+				if (heya.size_ >= 1 && heya.size_ <= 2) {
 					tabs[heya.size_ - 1].AddElement(heya);
 				}
 			}
@@ -418,14 +423,14 @@ public partial class SubForm {
 		else if (t == TYPE_RECYCLE_SHOP) {
 			Vector fighters = new Vector();
 			foreach (Character character in apdat_.characters_) {
-				if (character != null && character.IsRare()) {
+				if (character.IsRare()) {
 					fighters.AddElement(character);
 				}
 			}
 			Vector skills = new Vector();
 			Vector abilities = new Vector();
 			foreach (StageItemData item in apdat_.stageItemData_) {
-				if (item != null && (item.type_ == 2 || item.type_ == 3)) {
+				if (item.type_ == 2 || item.type_ == 3) {
 					(item.type_ == 2 ? skills : abilities).AddElement(item);
 				}
 			}
@@ -487,11 +492,10 @@ public partial class SubForm {
 			return ary1_;
 		case 56:
 			return (Vector)ary1_.ElementAt(page_);
-		case 17: case TYPE_RESIDENT_CELL_LIST: case 42: case TYPE_ITEM_RESIDENT_LIST: case TYPE_SYUGYOU_RESIDENT_LIST: case 67: case TYPE_RESIDENT_RECYCLE_LIST:
-		case TYPE_RESIDENT_LIST_SKILL_RESET: case TYPE_RESIDENT_LIST_NOURYOKU_RESET: case TYPE_FRIEND_LIST: case TYPE_FRIEND_OWAKARE_LIST: case TYPE_FRIEND_BONUS:
+		case TYPE_FRIEND_LIST: case TYPE_FRIEND_OWAKARE_LIST: case TYPE_FRIEND_BONUS:
 			return ary3_;
 		}
-		return null;
+		return FighterList(type_) ? ary3_ : null;
 	}
 
 	private int[] MenuIds() {
@@ -777,7 +781,7 @@ public partial class SubForm {
 				row("出撃", 0xC0000);
 			}
 		}
-		else if (t == 18 || ary3_ != null && (t == 17 || t == TYPE_RESIDENT_CELL_LIST || t == 42 || t == TYPE_ITEM_RESIDENT_LIST || t == TYPE_SYUGYOU_RESIDENT_LIST || t == 67 || t == TYPE_RESIDENT_RECYCLE_LIST || t == TYPE_RESIDENT_LIST_SKILL_RESET || t == TYPE_RESIDENT_LIST_NOURYOKU_RESET)) {
+		else if (t == 18 || FighterList(t)) {
 			int first = t == 18 ? page_ * 18 : 0;
 			int last = t == 18 ? System.Math.Min(ary3_.Size(), first + 18) : ary3_.Size();
 			for (int i = first; i < last; i++) {
