@@ -46,8 +46,9 @@ public class FrmMain : MyFormBase {
 		}
 		else if (canvas_.CheckKeyPulse(KEY_OK)) {
 			heya_ = slots.ElementAt(select_ - ENTRY_TYPES.Length);
-			dialog_ = new SubForm(!heya_.enable_ ? SubForm.TYPE_HEYA_KAIHOU_CONFIRM : heya_.data_.type_ == 0 ? 68 : SubForm.TYPE_HEYA_LEVEL_UP);
-			dialog_.value1_ = heya_.data_.id_;
+			// An empty slot (no room) asks for a room of its size: 68 reads the size from a room of that size.
+			dialog_ = new SubForm(heya_.data_ == null ? 68 : !heya_.enable_ ? SubForm.TYPE_HEYA_KAIHOU_CONFIRM : SubForm.TYPE_HEYA_LEVEL_UP);
+			dialog_.value1_ = heya_.data_ != null ? heya_.data_.id_ : Array.FindIndex(apdat_.heyaData_, h => h != null && h.size_ == heya_.size_);
 			Push(dialog_);
 		}
 	}
@@ -60,6 +61,7 @@ public class FrmMain : MyFormBase {
 		}
 		if (dialog.type_ == 68) {
 			heya_.data_ = apdat_.heyaData_[dialog.result_];
+			heya_.enable_ = true;
 		}
 		else if (dialog.type_ == SubForm.TYPE_HEYA_KAIHOU_CONFIRM) {
 			// The unlock screen checks the price; paying it is the caller's part.
@@ -97,7 +99,7 @@ public class FrmMain : MyFormBase {
 			}
 			else {
 				GakkouFloor.Heya heya = slots.ElementAt(i - ENTRY_TYPES.Length);
-				name = "部屋" + (i - ENTRY_TYPES.Length + 1) + " " + (!heya.enable_ ? "未開放" : heya.data_.type_ == 0 ? "空き" : heya.data_.name_ + " Lv" + heya.data_.level_);
+				name = "部屋" + (i - ENTRY_TYPES.Length + 1) + " " + (heya.data_ == null ? "空き" : !heya.enable_ ? "未開放" : heya.data_.name_ + " Lv" + heya.data_.level_);
 			}
 			int y = 20 + i * 14;
 			AppData.DrawString(g, (select_ == i ? "> " : "") + name, 12, y, AppData.COLOR_BLACK, 1, 10);

@@ -15,7 +15,8 @@ using system.friend.ui;
 using system.form;
 
 namespace game {
-// The school: floors of room slots. Built rooms give their bonus times their level (HeyaData.level_).
+// The school: floors of room slots. Built rooms give their bonus times their level (HeyaData.level_, saved
+// with the tables).
 public class Gakkou {
 	private static AppData apdat_;
 	public GakkouFloor[] floor_;
@@ -32,11 +33,11 @@ public class Gakkou {
 	{
 		return GetBonus(h => h.id_ == id ? 1 : 0, false);
 	}
-	// Fighter medals to build, unlock or level up room id: dearer by size, level and copies built.
+	// Fighter medals to build, unlock or level up room id: its price, times its level plus the copies built.
 	public long GetHeyaPrice(int id)
 	{
 		HeyaData h = apdat_.heyaData_[id];
-		return 100L * h.size_ * (h.level_ + GetHeyaCount(id) + 1);
+		return (long)h.price_ * (h.level_ + GetHeyaCount(id));
 	}
 	// Sum of f over the built rooms, times each room's level.
 	public int GetBonus(Func<HeyaData, int> f, bool byLevel = true)
@@ -60,7 +61,6 @@ public class Gakkou {
 				StreamUtil.WriteBoolean(os, heya.enable_);
 			}
 		}
-		foreach (HeyaData h in apdat_.heyaData_) StreamUtil.WriteInt(os, h.level_);
 	}
 	public void Deserialize(InputStream stream)
 	{
@@ -74,7 +74,6 @@ public class Gakkou {
 				heya.enable_ = StreamUtil.ReadBoolean(stream);
 			}
 		}
-		foreach (HeyaData h in apdat_.heyaData_) h.level_ = StreamUtil.ReadInt(stream);
 	}
 }
 }

@@ -28,7 +28,8 @@ public class Syugyou {
 	public Vector<Human> residents_;
 	public Vector<Reward> rewards_;
 	private int[] paid_;
-	private int start_;
+	// When the training started (AppData.GetSecond).
+	public int start_;
 	public Syugyou()
 	{
 		apdat_ = AppData.GetInstance();

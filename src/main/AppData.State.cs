@@ -36,6 +36,8 @@ public partial class AppData {
 	private Vector<int> eventDone_ = new Vector<int>();
 	private int GetInt(int slot) { return save_.ints[slot]; }
 	private void SetInt(int slot, int v) { save_.ints[slot] = new SecureInt(v); }
+	// Bonus of the school's rooms; the school exists once a game is started or loaded.
+	private int HeyaBonus(Func<HeyaData, int> f) { return gakkou_ == null ? 0 : gakkou_.GetBonus(f); }
 	// Seconds on the game clock (GetTimeMillis), shared by stamina, chests and training.
 	public static int GetSecond() { return (int)(GetTimeMillis() / 1000); }
 
@@ -65,16 +67,15 @@ public partial class AppData {
 		if (rank == GetRank()) return;
 		SetInt(SLOT_RANK, rank);
 		// Events whose term is an HQ rank (the recycle shops) open once the rank is reached.
-		for (int i = 0; i < eventData_.Length; i++) {
-			int[][] term = eventData_[i].termsScript_;
-			if (term.Length > 0 && term[0][0] == EventData.TERM_HONBU_RANK && rank >= term[0][2]) {
-				ExecEvent(eventData_[i].id_);
+		foreach (EventData e in eventData_) {
+			if (e != null && e.termsScript_.Length > 0 && e.termsScript_[0][0] == EventData.TERM_HONBU_RANK && rank >= e.termsScript_[0][2]) {
+				ExecEvent(e.id_);
 			}
 		}
 	}
 
-	public int GetStaminaMax() { return STAMINA_MAX_BASE + gakkou_.GetBonus(h => h.bonusStaminaMax_); }
-	public int GetStaminaRecoverySecond() { return STAMINA_RECOVERY_SECOND - gakkou_.GetBonus(h => h.bonusStaminaKaihukuSecond_); }
+	public int GetStaminaMax() { return STAMINA_MAX_BASE + HeyaBonus(h => h.bonusStaminaMax_); }
+	public int GetStaminaRecoverySecond() { return STAMINA_RECOVERY_SECOND - HeyaBonus(h => h.bonusStaminaKaihukuSecond_); }
 	// Slot 18 holds the second the next point started to recover, 0 while stamina is full.
 	private void UpdateStamina()
 	{
@@ -96,9 +97,9 @@ public partial class AppData {
 	public void AddStamina(int p0) { SetInt(SLOT_STAMINA, Math.Min(GetStamina() + p0, GetStaminaMax())); UpdateStamina(); }
 	public void SubStamina(int p0) { SetInt(SLOT_STAMINA, GetStamina() - p0); UpdateStamina(); }
 
-	public int GetResidentLimitNum() { return RESIDENT_NUM_BASE + GetInt(SLOT_RESIDENT_BOX) + gakkou_.GetBonus(h => h.bonusResidentNum_); }
+	public int GetResidentLimitNum() { return RESIDENT_NUM_BASE + GetInt(SLOT_RESIDENT_BOX) + HeyaBonus(h => h.bonusResidentNum_); }
 	public void AddResidentBox(int p0) { SetInt(SLOT_RESIDENT_BOX, GetInt(SLOT_RESIDENT_BOX) + p0); }
-	public int GetItemShopLevel() { return gakkou_.GetBonus(h => h.type_ == 6 ? 1 : 0); }
+	public int GetItemShopLevel() { return HeyaBonus(h => h.type_ == 6 ? 1 : 0); }
 	// Weekends are the chests' bonus days.
 	public bool IsBonusDayTakarabakoRank()
 	{
@@ -112,9 +113,11 @@ public partial class AppData {
 		Human h = new Human();
 		h.characterIndex_ = id;
 		h.InitializeValue();
+		// Own fighters are numbered after the highest one (friends' ids lie far above).
+		foreach (Human r in residents_) h.id_ = Math.Max(h.id_, r.id_);
+		h.id_++;
 		h.GetCharacter().ChangeState(Character.STATE_FINDED);
 		residents_.AddElement(h);
-		humans_.AddElement(h);
 		return h;
 	}
 	public void RemoveHuman(Human human)
@@ -165,10 +168,10 @@ public partial class AppData {
 	{
 		if (CheckAlreadyEvent(p0)) return null;
 		eventDone_.AddElement(p0);
-		int index = EventData.Search(eventData_, p0);
-		if (index == -1) return null;
+		// The table sits at the index of each id (absent ids are null).
+		if (p0 >= eventData_.Length || eventData_[p0] == null) return null;
 		string talk = "";
-		foreach (int[] cmd in eventData_[index].execsScript_) {
+		foreach (int[] cmd in eventData_[p0].execsScript_) {
 			string line = RunScript(cmd);
 			if (line != null) talk += (talk.Length > 0 ? "\n" : "") + line;
 		}

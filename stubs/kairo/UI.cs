@@ -144,8 +144,10 @@ namespace kairo.unity.ui
         // The shadow layer and four body layers, all empty.
         public int[][] GetSprites(int frame) { return new[] { GetSprite(frame, 0), GetSprite(frame, 1), GetSprite(frame, 2), GetSprite(frame, 3), GetSprite(frame, 4) }; }
         public void Frame() { }
-        public void Draw(Graphics g, float x, float y, Image[] img, int frame) { }
-        public void DrawFrame(Graphics g, float x, float y, Image[] img, int frame, int lay) { }
+        // How often this sprite was drawn, so a test can see a mark that is only a sprite.
+        public int drawn_;
+        public void Draw(Graphics g, float x, float y, Image[] img, int frame) { drawn_++; }
+        public void DrawFrame(Graphics g, float x, float y, Image[] img, int frame, int lay) { drawn_++; }
     }
 
     public class ResourceManager
