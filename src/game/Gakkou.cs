@@ -33,11 +33,11 @@ public class Gakkou {
 	{
 		return GetBonus(h => h.id_ == id ? 1 : 0, false);
 	}
-	// Fighter medals to build, unlock or level up room id: its price, times its level plus the copies built.
+	// Fighter medals to build, unlock or level up room id: 100 a cell, times its level plus the copies built.
 	public long GetHeyaPrice(int id)
 	{
 		HeyaData h = apdat_.heyaData_[id];
-		return (long)h.price_ * (h.level_ + GetHeyaCount(id));
+		return 100L * h.size_ * (h.level_ + GetHeyaCount(id));
 	}
 	// Sum of f over the built rooms, times each room's level.
 	public int GetBonus(Func<HeyaData, int> f, bool byLevel = true)
