@@ -30,8 +30,10 @@ namespace tests
 			EventData[] events = { new EventData("30\t0\t\t"), new EventData("10\t0\t\t") };
 			Assert.Equal(1, EventData.Search(events, 10));
 			Assert.Equal(-1, EventData.Search(events, 2));
+			string[] shipped = EventData.stringTable_;
 			EventData.LoadStringTable("a\n\nc");
 			Assert.Equal(new[] { "a", "", "c" }, EventData.stringTable_);
+			EventData.stringTable_ = shipped;
 		}
 
 		[Fact]
