@@ -45,10 +45,10 @@ public class FrmMain : MyFormBase {
 			Push(dialog_);
 		}
 		else if (canvas_.CheckKeyPulse(KEY_OK)) {
+			// An empty slot (no room) opens the room list for its size, a locked one the unlock, a built one the level-up.
 			heya_ = slots.ElementAt(select_ - ENTRY_TYPES.Length);
-			// An empty slot (no room) asks for a room of its size: 68 reads the size from a room of that size.
-			dialog_ = new SubForm(heya_.data_ == null ? 68 : !heya_.enable_ ? SubForm.TYPE_HEYA_KAIHOU_CONFIRM : SubForm.TYPE_HEYA_LEVEL_UP);
-			dialog_.value1_ = heya_.data_ != null ? heya_.data_.id_ : Array.FindIndex(apdat_.heyaData_, h => h != null && h.size_ == heya_.size_);
+			dialog_ = new SubForm(heya_.data_ == null ? 68 : heya_.enable_ ? SubForm.TYPE_HEYA_LEVEL_UP : SubForm.TYPE_HEYA_KAIHOU_CONFIRM);
+			dialog_.value1_ = heya_.data_ != null ? heya_.data_.id_ : RoomOfSize(heya_.size_);
 			Push(dialog_);
 		}
 	}
@@ -72,6 +72,16 @@ public class FrmMain : MyFormBase {
 			return;
 		}
 		system.BririlinService.GetInstance().SaveAll();
+	}
+
+	// A room of the slot's size: the room list (68) titles and checks by it.
+	private int RoomOfSize(int size) {
+		foreach (HeyaData heya in apdat_.heyaData_) {
+			if (heya != null && heya.size_ == size) {
+				return heya.id_;
+			}
+		}
+		return 0;
 	}
 
 	private Vector<GakkouFloor.Heya> Slots() {
@@ -99,7 +109,7 @@ public class FrmMain : MyFormBase {
 			}
 			else {
 				GakkouFloor.Heya heya = slots.ElementAt(i - ENTRY_TYPES.Length);
-				name = "部屋" + (i - ENTRY_TYPES.Length + 1) + " " + (heya.data_ == null ? "空き" : !heya.enable_ ? "未開放" : heya.data_.name_ + " Lv" + heya.data_.level_);
+				name = "部屋" + (i - ENTRY_TYPES.Length + 1) + " " + (heya.data_ == null ? "空き(" + heya.size_ + "マス)" : !heya.enable_ ? "未開放" : heya.data_.name_ + " Lv" + heya.data_.level_);
 			}
 			int y = 20 + i * 14;
 			AppData.DrawString(g, (select_ == i ? "> " : "") + name, 12, y, AppData.COLOR_BLACK, 1, 10);
