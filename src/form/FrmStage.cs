@@ -75,6 +75,10 @@ public class FrmStage : MyFormBase {
 	}
 	public override void Update()
 	{
+		if (labelOwner_ != this) {
+			labelOwner_ = this;
+			SetSoftLabel("メニュー", "", null, null);
+		}
 		if (dialog_ != null) {
 			SubForm d = dialog_;
 			dialog_ = null;

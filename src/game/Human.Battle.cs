@@ -358,13 +358,20 @@ public partial class Human {
 	public bool IsAttackState() { return state_ == STATE_ATTACK; }
 	public void LockTarget(object target) { lock_ = (Human)target; }
 	/// <summary>
-	/// Warned of an attacker, an idle fighter turns on it.
+	/// Warned of an attacker that has come up to it, a fighter stops where it is and, unless it is
+	/// already fighting someone who is after it, turns on the attacker. Two fighters after each
+	/// other would otherwise keep walking round to where the other was.
 	/// </summary>
 	public void PrepareHit(Human attacker)
 	{
-		if (target_ == null && GetHp() > 0) {
+		if (GetHp() <= 0 || IsAttackState() || IsDamageState()) {
+			return;
+		}
+		if (target_ == null || target_.target_ != this) {
 			SetTarget(attacker);
 		}
+		ClearScript();
+		ChangeState(STATE_WAIT_ATTACK);
 	}
 	public void UpdateAttackUniqueId() { attackUniqueId_ = ++attackUniqueCount_; }
 	public bool ExistStageItem(int kouka)

@@ -32,15 +32,15 @@ public partial class AppData {
 		return list;
 	}
 	/// <summary>
-	/// Elements 1..3 beat each other in a ring (1 > 2 > 3 > 1); 0 has none. 0 = favourable for the
-	/// attacker, 2 = unfavourable, 1 = even.
+	/// Elements 1..4 beat the next in a ring (1 > 2 > 3 > 4 > 1); 0 has none. 0 = favourable for
+	/// the attacker, 2 = unfavourable, 1 = even.
 	/// </summary>
 	public int GetElementAffinity(int atk, int def)
 	{
-		if (atk == 0 || def == 0 || atk == def) {
+		if (atk == 0 || def == 0) {
 			return 1;
 		}
-		return def == atk % 3 + 1 ? 0 : 2;
+		return def == atk % 4 + 1 ? 0 : atk == def % 4 + 1 ? 2 : 1;
 	}
 	/// <summary>
 	/// The party tactics of save slot 27 (modes 0..2; mode 3, per member, is read by Human itself).
