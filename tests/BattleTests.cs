@@ -11,7 +11,7 @@ using Xunit;
 
 namespace tests
 {
-	// Battles on map 0 (two enemies a wave, two waves) as the home form starts them, run frame by frame.
+	// Battles on map 0 (a slime and a scarecrow, then two scarecrows) as the home form starts them, run frame by frame.
 	[Collection("game")]
 	public class BattleTests
 	{
