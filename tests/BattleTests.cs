@@ -194,6 +194,28 @@ namespace tests
 		}
 
 		[Fact]
+		public void BattleItemsHealThePartyAndStunTheEnemies()
+		{
+			GameMain game = Battle(2);
+			apdat_.editStageItem_.RemoveAllElements();
+			apdat_.editStageItem_.AddElement(apdat_.stageItemData_[0]);	// herb: hp +50
+			apdat_.editStageItem_.AddElement(apdat_.stageItemData_[4]);	// numbing ball: stuns for 100 frames
+			apdat_.stageMap_.totalHp_ = 10;
+			game.Update();
+			Action tapFirst = () => {
+				kairo.unity.surface.GameView.Region r = game.view_.regions_.Find(x => x.id_ == 0x20000);
+				game.view_.Tap(r.x_ + 1, r.y_ + 1);
+				game.Update();
+			};
+			tapFirst();
+			Assert.Equal(60, apdat_.stageMap_.totalHp_);
+			tapFirst();
+			Assert.Equal(0, apdat_.editStageItem_.Size());
+			Assert.True(Enemy(0).IsPiyoPiyo() && Enemy(1).IsPiyoPiyo());
+			Assert.False(apdat_.editResidents_[0].IsPiyoPiyo());
+		}
+
+		[Fact]
 		public void AutoEquipKeepsWithinTheCostLimit()
 		{
 			// A warrior at level 5 (cost limit 6) learns ability 1 (cost 3) and 4 (cost 4): only the first fits.

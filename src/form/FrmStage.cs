@@ -1,6 +1,7 @@
 using System;
 using java.util;
 using kairo.unity.ui;
+using kairo.unity.surface;
 using kairo.unity.util;
 using main;
 using data;
@@ -8,9 +9,10 @@ using game;
 
 namespace form {
 /// <summary>
-/// The battle screen: the party (editResidents_, the friend in slot 3) against the map's waves.
-/// Opens the clear tally (11) after the last wave, the continue offer (21) when the party falls or
-/// time runs out, and the pause menu (54) on soft key 1.
+/// The battle screen: the party (editResidents_, the friend in slot 3) against the map's waves,
+/// with the battle items (editStageItem_) to tap. Opens the clear tally (11) after the last wave,
+/// the continue offer (21) when the party falls or time runs out, and the pause menu (54) on soft
+/// key 1 or its tap.
 /// </summary>
 public class FrmStage : MyFormBase {
 	// Drop table types: 0 none, 1 coins, 2 fighter chest, 3 item chest, 4 fighter, 5 item, 6 research points.
@@ -23,6 +25,8 @@ public class FrmStage : MyFormBase {
 	public Vector getRewards_ = new Vector();
 	// {message, line, frame}
 	private Vector<object[]> popups_ = new Vector<object[]>();
+	// The row tapped this frame: a battle item, or 100 for the menu.
+	private int touched_ = -1;
 
 	public FrmStage(MapData mapData)
 	{
@@ -35,7 +39,6 @@ public class FrmStage : MyFormBase {
 			if (h == null) {
 				continue;
 			}
-			h.type_ = 0;
 			h.stageItem_.RemoveAllElements();
 			h.LockTarget(null);
 			h.SetTarget(null);
@@ -92,9 +95,14 @@ public class FrmStage : MyFormBase {
 				return;
 			}
 		}
-		if (canvas_.CheckKeyPulse(Canvas.KEY_SOFT1)) {
+		int touched = touched_;
+		touched_ = -1;
+		if (canvas_.CheckKeyPulse(Canvas.KEY_SOFT1) || touched == 100) {
 			Open(new SubForm(54));
 			return;
+		}
+		if (touched >= 0 && touched < apdat_.editStageItem_.Size()) {
+			UseItem(apdat_.editStageItem_.ElementAt(touched));
 		}
 		foreach (Human h in apdat_.battleHumans_) {
 			h.Update();
@@ -135,6 +143,32 @@ public class FrmStage : MyFormBase {
 				tally.list1_ = new int[] { 0, 0, 20, 40 };
 				tally.value3_ = stageMap_.mapData_.GetExp((int)apdat_.save_.ints[67]);
 				Open(tally);
+			}
+		}
+	}
+	protected override bool Touched(int kind, int n, bool selectFirst)
+	{
+		touched_ = n;
+		return false;
+	}
+	/// <summary>
+	/// A battle item is used up: kouka 5 heals the team's hp, 4 its mp; stun (20) and poison (23)
+	/// go on the enemies of the wave, other effects on the party, for the item's frames.
+	/// </summary>
+	private void UseItem(StageItemData item)
+	{
+		apdat_.editStageItem_.RemoveElement(item);
+		foreach (int[] k in item.kouka_) {
+			if (k[0] == 5) {
+				stageMap_.totalHp_ = Math.Min(stageMap_.totalHp_ + k[1], stageMap_.GetStageResidentsTotalHPMax());
+			} else if (k[0] == 4) {
+				stageMap_.totalMp_ = Math.Min(stageMap_.totalMp_ + k[1], stageMap_.GetStageResidentsTotalMPMax());
+			} else {
+				foreach (Human h in apdat_.battleHumans_) {
+					if (h.GetHp() > 0 && h.Visible() && (h.type_ == 1) == (k[0] == 20 || k[0] == 23)) {
+						h.stageItem_.AddElement(new int[] { k[0], k[1], k[2] });
+					}
+				}
 			}
 		}
 	}
@@ -208,6 +242,12 @@ public class FrmStage : MyFormBase {
 		g.DrawString("WAVE " + (stageMap_.stageIndex_ + 1) + "/" + stageMap_.stageEnemies_.Size() + (nokoriSecondFrame_ >= 0 ? " TIME " + nokoriSecondFrame_ / 20 : ""), 4, 18);
 		foreach (object[] p in popups_) {
 			g.DrawString((string)p[0], VIEW_W / 2, 60 + 12 * (int)p[1], 2);
+		}
+		g.DrawString("メニュー", VIEW_W - 4, 4, 4);
+		GameView.AddTouch(g, 0, VIEW_W - 60, 0, 60, 16, 0x20000 | 100);
+		for (int k = 0; k < apdat_.editStageItem_.Size(); k++) {
+			g.DrawString(apdat_.editStageItem_.ElementAt(k).name_, 4 + 47 * k, 290);
+			GameView.AddTouch(g, 0, 47 * k, 284, 47, 20, 0x20000 | k);
 		}
 	}
 }

@@ -56,7 +56,7 @@ public partial class Human {
 	public float x_;
 	public float y_;
 	public Vector<int[]> script_ = new Vector<int[]>();
-	// {kouka, value} effects on the fighter.
+	// Effects on the fighter: {kouka, value, frames left}.
 	public Vector<int[]> stageItem_ = new Vector<int[]>();
 
 	public void ChangeState(int state)
@@ -119,6 +119,20 @@ public partial class Human {
 		}
 		if (target_ != null && (target_.GetHp() <= 0 || !target_.Visible())) {
 			SetTarget(null);
+		}
+		// Effects wear off; poison takes its value every 20 frames.
+		for (int i = stageItem_.Size() - 1; i >= 0; i--) {
+			int[] item = stageItem_.ElementAt(i);
+			if (item[0] == 23 && item[2] % 20 == 0 && GetHp() > 0) {
+				SetHp(GetHp() - item[1]);
+				if (GetHp() <= 0) {
+					ClearScript();
+					ChangeState(STATE_DEAD);
+				}
+			}
+			if (--item[2] <= 0) {
+				stageItem_.RemoveElementAt(i);
+			}
 		}
 		if (IsPiyoPiyo() || RunScript()) {
 			return;
