@@ -44,24 +44,9 @@ public partial class AppData {
 		return list;
 	}
 
-	/// <summary>
-	/// The base number plus the friend bonus of every placed room, per level.
-	/// </summary>
 	public int GetFriendLimitNum()
 	{
-		int num = FRIEND_LIMIT_NUM;
-		for (int i = 0; i < gakkou_.floor_.Length; i++)
-		{
-			for (int j = 0; j < gakkou_.floor_[i].heya_.Length; j++)
-			{
-				HeyaData heyaData = gakkou_.floor_[i].heya_[j].data_;
-				if (heyaData != null)
-				{
-					num += heyaData.bonusFriendNum_ * heyaData.level_;
-				}
-			}
-		}
-		return num;
+		return FRIEND_LIMIT_NUM + gakkou_.GetBonus(h => h.bonusFriendNum_);
 	}
 
 	/// <summary>
@@ -104,8 +89,8 @@ public partial class AppData {
 	}
 
 	/// <summary>
-	/// Saves the own id and name and every known friend; the registered ones as indexes into
-	/// that list.
+	/// Saves the own id and name and every known friend; the registered ones and the borrowed
+	/// friend of the party (which the core save leaves out) as indexes into that list.
 	/// </summary>
 	public void SerializeFriends(OutputStream os)
 	{
@@ -122,6 +107,8 @@ public partial class AppData {
 		{
 			StreamUtil.WriteInt(os, myFriend.friends_.IndexOf(((Human)friends_.ElementAt(i)).friend_));
 		}
+		Human borrowed = editResidents_[3];
+		StreamUtil.WriteInt(os, borrowed != null ? myFriend.friends_.IndexOf(borrowed.friend_) : -1);
 	}
 
 	public void DeserializeFriends(InputStream stream)
@@ -141,6 +128,12 @@ public partial class AppData {
 		for (int i = 0; i < num; i++)
 		{
 			friends_.AddElement(myFriend.friends_.ElementAt(StreamUtil.ReadInt(stream)).GetHuman());
+		}
+		int borrowed = StreamUtil.ReadInt(stream);
+		if (borrowed >= 0)
+		{
+			editResidents_[3] = myFriend.friends_.ElementAt(borrowed).GetHuman();
+			humans_.AddElement(editResidents_[3]);
 		}
 	}
 }

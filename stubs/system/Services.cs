@@ -3,6 +3,7 @@
 // and the platform's text input (the host answers it).
 using System;
 using kairo.unity.form;
+using kairo.unity.surface;
 using kairo.unity.ui;
 
 namespace system
@@ -28,15 +29,18 @@ namespace system
 
 namespace system.form
 {
+    // The store's purchase screen: a row per pack and a close row (touch ids 0x20000|row). The store cannot be reached, so
+    // a pack answers unpaid; result_ stays -1.
     public class BillingForm : Form
     {
         public static readonly string[] PACKS = { "チケット1枚", "チケット5枚", "チケット12枚" };
         public readonly int mode_;
         public bool paid_;
+        public string message_ = "";
 
         public BillingForm(int mode) { mode_ = mode; }
 
-        // The store cannot be reached: every purchase answers unpaid. Only a test's own call may mark one paid.
+        // Only a test's own call may mark a purchase paid (paid_); the stand-in never does.
         public bool Purchase(int pack) { return paid_; }
 
         public void Close()
@@ -46,11 +50,25 @@ namespace system.form
                 manager_.Remove(this);
         }
 
+        public override void Update()
+        {
+            GameView.Region r = GameView.GetInstance().PopTap();
+            int row = r == null ? -1 : r.id_ & 0xFFFF;
+            if (row >= 0 && row < PACKS.Length)
+                message_ = Purchase(row) ? "購入しました" : "購入できませんでした";
+            else if (row == PACKS.Length)
+                Close();
+        }
+
         public override void Draw(Graphics g)
         {
             g.DrawString("チケット購入", 120, 20, 0);
-            for (int i = 0; i < PACKS.Length; i++)
-                g.DrawString(PACKS[i], 20, 60 + i * 30, 0);
+            for (int i = 0; i <= PACKS.Length; i++)
+            {
+                g.DrawString(i < PACKS.Length ? PACKS[i] : "閉じる", 20, 60 + i * 30, 0);
+                GameView.AddTouch(g, 32, 10, 55 + i * 30, 220, 26, 0x20000 | i);
+            }
+            g.DrawString(message_, 20, 60 + (PACKS.Length + 1) * 30, 0);
         }
     }
 
