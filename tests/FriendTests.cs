@@ -280,6 +280,26 @@ namespace tests
 		}
 
 		[Fact]
+		public void FriendsAndTheBorrowedFriendSurviveASaveAndLoad()
+		{
+			Home();
+			string me = MyFriend.GetInstance().GetFriendID();
+			apdat_.AddFriend(ServerFriend("100000001"));
+			Human helper = ServerFriend("100000002");
+			MyFriend.GetInstance().friends_.AddElement(helper.friend_);
+			apdat_.editResidents_[3] = helper;
+			system.BririlinService.GetInstance().SaveAll();
+			system.BririlinService.GetInstance().NewGame(false);
+			Assert.True(system.BririlinService.GetInstance().Load());
+			Assert.Equal(me, MyFriend.GetInstance().GetFriendID());
+			Assert.Equal("テスト", MyFriend.GetInstance().GetFriendName());
+			Assert.Equal(1, apdat_.friends_.Size());
+			Assert.Equal("100000001", ((Human)apdat_.friends_.ElementAt(0)).friend_.id_);
+			Assert.Equal("100000002", apdat_.editResidents_[3].friend_.id_);
+			Assert.Same(apdat_.editResidents_[3], MyFriend.GetInstance().GetFriend("100000002").GetHuman());
+		}
+
+		[Fact]
 		public void TheTicketPurchaseStaysUnpaid()
 		{
 			Home();
