@@ -27,7 +27,7 @@ namespace Host
                         return;
                     case "frames":
                         for (int i = int.Parse(arg); i > 0; i--)
-                            game.Update();
+                            Frame(game);
                         break;
                     case "tap":
                         string[] xy = arg.Split(' ');
@@ -41,7 +41,11 @@ namespace Host
                             Console.WriteLine("keys: left up right down ok soft1 soft2");
                             continue;
                         }
-                        game.canvas_.Press(1 << (16 + k));
+                        // The store's purchase sheet is the platform's: any key dismisses it (unpaid).
+                        if (game.formMan_.Top() is system.form.BillingForm billing)
+                            billing.Close();
+                        else
+                            game.canvas_.Press(1 << (16 + k));
                         Step(game);
                         break;
                     case "text":
@@ -66,10 +70,17 @@ namespace Host
             for (int i = 0; i < 20; i++)
             {
                 object top = game.formMan_.Top();
-                game.Update();
+                Frame(game);
                 if (game.formMan_.Top() == top)
                     break;
             }
+        }
+
+        // A frame at the engine's 20 frames a second, so the game's worker threads (server requests) keep up.
+        private static void Frame(GameMain game)
+        {
+            System.Threading.Thread.Sleep(50);
+            game.Update();
         }
 
         // The strings drawn in the last frame and the touch regions, then the soft labels.
