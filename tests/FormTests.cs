@@ -106,6 +106,20 @@ namespace tests
 		}
 
 		[Fact]
+		public void AnEmptyRoomSlotOpensTheRoomListAndOkWithoutARowDoesNothing()
+		{
+			GameMain game = Home();
+			SubForm rooms = Open(game, 10);
+			Assert.Equal(68, rooms.type_);
+			Tap(game, 0x110001);
+			// The room list takes its row unchecked: with no row selected, ok must not reach it.
+			Key(game, MyFormBase.KEY_OK);
+			Assert.Same(rooms, Top(game));
+			Key(game, Canvas.KEY_SOFT1);
+			Assert.IsType<FrmMain>(Top(game));
+		}
+
+		[Fact]
 		public void AChildDialogClosesItselfAndLeavesItsAnswerToTheParent()
 		{
 			GameMain game = Home();
