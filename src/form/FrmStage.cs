@@ -30,7 +30,6 @@ public class FrmStage : MyFormBase {
 
 	public FrmStage(MapData mapData)
 	{
-		apdat_ = AppData.GetInstance();
 		apdat_.frmStage_ = this;
 		stageMap_ = apdat_.stageMap_ = new StageMap(mapData);
 		apdat_.battleHumans_ = new Vector<Human>();
@@ -106,6 +105,7 @@ public class FrmStage : MyFormBase {
 		}
 		foreach (Human h in apdat_.battleHumans_) {
 			h.Update();
+			// Target rules that read hp_ see the party's shared hp.
 			if (h.type_ == 0) {
 				h.hp_ = h.GetHp();
 			} else if (h.state_ == Human.STATE_DEAD && h.frame_ == 1) {
