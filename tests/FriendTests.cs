@@ -109,6 +109,7 @@ namespace tests
 			Frames(2);
 			while (Top() != helpers)
 				Tap(2);
+			Frames(1);
 			return helpers;
 		}
 
