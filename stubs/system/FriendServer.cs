@@ -41,7 +41,7 @@ namespace system
 
         public static void Register() { Http.Register(Config.URL_FRIEND, Handle); }
 
-        // "regist id name rank chara level": adds the player (a new id when id is empty) or updates it; answers the id.
+        // "regist id name rank chara level": adds the player (a new id when id is empty) or updates it; answers its id.
         // "get id,id,...": the rows of the known ids. "online id": the players seen last, the asker left out.
         private static string Handle(string body)
         {
@@ -50,9 +50,13 @@ namespace system
             {
                 if (a[0] == "regist" && a.Length == 6)
                 {
-                    Player p = players_.FirstOrDefault(x => x.id_ == a[1] && a[1].Length > 0);
+                    Player p = players_.FirstOrDefault(x => x.id_ == a[1]);
                     if (p == null)
-                        players_.Add(p = new Player { id_ = (nextId_++).ToString() });
+                    {
+                        // A player saved in an earlier run keeps its id (this server forgets the players it was told about).
+                        players_.Add(p = new Player { id_ = a[1].Length > 0 ? a[1] : nextId_.ToString() });
+                        nextId_ = Math.Max(nextId_, long.Parse(p.id_) + 1);
+                    }
                     p.name_ = a[2];
                     p.rank_ = int.Parse(a[3]);
                     p.chara_ = int.Parse(a[4]);
