@@ -142,6 +142,11 @@ namespace tests
 			Friend onServer = MyFriend.GetInstance().CgiGetFriendDataList(new Vector<string> { me.GetFriendID() }, false).FirstElement();
 			Assert.Equal("タロウ", onServer.name_);
 			Assert.Equal(chosen.id_, onServer.chara_);
+			// The registration is saved, so a restart keeps the friend id.
+			string id = me.GetFriendID();
+			system.BririlinService.GetInstance().NewGame(false);
+			Assert.True(system.BririlinService.GetInstance().Load());
+			Assert.Equal(id, me.GetFriendID());
 		}
 
 		[Fact]

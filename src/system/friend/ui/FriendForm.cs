@@ -84,6 +84,11 @@ public class FriendForm : MyFormBase {
 		}
 		if (threadState_ == 2)
 		{
+			// The friend id the server handed out has to outlive a restart.
+			if (mode_ == 16)
+			{
+				system.BririlinService.GetInstance().SaveAll();
+			}
 			result_ = 0;
 			Pop();
 		}
