@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using form;
 using game;
-using java.util;
-using kairo.unity.ui;
 using kairo.unity.util;
 using main;
 using system;

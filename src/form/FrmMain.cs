@@ -1,4 +1,3 @@
-using System;
 using java.util;
 using kairo.unity.ui;
 using kairo.unity.surface;

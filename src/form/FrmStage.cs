@@ -2,7 +2,6 @@ using System;
 using java.util;
 using kairo.unity.ui;
 using kairo.unity.surface;
-using kairo.unity.util;
 using main;
 using data;
 using game;

@@ -1,18 +1,8 @@
 using System;
-using java.lang;
-using java.util;
 using java.io;
-using kairo.unity.ui;
 using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.form;
 using main;
 using data;
-using game;
-using form;
-using system.friend;
-using system.friend.ui;
-using system.form;
 
 namespace game {
 // The school: floors of room slots. Built rooms give their bonus times their level (HeyaData.level_, saved

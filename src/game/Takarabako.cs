@@ -1,18 +1,8 @@
 using System;
-using java.lang;
-using java.util;
 using java.io;
-using kairo.unity.ui;
 using kairo.unity.util;
-using kairo.unity.surface;
-using kairo.unity.form;
 using main;
 using data;
-using game;
-using form;
-using system.friend;
-using system.friend.ui;
-using system.form;
 
 namespace game {
 // A chest: type 0 holds a fighter, 1 an item, 2 is a video chest; it is gone when its time runs out.

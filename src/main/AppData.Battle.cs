@@ -1,4 +1,3 @@
-using System;
 using java.util;
 using data;
 using game;

@@ -1,5 +1,4 @@
 // Replacement for the Java emulation layer (java.util): Vector as a growable list, JLocale for the device locale.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
