@@ -373,7 +373,8 @@ namespace tests
 			Assert.Equal(medal + z.point_, apdat_.GetMedal());
 			Assert.Equal(SubForm.TYPE_ZISSEKI_GET, Top().type_);
 			game_.Update();
-			Assert.Contains(game_.g_.texts_, t => t.text_ == "実績" && t.x_ == SubForm.VIEW_W / 2);
+			// Centred on the banner (6 px a character), below the list's own title.
+			Assert.Contains(game_.g_.texts_, t => t.text_ == "実績" && t.x_ + 6 == SubForm.VIEW_W / 2 && t.y_ > 20);
 			system.BririlinService.GetInstance().Load();
 			Assert.Equal(1, z.count_);
 		}

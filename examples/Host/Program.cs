@@ -60,19 +60,25 @@ namespace Host
                         continue;
                 }
                 Print(game);
+                if (game.formMan_.Top() == null)
+                {
+                    Console.WriteLine("the game has ended");
+                    return;
+                }
             }
         }
 
-        // One frame for the input, then frames while the top form changes, so a parent has read its closed
-        // child's answer before the next input arrives (at 20 frames a second nobody is that quick).
+        // One frame for the input, then frames until the top form has stayed the same for half a second, so a menu
+        // pick (acted on 10 frames later) has opened its screen and a parent has read its closed child's answer before
+        // the next input arrives (at 20 frames a second nobody is that quick).
         private static void Step(GameMain game)
         {
-            for (int i = 0; i < 20; i++)
+            object top = null;
+            for (int i = 0, same = 0; i < 60 && same < 10; i++)
             {
-                object top = game.formMan_.Top();
+                same = game.formMan_.Top() == top ? same + 1 : 0;
+                top = game.formMan_.Top();
                 Frame(game);
-                if (game.formMan_.Top() == top)
-                    break;
             }
         }
 
@@ -92,6 +98,8 @@ namespace Host
             foreach (GameView.Region r in game.view_.regions_)
                 Console.WriteLine("  touch " + r);
             Console.WriteLine("  soft1=" + game.canvas_.softLabels_[0] + " soft2=" + game.canvas_.softLabels_[1]);
+            if (system.panel.InputPanel.open_ != null)
+                Console.WriteLine("  text input open: " + system.panel.InputPanel.open_.title_ + " (answer with: text WORDS)");
         }
     }
 }

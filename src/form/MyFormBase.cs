@@ -171,8 +171,9 @@ public class MyFormBase : Form {
 	// A window at x, y of w by h with an inner box marginX in from the sides, boxTop below the top and boxBottom above the bottom.
 	public int[] DrawWindow(Graphics g, int x, int y, int w, int h, string title, int marginX, int boxTop, int boxBottom, int p9, int wndflagBox, int p11, int p12) {
 		AppData.FillRect2(g, x, y, w, h, AppData.COLOR_BLACK, AppData.COLOR_WHITE);
+		// The title sits on a bar above the window, clear of what the screen draws at its top.
 		if (title != null) {
-			AppData.DrawString(g, title, x + w / 2, y + 6, AppData.COLOR_BLACK, 2, 10);
+			apdat_.DrawTitleBar01(g, x + w / 2, y - 16, title);
 		}
 		return new int[] { x, y, w, h, y + h, x + marginX, y + boxTop, w - marginX * 2, h - boxTop - boxBottom, y + h - boxBottom };
 	}

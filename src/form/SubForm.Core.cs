@@ -154,7 +154,7 @@ public partial class SubForm {
 			if (i < 10 || i == 14 || i == 20 || i == 21 || i == 23 || i == 24 || i == 26 || i == 28 || i == 31 || i == 36 || i == 54 || i == 59) {
 				config[i] = new int[] { 3, 0 };
 			}
-			if (i == 11 || i == 22 || i == 25 || i == 27 || i == 30 || i == 35 || i == 48 || i == 49 || i == 50 || i == 51 || i == 53 || i == 55 || i == 66 || i == 72 || i == 73 || i == 77 || i == 84) {
+			if (i == 11 || i == 22 || i == 25 || i == 27 || i == 30 || i == 35 || i == 48 || i == 49 || i == 50 || i == 51 || i == 53 || i == 55 || i == 64 || i == 66 || i == 72 || i == 73 || i == 77 || i == 84) {
 				config[i] = new int[] { 0, 0 };
 			}
 		}
@@ -587,7 +587,7 @@ public partial class SubForm {
 	public int[] AddCommandButton(Graphics g, int p1, int p2, string p3, int p4, int p5, object p6 = default, bool p7 = true) {
 		int w = p4 == 1 ? 64 : 120;
 		int[] box = AppData.FillRect2(g, p1, p2, w, 30, AppData.COLOR_BLACK, p7 ? AppData.COLOR_AQUA : AppData.COLOR_GRAY);
-		if (p3 != null) {
+		if (!string.IsNullOrEmpty(p3)) {
 			AppData.DrawString(g, p3, p1 + w / 2, p2 + 15, AppData.COLOR_BLACK, 34, 10);
 		}
 		if (p7) {
@@ -663,7 +663,7 @@ public partial class SubForm {
 
 	private string Title() {
 		switch (type_) {
-		case 1: return "";
+		case 1: return null;
 		case 2: return "エラー";
 		case 14: return "ギブアップしますか？";
 		case 3: return MENU_NAMES[13];
@@ -692,7 +692,21 @@ public partial class SubForm {
 		case 54: return "ポーズ";
 		case TYPE_FRIEND_INFO: return "フレンド詳細";
 		}
-		return text_ ?? "ファイター一覧";
+		if (text_ != null) {
+			return text_;
+		}
+		switch (type_) {
+		case 17: return value2_ == 1 ? "ファイター一覧" : "ファイターを選んでください";
+		case 18: return "素材を選んでください";
+		case TYPE_RESIDENT_CELL_LIST: return "売却するファイターを選んでください";
+		case 42: return "誰が能力を教えますか？";
+		case TYPE_ITEM_RESIDENT_LIST: return "誰に使いますか？";
+		case TYPE_SYUGYOU_RESIDENT_LIST: return "修行に行くファイターを選んでください";
+		case TYPE_RESIDENT_RECYCLE_LIST: return "交換に出すファイターを選んでください";
+		case TYPE_RESIDENT_LIST_SKILL_RESET: return "誰のスキルを忘れさせますか？";
+		case TYPE_RESIDENT_LIST_NOURYOKU_RESET: return "誰の能力を忘れさせますか？";
+		}
+		return "ファイター一覧";
 	}
 
 	// One text row per entry, each a touch with its id (0 = no touch), the selected one marked, scrolled by ↑/↓.
@@ -731,8 +745,11 @@ public partial class SubForm {
 		if (t == 10 || t == TYPE_FRIEND_INFO) {
 			row(Name(human_), 0);
 			if (t == 10) {
-				row("スキル", 0x20000 | 1000);
-				row("能力", 0x20000 | 2000);
+				row("スキル " + (human_.skill_.Size() > human_.skillIndex_ ? human_.skill_.ElementAt(human_.skillIndex_).GetName() : "---"), 0x20000 | 1000);
+				row("能力 (装備中 " + ary2_.Size() + ")", 0x20000 | 2000);
+				for (int i = 0; i < ary2_.Size(); i++) {
+					row("  " + ((Nouryoku)ary2_.ElementAt(i)).GetName(), 0);
+				}
 				row(human_.favorite_ ? "お気に入り解除" : "お気に入り", 0x20000 | 300);
 			}
 			else {
@@ -742,10 +759,11 @@ public partial class SubForm {
 			row("次 →", 18);
 		}
 		else if (t == 11) {
-			row("経験値 " + value4_ + " 残り " + value3_, 0);
+			row("本部経験値 +" + value4_ + (value3_ > 0 ? " (残り " + value3_ + ")" : ""), 0);
+			row("お金 +" + apdat_.stageMap_.rewardMoney_ + "G  ファイターメダル +" + (int)apdat_.stageMap_.rewardResearchPoint_, 0);
 			for (int i = page_ * 5; i < ary1_.Size() && i < page_ * 5 + 5; i++) {
 				Reward reward = (Reward)ary1_.ElementAt(i);
-				row("報酬 " + reward.type_ + ":" + reward.value_, 0);
+				row((reward.type_ == 0 ? "ファイター " : reward.type_ == 5 || reward.type_ == 6 ? "宝箱 " : "アイテム ") + (reward.type_ == 0 || reward.type_ == 5 ? apdat_.characters_[reward.value_].name_ : apdat_.stageItemData_[reward.value_].name_), 0);
 			}
 			row("OK", 2);
 		}
@@ -761,7 +779,7 @@ public partial class SubForm {
 			}
 			for (int i = 0; i < ary1_.Size(); i++) {
 				MapData map = (MapData)ary1_.ElementAt(i);
-				row("ステージ" + map.id_ + " Lv" + map.level_ + " スタミナ" + map.GetStamina(), 0x20000 | i);
+				row(map.name_ + " Lv" + map.level_ + " スタミナ" + map.GetStamina() + (map.clear_ ? " クリア" : ""), 0x20000 | i);
 			}
 		}
 		else if (t == 15 || t == 16) {
@@ -782,7 +800,7 @@ public partial class SubForm {
 			for (int i = first; i < last; i++) {
 				Human human = (Human)ary3_.ElementAt(i);
 				bool picked = t == 18 ? Array.IndexOf(list1_, human.id_) != -1 : ary2_.Contains(human) && (t == TYPE_RESIDENT_CELL_LIST || t == TYPE_SYUGYOU_RESIDENT_LIST || t == TYPE_RESIDENT_RECYCLE_LIST);
-				row((picked ? "* " : "") + Name(human), 0x20000 | i);
+				row((picked ? "* " : "") + Name(human) + (t == TYPE_RESIDENT_CELL_LIST ? " " + human.GetPrice() + "G" : ""), 0x20000 | i);
 			}
 			if (t == 18 || t == TYPE_RESIDENT_CELL_LIST || t == TYPE_SYUGYOU_RESIDENT_LIST || t == TYPE_RESIDENT_RECYCLE_LIST) {
 				row("決定", 0xC0000 | 2);
@@ -796,7 +814,14 @@ public partial class SubForm {
 			}
 		}
 		else if (t == 20) {
-			row("合計 " + value1_ + " で売却しますか？", 0);
+			row("合計 " + value1_ + "G で売却しますか？", 0);
+		}
+		else if (t == TYPE_CONFIRM_CONTINUE || t == 24 || t == 26) {
+			row("チケット" + (t == 24 ? 100 : t == 26 ? 800 : 150) + "枚で" + (t == 24 ? "スタミナを回復" : t == 26 ? "BOXを6枠拡張" : "コンティニュー") + "しますか？", 0);
+			row("所持チケット " + apdat_.GetMedal() + "枚", 0);
+		}
+		else if (t == 28) {
+			row("BOXの空きがあと" + value1_ + "必要です", 0);
 		}
 		else if (t == 31) {
 			for (int i = 0; i < selectButtons_.Length; i++) {

@@ -67,7 +67,7 @@ public partial class AppData {
 	private static int DrawNum(Graphics g, string s, string suffix, int x, int y, int anchor) {
 		s += suffix;
 		int left = Left(x, TextWidth(s), anchor);
-		g.DrawString(s, left, y);
+		g.DrawString(s, left, y, anchor & 96);
 		return left;
 	}
 
@@ -76,7 +76,7 @@ public partial class AppData {
 	}
 
 	public void DrawNumResearchPointImage(Graphics g, int typeConfirmContinue, string p2, long p3, string p4, int p5, int p6, int p7, int p8) {
-		DrawNum(g, p2 + "メダル" + p3, p4, p5, p6, p8);
+		DrawNum(g, p2 + "ファイターメダル" + p3, p4, p5, p6, p8);
 	}
 
 	public void DrawNumTicketImage(Graphics g, int p1, string p2, int p3, string p4, int p5, int p6, int p7, int p8) {
@@ -104,7 +104,7 @@ public partial class AppData {
 	public static void DrawString(Graphics g, string p1, float p2, float p3, int colorBlack, int p5, int p6) {
 		g.PushFont(p6);
 		g.SetColor(colorBlack);
-		g.DrawString(p1, Left((int)p2, TextWidth(p1), p5), p3, p5);
+		g.DrawString(p1, p2, p3, p5);
 		g.PopFont();
 	}
 

@@ -29,9 +29,10 @@ public partial class AppData {
 		new int[][] { new[] {0,0}, new[] {1,0} },
 		new int[][] { new[] {0,0}, new[] {-1,0}, new[] {1,0}, new[] {0,-1}, new[] {-1,-1}, new[] {1,-1} },
 	};
-	// Recycle exchanges: by tab (fighters, skill items, ability items) the rule text, by exchange kind the count.
-	public static readonly string[] RECYCLE_KOUKAN_TERM_STRING = { "ファイター<0>体と交換", "スキルアイテム<0>個と交換", "能力アイテム<0>個と交換" };
-	public static readonly int[] RECYCLE_KOUKAN_TERM_VALUE = { 3, 5, 10 };
+	// Recycle exchanges: by tab (a fighter for skill items, a skill item for ability items, an ability item for fighters)
+	// what it costs, by shop (4 of them) the count.
+	public static readonly string[] RECYCLE_KOUKAN_TERM_STRING = { "スキルアイテム<0>個と交換", "能力アイテム<0>個と交換", "ファイター<0>体と交換" };
+	public static readonly int[] RECYCLE_KOUKAN_TERM_VALUE = { 3, 5, 10, 15 };
 	public AttackMotionData[] attackMotionData_;
 	public Character[] characters_;
 	public EventData[] eventData_;

@@ -14,7 +14,8 @@ namespace kairo.unity.surface
         public static TouchOption Create() { return new TouchOption(); }
         public static TouchOption Drag(int dx, int dy) { return new TouchOption { drag_ = true }; }
         public TouchOption Flag(int f) { flag_ = f; return this; }
-        public TouchOption Margin(int l, int t, int r, int b) { margin_ = new[] { l, t, r, b }; return this; }
+        // The touch reaches this far beyond the region on the left, right, top and bottom.
+        public TouchOption Margin(int l, int r, int t, int b) { margin_ = new[] { l, r, t, b }; return this; }
         public TouchOption ExtendValues(int v) { extend_ = v; return this; }
     }
 
@@ -24,12 +25,22 @@ namespace kairo.unity.surface
         {
             public int kind_, x_, y_, w_, h_, id_;
             public TouchOption option_;
-            public bool Hit(int x, int y)
+            // The area a tap reaches {x, y, w, h}: the region and its margins.
+            public int[] Area()
             {
                 int[] m = option_ != null ? option_.margin_ : new int[4];
-                return x >= x_ - m[0] && y >= y_ - m[1] && x < x_ + w_ + m[2] && y < y_ + h_ + m[3];
+                return new[] { x_ - m[0], y_ - m[2], w_ + m[0] + m[1], h_ + m[2] + m[3] };
             }
-            public override string ToString() { return string.Format("{0},{1} {2}x{3} id=0x{4:X}", x_, y_, w_, h_, id_); }
+            public bool Hit(int x, int y)
+            {
+                int[] a = Area();
+                return x >= a[0] && y >= a[1] && x < a[0] + a[2] && y < a[1] + a[3];
+            }
+            public override string ToString()
+            {
+                int[] a = Area();
+                return string.Format("{0},{1} {2}x{3} id=0x{4:X}", a[0], a[1], a[2], a[3], id_);
+            }
         }
 
         public const int WIDTH = 240;
@@ -85,22 +96,27 @@ namespace kairo.unity.surface
             Add(g, kind, x + r[0], y + r[1], r[2], r[3], id, option);
         }
 
-        // A tap: the last region drawn under the point (the topmost) takes it. Returns its id, or -1.
+        // A tap: the smallest region under the point takes it (a control inside a row, as the item counts' - and + are),
+        // the last drawn (the topmost) among equals. Returns its id, or -1.
         public int Tap(int x, int y)
         {
+            Region hit = null;
+            long size = long.MaxValue;
             for (int i = regions_.Count - 1; i >= 0; i--)
             {
                 Region r = regions_[i];
-                if (r.option_ != null && r.option_.drag_)
-                    continue;
-                if (r.Hit(x, y))
+                int[] a = r.Area();
+                if ((r.option_ == null || !r.option_.drag_) && r.Hit(x, y) && (long)a[2] * a[3] < size)
                 {
-                    taps_.Enqueue(r);
-                    firstTouch_ = r;
-                    return r.id_;
+                    hit = r;
+                    size = (long)a[2] * a[3];
                 }
             }
-            return -1;
+            if (hit == null)
+                return -1;
+            taps_.Enqueue(hit);
+            firstTouch_ = hit;
+            return hit.id_;
         }
 
         public Region PopTap() { return taps_.Count > 0 ? taps_.Dequeue() : null; }

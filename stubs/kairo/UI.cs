@@ -114,10 +114,17 @@ namespace kairo.unity.ui
         public void PushMatrix(Matrix m) { matrices_.Add(m); }
         public void ClearLocalMatrix() { matrices_.Clear(); }
 
+        // Records the text at its top-left corner (anchor bits: 2 h-centre, 4 right, 32 v-centre, 64 bottom; 6 px a character,
+        // the font size high), unless it lies wholly outside the clip.
         public void DrawString(string s, float x, float y, int anchor = default)
         {
+            if (s == null)
+                return;
+            float w = s.Length * 6, h = fonts_.Count > 0 ? fonts_.Peek() : 10;
+            x -= (anchor & 4) != 0 ? w : (anchor & 2) != 0 ? w / 2 : 0;
+            y -= (anchor & 64) != 0 ? h : (anchor & 32) != 0 ? h / 2 : 0;
             float[] c = GetClip();
-            if (s == null || (c != null && (c[2] <= 0 || c[3] <= 0)))
+            if (c != null && (x + w <= c[0] || x >= c[0] + c[2] || y + h <= c[1] || y >= c[1] + c[3]))
                 return;
             texts_.Add(new Text { text_ = s, x_ = x, y_ = y, color_ = color_ });
         }
@@ -173,15 +180,21 @@ namespace kairo.unity.ui
     {
         private static readonly Regex TAG = new Regex("</?[a-z]+(=[^>]*)?>");
 
-        // Draws tagged text line by line inside the box; the tags (<co=r,g,b>...) only colour text, so they are dropped.
-        public static void Draw(Graphics g, string text, float x, float y, float w, float h, int color = default, int p7 = default, int p8 = default)
+        // Draws tagged text line by line inside the box, placed by the anchor (2 h-centre, 4 right, 32 v-centre); the tags
+        // (<co=r,g,b>...) only colour text, so they are dropped.
+        public static void Draw(Graphics g, string text, float x, float y, float w, float h, int color = default, int p7 = default, int anchor = default)
         {
             if (text == null)
                 return;
             string[] lines = TAG.Replace(text, "").Split('\n');
+            float left = (anchor & 2) != 0 ? x + w / 2 : (anchor & 4) != 0 ? x + w : x;
+            float top = (anchor & 32) != 0 ? y + (h - lines.Length * 14) / 2 : y;
             for (int i = 0; i < lines.Length; i++)
-                g.DrawString(lines[i], x, y + i * 14, 0);
+                g.DrawString(lines[i], left, top + i * 14, anchor & 6);
         }
+
+        // Text placed at a point by the anchor.
+        public static void Draw(Graphics g, string text, float x, float y, int color, int anchor) { Draw(g, text, x, y, 0, 0, color, 0, anchor); }
     }
 
     public class Canvas
