@@ -161,6 +161,25 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheLastRecycleShopOpensAndTheCountsPlusInsideItsRowTakesTheTap()
+		{
+			GameMain game = Home();
+			AppData.GetInstance().stageItemData_[6].AddStock(3);
+			SubForm shop = new SubForm(SubForm.TYPE_RECYCLE_SHOP);
+			shop.value1_ = 3;
+			game.formMan_.Push(shop);
+			game.Update();
+			Key(game, MyFormBase.KEY_OK, 2);
+			SubForm counts = Assert.IsType<SubForm>(Top(game));
+			Assert.Equal(SubForm.TYPE_ITEM_RECYCLE_LIST, counts.type_);
+			// The + of the selected row overlaps the row's own region.
+			GameView.Region plus = game.view_.regions_.Find(r => r.option_ != null && r.option_.extend_ == 0x10012);
+			game.view_.Tap(plus.x_ + 4, plus.y_ + plus.h_ / 2);
+			game.Update();
+			Assert.Equal(1, counts.list1_[0]);
+		}
+
+		[Fact]
 		public void PushesAndPopsFromAWorkerThreadWaitForTheNextFrame()
 		{
 			GameMain game = Home();

@@ -765,7 +765,10 @@ public partial class SubForm {
 				Reward reward = (Reward)ary1_.ElementAt(i);
 				row((reward.type_ == 0 ? "ファイター " : reward.type_ == 5 || reward.type_ == 6 ? "宝箱 " : "アイテム ") + (reward.type_ == 0 || reward.type_ == 5 ? apdat_.characters_[reward.value_].name_ : apdat_.stageItemData_[reward.value_].name_), 0);
 			}
-			row("OK", 2);
+			// The tally takes ok once it has run its frames.
+			if (frame_ >= list1_[3] && value3_ <= 0) {
+				row("OK", 2);
+			}
 		}
 		else if (t == 12 || t == 62) {
 			for (int i = 0; i < ary1_.Size(); i++) {
@@ -835,8 +838,8 @@ public partial class SubForm {
 				row(modes[i], 0x20000 | i);
 			}
 			for (int i = 0; mode == 3 && i < 4; i++) {
-				row("メンバー" + (i + 1) + " 狙い " + (int)apdat_.save_.ints[29 + i], 0xC0000 | (i * 100));
-				row("メンバー" + (i + 1) + " 戦い方 " + (int)apdat_.save_.ints[33 + i], 0xC0000 | (i * 100 + 1));
+				row((select2_ == i * 100 ? "> " : "") + "メンバー" + (i + 1) + " 狙い " + (int)apdat_.save_.ints[29 + i], 0xC0000 | (i * 100));
+				row((select2_ == i * 100 + 1 ? "> " : "") + "メンバー" + (i + 1) + " 戦い方 " + (int)apdat_.save_.ints[33 + i], 0xC0000 | (i * 100 + 1));
 			}
 			if (mode == 3) {
 				row("← 変更", 16);
@@ -845,6 +848,9 @@ public partial class SubForm {
 		}
 		else if (t == TYPE_NEW_RESIDENT) {
 			row(Name(human_), 0);
+		}
+		else if (t == TYPE_HONBU_LEVEL_UP) {
+			row("ランク" + apdat_.GetRank() + "になりました！", 0);
 		}
 		if (selectButtons_ != null && t != 31) {
 			for (int i = 0; i < selectButtons_.Length; i++) {
