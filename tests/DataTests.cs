@@ -155,7 +155,8 @@ namespace tests
 			Assert.Equal(60f, AppData.GetParabolaValue(60, 20, 10));
 		}
 
-		// Needs the state and friend parts' save hooks and Human.GetCost/GetCostMax (issue 6).
+		// Reading the save back and writing it again gives the same file, so the hooks of the state and friend
+		// parts read what they wrote.
 		[Fact]
 		public void SaveWrittenAndReadBackGivesTheSameState()
 		{
@@ -171,18 +172,37 @@ namespace tests
 			leader.level_ = (kairo.unity.util.SecureInt)12;
 			apdat_.save_.ints[67] = (kairo.unity.util.SecureInt)2;
 			apdat_.mapData_[1].clear_ = true;
+			apdat_.mapData_[3].waitSecond_ = 14400;
 			apdat_.stageItemData_[2].AddStock(4);
+			apdat_.editStageItem_.AddElement(apdat_.stageItemData_[2]);
+			apdat_.gakkou_.floor_[0].heya_[0].data_ = apdat_.heyaData_[0];
+			apdat_.gakkou_.floor_[0].heya_[0].enable_ = true;
+			apdat_.heyaData_[0].level_ = 3;
+			apdat_.takarabako_.AddElement(new Takarabako(apdat_.characters_[6], 7200L));
+			apdat_.ExecEvent(0);
 			service.SaveAll();
+			byte[] saved = File.ReadAllBytes(Path.Combine(dir, BririlinService.SAVE_FILE));
 			service.NewGame(false);
+			Assert.Equal(-1, apdat_.mapData_[3].waitSecond_);
 			Assert.True(service.Load());
 			leader = apdat_.GetLeader();
 			Assert.Equal(3, leader.characterIndex_);
 			Assert.Equal(12, leader.GetLevel());
 			Assert.Equal(8, leader.skill_.ElementAt(0).attackId_);
 			Assert.Same(leader, apdat_.residents_.ElementAt(0));
+			Assert.Same(leader, apdat_.editResidents_[0]);
 			Assert.Equal(2, (int)apdat_.save_.ints[67]);
 			Assert.True(apdat_.mapData_[1].clear_);
+			Assert.InRange(apdat_.mapData_[3].waitSecond_, 14000, 14400);
 			Assert.Equal(4, apdat_.stageItemData_[2].GetStock());
+			Assert.Equal(apdat_.characters_[2].levelMax_ + 6, apdat_.characters_[2].GetLevelMax());
+			Assert.Equal(1, apdat_.takarabako_.Size());
+			Assert.True(apdat_.CheckAlreadyEvent(0));
+			service.SaveAll();
+			Assert.Equal(saved, File.ReadAllBytes(Path.Combine(dir, BririlinService.SAVE_FILE)));
+			// A wait that has run out lets the map be entered.
+			apdat_.mapData_[3].waitSecond_ = 0;
+			Assert.Equal(-1, apdat_.mapData_[3].waitSecond_);
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace data {
 /// <summary>
 /// Columns: id, name, type (6 = widens the item shop), size (cells), seb, levelInit, levelMax, jugyouryou (fee per
 /// hour and level), then the per-level bonuses: levelMax, residentNum, friendNum, staminaMax,
-/// staminaKaihukuSecond, kenkou; flag, explain. level_ is the room's state, kept in the school's save.
+/// staminaKaihukuSecond, kenkou; flag, explain. level_ is the room's state, kept in the save.
 /// </summary>
 public class HeyaData : BaseData {
 	public int bonusFriendNum_;

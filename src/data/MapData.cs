@@ -17,7 +17,13 @@ public class MapData : BaseData {
 	public int sakusen_;
 	public int second_;
 	public int type_;
-	public long waitSecond_;
+	// Seconds until the map can be entered again (-1 = now); kept as the second it ends, so the wait runs on the
+	// game clock, also while the game is closed.
+	public long waitSecond_ {
+		get { return waitEnd_ > AppData.GetSecond() ? waitEnd_ - AppData.GetSecond() : -1; }
+		set { waitEnd_ = value < 0 ? -1 : AppData.GetSecond() + value; }
+	}
+	private long waitEnd_ = -1;
 	public string name_;
 	public int group_;
 	public int stamina_;
@@ -60,7 +66,7 @@ public class MapData : BaseData {
 		StreamUtil.WriteBoolean(os, clear_);
 		StreamUtil.WriteBoolean(os, clearHard_);
 		StreamUtil.WriteBoolean(os, clearVeryHard_);
-		StreamUtil.WriteLong(os, waitSecond_);
+		StreamUtil.WriteLong(os, waitEnd_);
 	}
 	public void Deserialize(InputStream stream)
 	{
@@ -68,7 +74,7 @@ public class MapData : BaseData {
 		clear_ = StreamUtil.ReadBoolean(stream);
 		clearHard_ = StreamUtil.ReadBoolean(stream);
 		clearVeryHard_ = StreamUtil.ReadBoolean(stream);
-		waitSecond_ = StreamUtil.ReadLong(stream);
+		waitEnd_ = StreamUtil.ReadLong(stream);
 	}
 }
 }

@@ -14,8 +14,6 @@ namespace data {
 /// </summary>
 public class StageItemData : BaseData {
 	public const int KOUKA_KOUKA = 0;
-	public const int KOUKA_VALUE = 1;
-	public const int KOUKA_FRAME = 2;
 	public int element_;
 	public string explain_;
 	public int[] itemScript_;

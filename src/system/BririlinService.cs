@@ -80,6 +80,9 @@ public class BririlinService {
 		foreach (StageItemData item in apdat_.stageItemData_) {
 			item.Serialize(os);
 		}
+		foreach (HeyaData heya in apdat_.heyaData_) {
+			StreamUtil.WriteInt(os, heya.level_);
+		}
 		foreach (ZissekiData z in apdat_.zissekiData_) {
 			StreamUtil.WriteInt(os, z.count_);
 		}
@@ -125,6 +128,9 @@ public class BririlinService {
 		}
 		foreach (StageItemData item in apdat_.stageItemData_) {
 			item.Deserialize(stream);
+		}
+		foreach (HeyaData heya in apdat_.heyaData_) {
+			heya.level_ = StreamUtil.ReadInt(stream);
 		}
 		foreach (ZissekiData z in apdat_.zissekiData_) {
 			z.count_ = StreamUtil.ReadInt(stream);
