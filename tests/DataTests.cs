@@ -179,6 +179,9 @@ namespace tests
 			apdat_.gakkou_.floor_[0].heya_[0].enable_ = true;
 			apdat_.heyaData_[0].level_ = 3;
 			apdat_.takarabako_.AddElement(new Takarabako(apdat_.characters_[6], 7200L));
+			java.util.Vector team = new java.util.Vector();
+			team.AddElement(leader);
+			apdat_.syugyouList_.ElementAt(0).Setup(apdat_.mapgroupData_[1], team);
 			apdat_.ExecEvent(0);
 			service.SaveAll();
 			byte[] saved = File.ReadAllBytes(Path.Combine(dir, BririlinService.SAVE_FILE));
@@ -197,6 +200,7 @@ namespace tests
 			Assert.Equal(4, apdat_.stageItemData_[2].GetStock());
 			Assert.Equal(apdat_.characters_[2].levelMax_ + 6, apdat_.characters_[2].GetLevelMax());
 			Assert.Equal(1, apdat_.takarabako_.Size());
+			Assert.Same(leader, apdat_.syugyouList_.ElementAt(0).residents_.ElementAt(0));
 			Assert.True(apdat_.CheckAlreadyEvent(0));
 			service.SaveAll();
 			Assert.Equal(saved, File.ReadAllBytes(Path.Combine(dir, BririlinService.SAVE_FILE)));
