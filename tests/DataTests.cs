@@ -207,6 +207,12 @@ namespace tests
 			// A wait that has run out lets the map be entered.
 			apdat_.mapData_[3].waitSecond_ = 0;
 			Assert.Equal(-1, apdat_.mapData_[3].waitSecond_);
+			// The forms let a leader out of the party be sold; it still leads after a restart.
+			apdat_.RemoveBattleResident(leader);
+			apdat_.RemoveHuman(leader);
+			service.SaveAll();
+			Assert.True(service.Load());
+			Assert.Equal(12, apdat_.GetLeader().GetLevel());
 		}
 	}
 }

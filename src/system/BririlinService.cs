@@ -90,7 +90,12 @@ public class BririlinService {
 		foreach (Human h in apdat_.residents_) {
 			h.Serialize(os);
 		}
-		StreamUtil.WriteInt(os, apdat_.residents_.IndexOf(apdat_.leader_));
+		// A leader sold or fused away still leads (nothing stops it), so it is then written whole.
+		int leader = apdat_.residents_.IndexOf(apdat_.leader_);
+		StreamUtil.WriteInt(os, leader);
+		if (leader < 0) {
+			apdat_.leader_.Serialize(os);
+		}
 		// A borrowed friend's fighter is rebuilt from the friend part's data, and a resident is written once.
 		Vector<Human> humans = new Vector<Human>();
 		foreach (Human h in apdat_.humans_) {
@@ -140,7 +145,7 @@ public class BririlinService {
 			apdat_.residents_.AddElement(ReadHuman(stream));
 		}
 		int leader = StreamUtil.ReadInt(stream);
-		apdat_.leader_ = leader < 0 ? null : apdat_.residents_.ElementAt(leader);
+		apdat_.leader_ = leader < 0 ? ReadHuman(stream) : apdat_.residents_.ElementAt(leader);
 		apdat_.humans_ = new Vector<Human>();
 		for (int n = StreamUtil.ReadInt(stream); n > 0; n--) {
 			int i = StreamUtil.ReadInt(stream);
