@@ -66,6 +66,7 @@ namespace tests
 			GameMain game = Start();
 			game.formMan_.Remove(Top(game));
 			game.Update();
+			Talks(game);
 			return game;
 		}
 

@@ -50,6 +50,9 @@ namespace tests
 			apdat_.RefreshServerInfo();
 			game_.formMan_.Remove(Top());
 			Frames(1);
+			// The home's event talks.
+			while (Top() is SubForm talk && talk.type_ == 1)
+				Tap(2);
 		}
 
 		private void Frames(int n)
@@ -87,7 +90,10 @@ namespace tests
 		private void Menu(int row, int item)
 		{
 			Tap(0x20000 | row);
-			Frames(1);
+			// A menu's tutorial talk opens on its 10th frame.
+			Frames(11);
+			while (Top() is SubForm talk && talk.type_ == 1)
+				Tap(2);
 			Tap(0x20000 | item);
 			Frames(11);
 		}

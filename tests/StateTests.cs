@@ -111,12 +111,20 @@ namespace tests
 		}
 
 		[Fact]
-		public void HqExpRaisesTheRankAndOpensTheShopsOfThatRank()
+		public void TheHomeRunsItsEventsOneTalkAtATimeAndTheShopsOnceTheirRankIsReached()
 		{
 			Start(false);
+			Assert.Equal(EventData.stringTable_[0], Top().text_);
+			for (int i = 0; i < 3; i++, game_.Update())
+				Ok(Top());
+			Assert.IsType<FrmMain>(game_.formMan_.Top());
+			Assert.True(apdat_.CheckAlreadyEvent(10) && apdat_.CheckAlreadyEvent(17) && apdat_.CheckAlreadyEvent(33));
+			Assert.False(apdat_.CheckAlreadyEvent(57));
 			apdat_.AddExpHonbu(apdat_.GetNextExpHonbu(1) + apdat_.GetNextExpHonbu(2) + 7);
 			Assert.Equal(3, apdat_.GetRank());
 			Assert.Equal(7, apdat_.GetExp());
+			Ok(Open(new SubForm(SubForm.TYPE_HONBU_LEVEL_UP)));
+			game_.Update();
 			Assert.True(apdat_.CheckAlreadyEvent(57));
 			Assert.False(apdat_.CheckAlreadyEvent(58));
 		}
@@ -184,6 +192,32 @@ namespace tests
 			Ok(list, 0);
 			Assert.True(first.IsEquip());
 			Assert.Equal(cost, h.GetCost());
+		}
+
+		[Fact]
+		public void AnItemTeachesItsSkillToThePickedFighterAndAScriptedItemTellsWhatItDid()
+		{
+			Start();
+			StageItemData book = apdat_.stageItemData_[6], drink = apdat_.stageItemData_[10];
+			book.AddStock(1);
+			int books = book.GetStock(), drinks = drink.GetStock();
+			Human h = apdat_.AddResident(1);
+			int skills = h.skill_.Size();
+			SubForm items = Open(new SubForm(46));
+			Ok(items, items.ary1_.IndexOf(book));
+			SubForm pick = Top();
+			game_.Update();
+			Ok(pick, pick.ary3_.IndexOf(h));
+			game_.Update();
+			Assert.Equal(50, Top().type_);
+			Assert.Equal(books - 1, book.GetStock());
+			for (int i = 0; i < 100 && Top() != items; i++)
+				Ok(Top());
+			Assert.Equal(skills + 1, h.skill_.Size());
+			game_.Update();
+			Ok(items, items.ary1_.IndexOf(drink));
+			Assert.Equal(drinks - 1, drink.GetStock());
+			Assert.Equal(EventData.stringTable_[drink.itemScript_[1]], Top().text_);
 		}
 
 		[Fact]
@@ -316,6 +350,11 @@ namespace tests
 			Assert.Equal(2, tosyo.level_);
 			Assert.Equal(limit + 2 * tosyo.bonusResidentNum_, apdat_.GetResidentLimitNum());
 			Assert.Equal(0, apdat_.GetResearchPoint());
+			// The level is kept in the save.
+			system.BririlinService.GetInstance().SaveAll();
+			system.BririlinService.GetInstance().NewGame(false);
+			system.BririlinService.GetInstance().Load();
+			Assert.Equal(2, tosyo.level_);
 		}
 
 		[Fact]

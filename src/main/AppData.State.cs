@@ -58,14 +58,7 @@ public partial class AppData {
 			rank++;
 		}
 		SetInt(SLOT_EXP, exp);
-		if (rank == GetRank()) return;
 		SetInt(SLOT_RANK, rank);
-		// Events whose term is an HQ rank (the recycle shops) open once the rank is reached.
-		foreach (EventData e in eventData_) {
-			if (e != null && e.termsScript_.Length > 0 && e.termsScript_[0][0] == EventData.TERM_HONBU_RANK && rank >= e.termsScript_[0][2]) {
-				ExecEvent(e.id_);
-			}
-		}
 	}
 
 	public int GetStaminaMax() { return STAMINA_MAX_BASE + HeyaBonus(h => h.bonusStaminaMax_); }
@@ -156,6 +149,17 @@ public partial class AppData {
 	}
 
 	public bool CheckAlreadyEvent(int p0) { return eventDone_.Contains(p0); }
+	// The events checked at home (type 1: the welcome and other tutorials the called ones wait for, the recycle
+	// shops by HQ rank) run in id order once their terms hold, until one shows its talk.
+	public void ExecHomeEvent()
+	{
+		foreach (EventData e in eventData_) {
+			if (e == null || e.type_ != 1 || CheckAlreadyEvent(e.id_)) continue;
+			bool term = true;
+			foreach (int[] t in e.termsScript_) term &= t[0] == EventData.TERM_HONBU_RANK && GetRank() >= t[2];
+			if (term && ExecEvent(e.id_) != null) return;
+		}
+	}
 	// Runs the exec script of event p0 once; its talk is pushed as a dialog and returned (null when silent).
 	// p2 fills <0>.. of the talk (a fighter id is shown as that fighter's name).
 	public SubForm ExecEvent(int p0, object p1 = default, int[] p2 = default)
@@ -176,7 +180,12 @@ public partial class AppData {
 		}
 		return ShowTalk(talk);
 	}
-	public void ExecuteScript(int[] itemScript, bool p1, object p2, object p3, int p4 = default) { RunScript(itemScript); }
+	// One command of an item's or achievement's script; a talk shows as ExecEvent's does.
+	public void ExecuteScript(int[] itemScript, bool p1, object p2, object p3, int p4 = default)
+	{
+		string line = RunScript(itemScript);
+		if (line != null) ShowTalk(line);
+	}
 	// One SCR_* command of EventData; returns the text of a talk command, else null.
 	private string RunScript(int[] c)
 	{
