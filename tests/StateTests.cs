@@ -416,5 +416,20 @@ namespace tests
 			system.BririlinService.GetInstance().Load();
 			Assert.Equal(1, z.count_);
 		}
+
+		[Fact]
+		public void ADailyAchievementCanBeClaimedAgainOnceTheHomeSeesANewDay()
+		{
+			Start();
+			ZissekiData daily = Array.Find(apdat_.zissekiData_, d => d.type_ == 1 && d.termScript_[0][0] == EventData.TERM_HONBU_RANK);
+			daily.count_ = 1;
+			Ok(Open(new SubForm(SubForm.TYPE_STAMINA_KAIHUKU)));
+			game_.Update();
+			Assert.False(daily.IsTassei());
+			apdat_.save_.ints[AppData.SLOT_DAY] = new SecureInt((int)apdat_.save_.ints[AppData.SLOT_DAY] - 1);
+			Ok(Open(new SubForm(SubForm.TYPE_STAMINA_KAIHUKU)));
+			game_.Update();
+			Assert.True(daily.IsTassei());
+		}
 	}
 }

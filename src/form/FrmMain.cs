@@ -17,11 +17,11 @@ public class FrmMain : MyFormBase {
 	private GakkouFloor.Heya heya_;
 
 	public override void Update() {
-		// Back on the home form (a new game made, a screen closed): the events checked at home run, and the game is saved.
+		// Back on the home form (a new game made, a screen closed): the home's checks run, and the game is saved.
 		if (labelOwner_ != this) {
 			labelOwner_ = this;
 			SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[0], null, null);
-			apdat_.ExecHomeEvent();
+			apdat_.UpdateHome();
 			system.BririlinService.GetInstance().SaveAll();
 		}
 		if (dialog_ != null) {

@@ -18,6 +18,7 @@ public partial class AppData {
 	public const int SLOT_RANK = 4;
 	public const int SLOT_EXP = 5;
 	public const int SLOT_RESIDENT_BOX = 6;
+	public const int SLOT_DAY = 7;
 	public const int SLOT_STAMINA_TIME = 18;
 	public const int RESIDENT_NUM_BASE = 30;
 	public const int STAMINA_MAX_BASE = 20;
@@ -149,10 +150,18 @@ public partial class AppData {
 	}
 
 	public bool CheckAlreadyEvent(int p0) { return eventDone_.Contains(p0); }
-	// The events checked at home (type 1: the welcome and other tutorials the called ones wait for, the recycle
-	// shops by HQ rank) run in id order once their terms hold, until one shows its talk.
-	public void ExecHomeEvent()
+	// What the home checks when it is back on top: on a new day (slot SLOT_DAY) the daily achievements can be
+	// claimed again; the events checked at home (type 1: the welcome and other tutorials the called ones wait
+	// for, the recycle shops by HQ rank) run in id order once their terms hold, until one shows its talk.
+	public void UpdateHome()
 	{
+		int day = (int)(GetTimeMillis() / 86400000L);
+		if (GetInt(SLOT_DAY) != day) {
+			SetInt(SLOT_DAY, day);
+			foreach (ZissekiData z in zissekiData_) {
+				if (z.type_ == 1) z.count_ = 0;
+			}
+		}
 		foreach (EventData e in eventData_) {
 			if (e == null || e.type_ != 1 || CheckAlreadyEvent(e.id_)) continue;
 			bool term = true;
