@@ -195,6 +195,61 @@ namespace tests
 		}
 
 		[Fact]
+		public void ThePartyTakesAPickedFighterAndABattleItemOutOfStock()
+		{
+			Start();
+			Human h = Fighter();
+			StageItemData herb = apdat_.stageItemData_[0];
+			int stock = herb.GetStock();
+			SubForm party = Open(new SubForm(15));
+			Ok(party, 1);
+			SubForm pick = Top();
+			game_.Update();
+			Ok(pick, pick.ary3_.IndexOf(h));
+			game_.Update();
+			Assert.Same(h, apdat_.editResidents_[1]);
+			party.select2_ = 100;
+			Ok(party);
+			SubForm items = Top();
+			game_.Update();
+			Ok(items, items.ary1_.IndexOf(herb));
+			game_.Update();
+			Assert.Same(herb, apdat_.editStageItem_.ElementAt(0));
+			Assert.Equal(stock - 1, herb.GetStock());
+		}
+
+		[Fact]
+		public void TeachingChargesTheAbilitiesAndTheTeacherLeaves()
+		{
+			Start();
+			Human learner = Fighter(), teacher = apdat_.AddResident(5);
+			SubForm teach = Open(new SubForm(SubForm.TYPE_NOURYOKU_SYUUTOKU), f => f.human_ = learner);
+			Ok(teach, 200);
+			SubForm pick = Top();
+			game_.Update();
+			Ok(pick, pick.ary3_.IndexOf(teacher));
+			game_.Update();
+			SubForm list = Top();
+			game_.Update();
+			int row = 0;
+			while (list.ary2_.Contains(list.ary1_.ElementAt(row)) || list.ary4_.Contains(list.ary1_.ElementAt(row)) || list.ary5_.Contains(list.ary1_.ElementAt(row)))
+				row++;
+			NouryokuData ability = (NouryokuData)list.ary1_.ElementAt(row);
+			Ok(list, row);
+			list.select2_ = 1;
+			Ok(list);
+			game_.Update();
+			apdat_.AddMoney(ability.money_);
+			int money = apdat_.GetMoney();
+			Ok(teach, 300);
+			Assert.Equal(money - ability.money_, apdat_.GetMoney());
+			for (int i = 0; i < 300 && teach.page_ != 3; i++)
+				game_.Update();
+			Assert.Null(apdat_.GetHuman(teacher.id_));
+			Assert.Contains(learner.nouryoku_, n => n.GetData() == ability && n.enable_);
+		}
+
+		[Fact]
 		public void AnItemTeachesItsSkillToThePickedFighterAndAScriptedItemTellsWhatItDid()
 		{
 			Start();
