@@ -5,8 +5,8 @@ using main;
 using data;
 
 namespace game {
-// The school: floors of room slots. Built rooms give their bonus times their level (HeyaData.level_, one per
-// kind of room, saved with the school).
+// The school: floors of room slots. Built rooms give their bonus times their level (HeyaData.level_, saved
+// with the tables).
 public class Gakkou {
 	private static AppData apdat_;
 	public GakkouFloor[] floor_;
@@ -42,7 +42,6 @@ public class Gakkou {
 	}
 	public void Serialize(OutputStream os)
 	{
-		foreach (HeyaData h in apdat_.heyaData_) StreamUtil.WriteInt(os, h.level_);
 		StreamUtil.WriteInt(os, floor_.Length);
 		foreach (GakkouFloor floor in floor_) {
 			StreamUtil.WriteInt(os, floor.heya_.Length);
@@ -55,7 +54,6 @@ public class Gakkou {
 	}
 	public void Deserialize(InputStream stream)
 	{
-		foreach (HeyaData h in apdat_.heyaData_) h.level_ = StreamUtil.ReadInt(stream);
 		floor_ = new GakkouFloor[StreamUtil.ReadInt(stream)];
 		for (int i = 0; i < floor_.Length; i++) {
 			floor_[i] = new GakkouFloor(new int[StreamUtil.ReadInt(stream)]);
