@@ -21,9 +21,7 @@ namespace system
         // The package signature cannot be verified here, so the package counts as not genuine.
         public static bool IsIllegalPackage() { return true; }
 
-        public static int counted_;
-
-        public static void AccessCounter(int id, string name, int value, bool flag) { counted_++; }
+        public static void AccessCounter(int id, string name, int value, bool flag) { }
     }
 }
 
@@ -74,10 +72,8 @@ namespace system.form
 
     public static class TapjoyForm
     {
-        public static int shown_;
-
-        public static void ShowOfferwall() { shown_++; }
-        public static void ShowMovie() { shown_++; }
+        public static void ShowOfferwall() { }
+        public static void ShowMovie() { }
     }
 }
 
@@ -87,20 +83,11 @@ namespace system.panel
     public class InputPanel
     {
         public static InputPanel open_;
-        public readonly string title_;
-        public readonly string text_;
-        public readonly int max_;
-        public string itemName_;
         private Action<string> callback_;
 
-        public InputPanel(string title, string text, int max, int mode, string p4)
-        {
-            title_ = title;
-            text_ = text;
-            max_ = max;
-        }
+        public InputPanel(string title, string text, int max, int mode, string p4) { }
 
-        public void SetItemName(string name) { itemName_ = name; }
+        public void SetItemName(string name) { }
 
         public void Show(Canvas canvas, Action<string> callback)
         {
