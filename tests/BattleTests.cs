@@ -15,7 +15,7 @@ namespace tests
 	{
 		private readonly AppData apdat_ = AppData.GetInstance();
 
-		// A new game with this party (character ids) at the start of map 0's battle.
+		// A new game with this party (character ids, -1 an empty slot; slot 3 is the friend's) at the start of map 0's battle.
 		private GameMain Battle(params int[] party)
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "battletests-" + Guid.NewGuid().ToString("N"));
@@ -28,7 +28,7 @@ namespace tests
 			game.formMan_.Push(new FrmMain());
 			for (int i = 0; i < 4; i++) {
 				apdat_.editResidents_[i] = null;
-				if (i < party.Length) {
+				if (i < party.Length && party[i] >= 0) {
 					apdat_.editResidents_[i] = new Human { characterIndex_ = party[i] };
 					apdat_.editResidents_[i].InitializeValue();
 				}
@@ -105,7 +105,7 @@ namespace tests
 		}
 
 		[Fact]
-		public void ShotsAndJumpsAreAimedFromTheRightCells()
+		public void ShotsJumpsAndDashesAreAimedFromTheRightCells()
 		{
 			Battle(3);
 			Human r0 = apdat_.editResidents_[0], e = Enemy(0);
@@ -118,6 +118,8 @@ namespace tests
 			Assert.Equal(new[] { 4, 2 }, r0.UpdateAttackPoint(e, 5)[..2]);
 			r0.attackId_ = 6;
 			Assert.Equal(new[] { 3, 2 }, r0.UpdateAttackPoint(e, 6)[..2]);
+			// A dash (charge, 2 cells) may start a cell further off than a slash.
+			Assert.Equal(new[] { 6, 2 }, r0.UpdateAttackPoint(e, 3)[..2]);
 			// A jump of 90 reaches two cells past the ring.
 			data.Character ch = r0.GetCharacter();
 			int jump = ch.jumpHeight_;
@@ -150,23 +152,24 @@ namespace tests
 		public void DropsAreCollectedAndTheTallyPaysThemOut()
 		{
 			GameMain game = Battle(6);
-			// Coins from the first wave, a slime fighter and a chest from the second.
-			int[][] drops = { new[] { 100, 1, 20 }, new[] { 100, 4, 5 }, new[] { 100, 2, 5 } };
-			int[] chara = { 1, 1, 7, 9 };
+			// Coins and an item (a herb) from the first wave, a slime fighter and a chest from the second.
+			int[][] drops = { new[] { 100, 1, 20 }, new[] { 100, 5, 0 }, new[] { 100, 4, 5 }, new[] { 100, 2, 5 } };
+			int[] chara = { 1, 4, 7, 9 };
 			int[][][] saved = new int[chara.Length][][];
 			try {
 				for (int i = 0; i < 4; i++) {
 					Human e = apdat_.stageMap_.stageEnemies_.ElementAt(i / 2).ElementAt(i % 2);
 					e.characterIndex_ = chara[i];
 					saved[i] = e.GetCharacter().dropReward_;
-					e.GetCharacter().dropReward_ = new[] { drops[Math.Max(i - 1, 0)] };
+					e.GetCharacter().dropReward_ = new[] { drops[i] };
 					e.hp_ = 1;
 				}
-				int money = apdat_.GetMoney(), box = apdat_.residents_.Size(), chests = apdat_.takarabako_.Size();
-				RunUntil<SubForm>(game, f => f.type_ == 11);
-				Assert.Equal(40, apdat_.stageMap_.rewardMoney_);
+				int money = apdat_.GetMoney(), box = apdat_.residents_.Size(), chests = apdat_.takarabako_.Size(), herbs = apdat_.stageItemData_[0].GetStock();
+				Assert.Equal(4, RunUntil<SubForm>(game, f => f.type_ == 11).ary1_.Size());
+				Assert.Equal(20, apdat_.stageMap_.rewardMoney_);
 				RunUntil<FrmMain>(game, f => true, MyFormBase.KEY_OK);
-				Assert.Equal(money + 40, apdat_.GetMoney());
+				Assert.Equal(money + 20, apdat_.GetMoney());
+				Assert.Equal(herbs + 1, apdat_.stageItemData_[0].GetStock());
 				Assert.Equal(box + 1, apdat_.residents_.Size());
 				Assert.Equal(5, apdat_.residents_.ElementAt(box).characterIndex_);
 				Assert.Equal(chests + 1, apdat_.takarabako_.Size());
@@ -189,6 +192,37 @@ namespace tests
 			Assert.Equal(apdat_.stageMap_.GetStageResidentsTotalHPMax(), apdat_.stageMap_.totalHp_);
 			Human r0 = apdat_.editResidents_[0];
 			RunUntil<FrmStage>(game, f => r0.state_ == Human.STATE_WAIT_ATTACK || r0.state_ == Human.STATE_ATTACK);
+		}
+
+		[Fact]
+		public void AMetalSlimeLeftWithoutATargetRunsAway()
+		{
+			GameMain game = Battle(2);
+			Enemy(0).hp_ = Enemy(1).hp_ = 1;
+			// The second wave's metal slime finds nobody on its section while the party walks over.
+			Human e = apdat_.stageMap_.stageEnemies_.ElementAt(1).ElementAt(0);
+			e.characterIndex_ = 10;
+			RunUntil<MyFormBase>(game, f => e.state_ == Human.STATE_ESCAPE);
+			Assert.Equal(0, e.GetHp());
+			Assert.True(apdat_.CheckAlreadyEvent(39));
+		}
+
+		[Fact]
+		public void TheFriendFightsAndThePauseGivesUp()
+		{
+			GameMain game = Battle(2, -1, -1, 1);
+			Human friend = apdat_.editResidents_[3];
+			RunUntil<FrmStage>(game, f => friend.state_ == Human.STATE_ATTACK);
+			RunUntil<SubForm>(game, f => f.type_ == 54, kairo.unity.ui.Canvas.KEY_SOFT1);
+			int frame = friend.frame_;
+			game.Update();
+			Assert.Equal(frame, friend.frame_);
+			kairo.unity.surface.GameView.Region r = game.view_.regions_.Find(x => x.id_ == (0x20000 | 17));
+			game.view_.Tap(r.x_ + 1, r.y_ + 1);
+			RunUntil<SubForm>(game, f => f.type_ == 14);
+			RunUntil<FrmMain>(game, f => true, MyFormBase.KEY_OK);
+			Assert.Null(apdat_.frmStage_);
+			Assert.Null(apdat_.editResidents_[3]);
 		}
 
 		[Fact]

@@ -20,7 +20,7 @@ public class FrmStage : MyFormBase {
 	public SubForm dialog_;
 	public StageMap stageMap_;
 	public Vector<Reward> rewards_ = new Vector<Reward>();
-	// Fighters, items and chests picked up; the clear tally hands them over.
+	// Every drop picked up; the clear tally hands over the fighters, items and chests among them.
 	public Vector getRewards_ = new Vector();
 	// {message, line, frame}
 	private Vector<object[]> popups_ = new Vector<object[]>();
@@ -87,6 +87,8 @@ public class FrmStage : MyFormBase {
 			// pause menu (its confirm answers 0).
 			if (d.type_ == 11 || (d.type_ == SubForm.TYPE_CONFIRM_CONTINUE ? d.result_ != 0 : d.result_ == 0)) {
 				result_ = d.type_ == 11 ? 0 : 1;
+				// The friend is borrowed for one sortie (a map without helpers must not get it).
+				apdat_.editResidents_[3] = null;
 				apdat_.battleHumans_ = null;
 				apdat_.frmStage_ = null;
 				Pop();
@@ -189,8 +191,9 @@ public class FrmStage : MyFormBase {
 		rewards_.AddElement(new Reward(DROP_REWARD[d[Character.REWARD_TYPE]], h.x_, h.y_, h.x_ + AppData.Random4battle(41) - 20, h.y_, d[Character.REWARD_VALUE]));
 	}
 	/// <summary>
-	/// Coins and research points are added to the stage's reward, the rest is listed for the clear
-	/// tally, which pays all of it (money, the box, item stock, takarabako_).
+	/// Nothing is paid here: the clear tally pays coins and research points from the stage's sums
+	/// and the fighters, chests and items it finds in the list (money, the box, takarabako_, item
+	/// stock). Every pick-up is listed, as the tally pages through the list.
 	/// </summary>
 	public void TouchReward(Reward r, bool byUser)
 	{
@@ -198,9 +201,8 @@ public class FrmStage : MyFormBase {
 			stageMap_.rewardMoney_ += r.value_;
 		} else if (r.type_ == Reward.TYPE_RESEARCH_POINT) {
 			stageMap_.rewardResearchPoint_ += r.value_;
-		} else {
-			getRewards_.AddElement(r);
 		}
+		getRewards_.AddElement(r);
 		r.ChangeState(Reward.STATE_GETTED);
 	}
 	public void AddPopup(int kind, int icon, string message, int[] humanIds, int line, int opt)

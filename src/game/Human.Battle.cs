@@ -318,7 +318,8 @@ public partial class Human {
 	}
 	public bool IsAttackBallet(int attackId) { return GetAttackType(attackId) == 2; }
 	public bool IsAttackJump(int attackId) { return GetAttackType(attackId) == 3; }
-	public bool IsAttackMoving(int attackId) { return GetAttackType(attackId) != -1 && ExistHitMovingInfo(attackId); }
+	// The art that would mark a moving attack is missing, so the attack data's type 1 marks it too.
+	public bool IsAttackMoving(int attackId) { return GetAttackType(attackId) == 1 || GetAttackType(attackId) != -1 && ExistHitMovingInfo(attackId); }
 	// The shot's path comes from the attack's flags: 0x10 an arc, 0x20 "none", else straight.
 	public bool IsAttackBalletYamanari(int attackId) { return apdat_.attackMotionData_[attackId].Check(0x10); }
 	public bool IsAttackBalletNone(int attackId) { return apdat_.attackMotionData_[attackId].Check(0x20); }
