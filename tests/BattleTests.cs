@@ -15,8 +15,8 @@ namespace tests
 	{
 		private readonly AppData apdat_ = AppData.GetInstance();
 
-		// A new game with this party (character ids, -1 an empty slot; slot 3 is the friend's) at the start of map 0's battle.
-		private GameMain Battle(params int[] party)
+		// A new game on the home form with this party (character ids).
+		private GameMain Home(params int[] party)
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "battletests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
@@ -28,14 +28,28 @@ namespace tests
 			game.formMan_.Push(new FrmMain());
 			for (int i = 0; i < 4; i++) {
 				apdat_.editResidents_[i] = null;
-				if (i < party.Length && party[i] >= 0) {
+				if (i < party.Length) {
 					apdat_.editResidents_[i] = new Human { characterIndex_ = party[i] };
 					apdat_.editResidents_[i].InitializeValue();
 				}
 			}
+			return game;
+		}
+
+		// The same at the start of map 0's battle.
+		private GameMain Battle(params int[] party)
+		{
+			GameMain game = Home(party);
 			apdat_.frmStage_ = new FrmStage(apdat_.mapData_[0]);
 			game.formMan_.Push(apdat_.frmStage_);
 			return game;
+		}
+
+		private void Tap(GameMain game, int id)
+		{
+			kairo.unity.surface.GameView.Region r = game.view_.regions_.FindLast(x => x.id_ == id);
+			game.view_.Tap(r.x_ + 1, r.y_ + 1);
+			game.Update();
 		}
 
 		// Stands h idle on a cell of the first wave's section.
@@ -208,17 +222,37 @@ namespace tests
 		}
 
 		[Fact]
-		public void TheFriendFightsAndThePauseGivesUp()
+		public void ASortieFromTheScreensBringsTheHelperAndThePauseGivesUp()
 		{
-			GameMain game = Battle(2, -1, -1, 1);
+			GameMain game = Home(2);
+			java.lang.JThread.inline_ = true;
+			try {
+				system.friend.MyFriend.GetInstance().SetFriendName("テスト");
+				apdat_.RefreshServerInfo();
+				game.Update();
+				Tap(game, 0x20000);	// sortie (12), the first area (13), map 0: the helper list (56)
+				Tap(game, 0x20000);
+				Tap(game, 0x20000);
+				// The list fetches the helpers on its first frame, and takes them on a later one (a talk may open on top).
+				SubForm helpers = RunUntil<SubForm>(game, f => f.type_ == 56, 0, 5);
+				game.Update();
+				RunUntil<SubForm>(game, f => f == helpers, MyFormBase.KEY_OK, 10);
+				game.Update();
+				Tap(game, 0x20000);	// the first helper, then the sortie (16)
+				RunUntil<SubForm>(game, f => f.type_ == 16, 0, 5);
+				Tap(game, 0xC0000);
+				RunUntil<FrmStage>(game, f => true, 0, 10);
+			} finally {
+				java.lang.JThread.inline_ = false;
+			}
 			Human friend = apdat_.editResidents_[3];
+			Assert.Contains(friend, apdat_.battleHumans_);
 			RunUntil<FrmStage>(game, f => friend.state_ == Human.STATE_ATTACK);
 			RunUntil<SubForm>(game, f => f.type_ == 54, kairo.unity.ui.Canvas.KEY_SOFT1);
 			int frame = friend.frame_;
 			game.Update();
 			Assert.Equal(frame, friend.frame_);
-			kairo.unity.surface.GameView.Region r = game.view_.regions_.Find(x => x.id_ == (0x20000 | 17));
-			game.view_.Tap(r.x_ + 1, r.y_ + 1);
+			Tap(game, 0x20000 | 17);
 			RunUntil<SubForm>(game, f => f.type_ == 14);
 			RunUntil<FrmMain>(game, f => true, MyFormBase.KEY_OK);
 			Assert.Null(apdat_.frmStage_);
@@ -234,14 +268,9 @@ namespace tests
 			apdat_.editStageItem_.AddElement(apdat_.stageItemData_[4]);	// numbing ball: stuns for 100 frames
 			apdat_.stageMap_.totalHp_ = 10;
 			game.Update();
-			Action tapFirst = () => {
-				kairo.unity.surface.GameView.Region r = game.view_.regions_.Find(x => x.id_ == 0x20000);
-				game.view_.Tap(r.x_ + 1, r.y_ + 1);
-				game.Update();
-			};
-			tapFirst();
+			Tap(game, 0x20000);
 			Assert.Equal(60, apdat_.stageMap_.totalHp_);
-			tapFirst();
+			Tap(game, 0x20000);
 			Assert.Equal(0, apdat_.editStageItem_.Size());
 			Assert.True(Enemy(0).IsPiyoPiyo() && Enemy(1).IsPiyoPiyo());
 			Assert.False(apdat_.editResidents_[0].IsPiyoPiyo());
