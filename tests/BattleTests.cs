@@ -229,7 +229,13 @@ namespace tests
 			try {
 				system.friend.MyFriend.GetInstance().SetFriendName("テスト");
 				apdat_.RefreshServerInfo();
-				game.Update();
+				// Past the talks the home shows on a new game.
+				for (int i = 0; i < 8; i++) {
+					game.Update();
+					if (game.formMan_.Top() is SubForm) {
+						Tap(game, 2);
+					}
+				}
 				Tap(game, 0x20000);	// sortie (12), the first area (13), map 0: the helper list (56)
 				Tap(game, 0x20000);
 				Tap(game, 0x20000);
