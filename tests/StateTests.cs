@@ -111,12 +111,20 @@ namespace tests
 		}
 
 		[Fact]
-		public void HqExpRaisesTheRankAndOpensTheShopsOfThatRank()
+		public void TheHomeRunsItsEventsOneTalkAtATimeAndTheShopsOnceTheirRankIsReached()
 		{
 			Start(false);
+			Assert.Equal(EventData.stringTable_[0], Top().text_);
+			for (int i = 0; i < 3; i++, game_.Update())
+				Ok(Top());
+			Assert.IsType<FrmMain>(game_.formMan_.Top());
+			Assert.True(apdat_.CheckAlreadyEvent(10) && apdat_.CheckAlreadyEvent(17) && apdat_.CheckAlreadyEvent(33));
+			Assert.False(apdat_.CheckAlreadyEvent(57));
 			apdat_.AddExpHonbu(apdat_.GetNextExpHonbu(1) + apdat_.GetNextExpHonbu(2) + 7);
 			Assert.Equal(3, apdat_.GetRank());
 			Assert.Equal(7, apdat_.GetExp());
+			Ok(Open(new SubForm(SubForm.TYPE_HONBU_LEVEL_UP)));
+			game_.Update();
 			Assert.True(apdat_.CheckAlreadyEvent(57));
 			Assert.False(apdat_.CheckAlreadyEvent(58));
 		}
@@ -184,6 +192,87 @@ namespace tests
 			Ok(list, 0);
 			Assert.True(first.IsEquip());
 			Assert.Equal(cost, h.GetCost());
+		}
+
+		[Fact]
+		public void ThePartyTakesAPickedFighterAndABattleItemOutOfStock()
+		{
+			Start();
+			Human h = Fighter();
+			StageItemData herb = apdat_.stageItemData_[0];
+			int stock = herb.GetStock();
+			SubForm party = Open(new SubForm(15));
+			Ok(party, 1);
+			SubForm pick = Top();
+			game_.Update();
+			Ok(pick, pick.ary3_.IndexOf(h));
+			game_.Update();
+			Assert.Same(h, apdat_.editResidents_[1]);
+			party.select2_ = 100;
+			Ok(party);
+			SubForm items = Top();
+			game_.Update();
+			Ok(items, items.ary1_.IndexOf(herb));
+			game_.Update();
+			Assert.Same(herb, apdat_.editStageItem_.ElementAt(0));
+			Assert.Equal(stock - 1, herb.GetStock());
+		}
+
+		[Fact]
+		public void TeachingChargesTheAbilitiesAndTheTeacherLeaves()
+		{
+			Start();
+			Human learner = Fighter(), teacher = apdat_.AddResident(5);
+			SubForm teach = Open(new SubForm(SubForm.TYPE_NOURYOKU_SYUUTOKU), f => f.human_ = learner);
+			Ok(teach, 200);
+			SubForm pick = Top();
+			game_.Update();
+			Ok(pick, pick.ary3_.IndexOf(teacher));
+			game_.Update();
+			SubForm list = Top();
+			game_.Update();
+			int row = 0;
+			while (list.ary2_.Contains(list.ary1_.ElementAt(row)) || list.ary4_.Contains(list.ary1_.ElementAt(row)) || list.ary5_.Contains(list.ary1_.ElementAt(row)))
+				row++;
+			NouryokuData ability = (NouryokuData)list.ary1_.ElementAt(row);
+			Ok(list, row);
+			list.select2_ = 1;
+			Ok(list);
+			game_.Update();
+			apdat_.AddMoney(ability.money_);
+			int money = apdat_.GetMoney();
+			Ok(teach, 300);
+			Assert.Equal(money - ability.money_, apdat_.GetMoney());
+			for (int i = 0; i < 300 && teach.page_ != 3; i++)
+				game_.Update();
+			Assert.Null(apdat_.GetHuman(teacher.id_));
+			Assert.Contains(learner.nouryoku_, n => n.GetData() == ability && n.enable_);
+		}
+
+		[Fact]
+		public void AnItemTeachesItsSkillToThePickedFighterAndAScriptedItemTellsWhatItDid()
+		{
+			Start();
+			StageItemData book = apdat_.stageItemData_[6], drink = apdat_.stageItemData_[10];
+			book.AddStock(1);
+			int books = book.GetStock(), drinks = drink.GetStock();
+			Human h = apdat_.AddResident(1);
+			int skills = h.skill_.Size();
+			SubForm items = Open(new SubForm(46));
+			Ok(items, items.ary1_.IndexOf(book));
+			SubForm pick = Top();
+			game_.Update();
+			Ok(pick, pick.ary3_.IndexOf(h));
+			game_.Update();
+			Assert.Equal(50, Top().type_);
+			Assert.Equal(books - 1, book.GetStock());
+			for (int i = 0; i < 100 && Top() != items; i++)
+				Ok(Top());
+			Assert.Equal(skills + 1, h.skill_.Size());
+			game_.Update();
+			Ok(items, items.ary1_.IndexOf(drink));
+			Assert.Equal(drinks - 1, drink.GetStock());
+			Assert.Equal(EventData.stringTable_[drink.itemScript_[1]], Top().text_);
 		}
 
 		[Fact]
@@ -316,6 +405,11 @@ namespace tests
 			Assert.Equal(2, tosyo.level_);
 			Assert.Equal(limit + 2 * tosyo.bonusResidentNum_, apdat_.GetResidentLimitNum());
 			Assert.Equal(0, apdat_.GetResearchPoint());
+			// The level is kept in the save.
+			system.BririlinService.GetInstance().SaveAll();
+			system.BririlinService.GetInstance().NewGame(false);
+			system.BririlinService.GetInstance().Load();
+			Assert.Equal(2, tosyo.level_);
 		}
 
 		[Fact]
@@ -377,6 +471,21 @@ namespace tests
 			Assert.Contains(game_.g_.texts_, t => t.text_ == "実績" && t.x_ + 6 == SubForm.VIEW_W / 2 && t.y_ > 20);
 			system.BririlinService.GetInstance().Load();
 			Assert.Equal(1, z.count_);
+		}
+
+		[Fact]
+		public void ADailyAchievementCanBeClaimedAgainOnceTheHomeSeesANewDay()
+		{
+			Start();
+			ZissekiData daily = Array.Find(apdat_.zissekiData_, d => d.type_ == 1 && d.termScript_[0][0] == EventData.TERM_HONBU_RANK);
+			daily.count_ = 1;
+			Ok(Open(new SubForm(SubForm.TYPE_STAMINA_KAIHUKU)));
+			game_.Update();
+			Assert.False(daily.IsTassei());
+			apdat_.save_.ints[AppData.SLOT_DAY] = new SecureInt((int)apdat_.save_.ints[AppData.SLOT_DAY] - 1);
+			Ok(Open(new SubForm(SubForm.TYPE_STAMINA_KAIHUKU)));
+			game_.Update();
+			Assert.True(daily.IsTassei());
 		}
 	}
 }

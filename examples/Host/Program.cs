@@ -99,7 +99,7 @@ namespace Host
                 Console.WriteLine("  touch " + r);
             Console.WriteLine("  soft1=" + game.canvas_.softLabels_[0] + " soft2=" + game.canvas_.softLabels_[1]);
             if (system.panel.InputPanel.open_ != null)
-                Console.WriteLine("  text input open: " + system.panel.InputPanel.open_.title_ + " (answer with: text WORDS)");
+                Console.WriteLine("  a text input is open (answer with: text WORDS)");
         }
     }
 }

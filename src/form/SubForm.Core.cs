@@ -763,7 +763,8 @@ public partial class SubForm {
 			row("お金 +" + apdat_.stageMap_.rewardMoney_ + "G  ファイターメダル +" + (int)apdat_.stageMap_.rewardResearchPoint_, 0);
 			for (int i = page_ * 5; i < ary1_.Size() && i < page_ * 5 + 5; i++) {
 				Reward reward = (Reward)ary1_.ElementAt(i);
-				row((reward.type_ == 0 ? "ファイター " : reward.type_ == 5 || reward.type_ == 6 ? "宝箱 " : "アイテム ") + (reward.type_ == 0 || reward.type_ == 5 ? apdat_.characters_[reward.value_].name_ : apdat_.stageItemData_[reward.value_].name_), 0);
+				int k = reward.type_;
+				row((k == 0 ? "ファイター " : k == 5 || k == 6 ? "宝箱 " : k == 7 ? "アイテム " : k == 8 ? "ファイターメダル +" : "お金 +") + (k == 0 || k == 5 ? apdat_.characters_[reward.value_].name_ : k == 6 || k == 7 ? apdat_.stageItemData_[reward.value_].name_ : "" + reward.value_), 0);
 			}
 			// The tally takes ok once it has run its frames.
 			if (frame_ >= list1_[3] && value3_ <= 0) {
