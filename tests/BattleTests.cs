@@ -196,6 +196,21 @@ namespace tests
 		}
 
 		[Fact]
+		public void ATallyWithNothingPickedUpTurnsItsOnePage()
+		{
+			GameMain game = Battle(6);
+			SubForm tally = new SubForm(11);
+			tally.ary1_ = new java.util.Vector();
+			tally.list1_ = new int[] { 0, 0, 20, 40 };
+			game.formMan_.Push(tally);
+			for (int i = 0; i < 3; i++) {
+				game.canvas_.Press(kairo.unity.ui.Canvas.KEY_LEFT);
+				game.Update();
+			}
+			Assert.Equal(0, tally.page_);
+		}
+
+		[Fact]
 		public void FallenPartyIsOfferedAContinue()
 		{
 			GameMain game = Battle(0);

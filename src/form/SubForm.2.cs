@@ -186,9 +186,9 @@ namespace form
 					return true;
 				}
 				frame_ = (frame_ + 1) % int.MaxValue;
-				// Pages hold 5 rewards each, rounded up: 12 rewards give 3 pages.
+				// Pages hold 5 rewards each, rounded up: 12 rewards give 3 pages, none gives 1.
 				int pageCount = ary1_.Size() / 5;
-				if (ary1_.Size() % 5 != 0)
+				if (ary1_.Size() % 5 != 0 || pageCount == 0)
 				{
 					pageCount++;
 				}
