@@ -54,14 +54,15 @@ namespace tests
 		[Fact]
 		public void DropRollHasItsBandsAndNothingPastTheTotal()
 		{
-			Character slime = apdat_.characters_[5];	// 60 coins, 30 nothing, 10 chest
+			Character slime = apdat_.characters_[5];	// 50 coins, 25 nothing, 10 chest, 10 item, 5 fighter medals
 			Assert.Equal(100, slime.GetDropRewardPercentNum());
-			Assert.Equal(1, slime.GetDropRewardIndex4Percent(59)[Character.REWARD_TYPE]);
-			Assert.Equal(0, slime.GetDropRewardIndex4Percent(60)[Character.REWARD_TYPE]);
-			Assert.Equal(2, slime.GetDropRewardIndex4Percent(90)[Character.REWARD_TYPE]);
+			Assert.Equal(1, slime.GetDropRewardIndex4Percent(49)[Character.REWARD_TYPE]);
+			Assert.Equal(0, slime.GetDropRewardIndex4Percent(50)[Character.REWARD_TYPE]);
+			Assert.Equal(2, slime.GetDropRewardIndex4Percent(75)[Character.REWARD_TYPE]);
 			Assert.Null(slime.GetDropRewardIndex4Percent(100));
-			// The chest bonus widens the chest band.
-			Assert.Equal(2, slime.GetDropRewardIndex4Percent(119, 20)[Character.REWARD_TYPE]);
+			// The chest bonus widens the chest band and shifts the later ones.
+			Assert.Equal(2, slime.GetDropRewardIndex4Percent(104, 20)[Character.REWARD_TYPE]);
+			Assert.Equal(5, slime.GetDropRewardIndex4Percent(105, 20)[Character.REWARD_TYPE]);
 		}
 
 		[Fact]

@@ -270,7 +270,7 @@ namespace tests
 		{
 			Home();
 			Human friend = ServerFriend("100000004");
-			MyFriend.GetInstance().friends_.AddElement(friend.friend_);
+			apdat_.AddFriend(friend);
 			// The stage clear marks the borrowed friend with flag 2.
 			friend.friend_.flag_ = new kairo.unity.util.SecureInt(2);
 			long points = apdat_.GetResearchPoint();
@@ -282,6 +282,15 @@ namespace tests
 			Assert.Same(friend, bonus.ary3_.ElementAt(0));
 			Assert.True(Drawn("バトルで使いました!!"));
 			Assert.Equal(points + FriendForm.BONUS_RESEARCH_POINT, apdat_.GetResearchPoint());
+			// A registered friend's info offers no second registration.
+			bonus.select_ = 0;
+			game_.canvas_.Press(kairo.unity.ui.Canvas.KEY_OK);
+			Frames(2);
+			TopSub(SubForm.TYPE_FRIEND_INFO);
+			Assert.False(Drawn("フレンド登録"));
+			game_.canvas_.Press(kairo.unity.ui.Canvas.KEY_SOFT1);
+			Frames(2);
+			Assert.Same(bonus, Top());
 			// Leaving the list clears the mark, so the bonus is not listed again.
 			game_.canvas_.Press(kairo.unity.ui.Canvas.KEY_SOFT1);
 			Frames(1);

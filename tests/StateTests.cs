@@ -92,14 +92,18 @@ namespace tests
 		}
 
 		[Fact]
-		public void AFullBoxPromptClosesItselfOnceTheBoxIsExpanded()
+		public void AFullBoxOpensItsPromptForTheSortieWhichFollowsOnceTheBoxIsExpanded()
 		{
 			Start();
 			while (apdat_.residents_.Size() < apdat_.GetResidentLimitNum())
 				Fighter();
 			int limit = apdat_.GetResidentLimitNum();
 			apdat_.AddMedal(800, 0);
-			SubForm full = Open(new SubForm(28), f => f.value1_ = 1);
+			// The home's first row is the sortie.
+			game_.canvas_.Press(Canvas.KEY_OK);
+			game_.Update();
+			SubForm full = Top();
+			Assert.Equal(28, full.type_);
 			Ok(full, 0);
 			Ok(Top(), 0);
 			Assert.Equal(SubForm.TYPE_RESIDENT_BOX_KAKUTYOU, Top().type_);
@@ -107,7 +111,8 @@ namespace tests
 			game_.Update();
 			Assert.Equal(limit + 6, apdat_.GetResidentLimitNum());
 			Assert.Equal(0, apdat_.GetMedal());
-			Assert.IsType<FrmMain>(game_.formMan_.Top());
+			game_.Update();
+			Assert.Equal(12, Top().type_);
 		}
 
 		[Fact]
@@ -147,6 +152,19 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheDetailOfAFighterWithoutASkillShowsDashes()
+		{
+			Start();
+			Human pumpkin = apdat_.AddResident(1);
+			Assert.Null(pumpkin.GetSkill());
+			java.util.Vector list = new java.util.Vector();
+			list.AddElement(pumpkin);
+			Open(new SubForm(10), f => { f.ary1_ = list; f.human_ = pumpkin; });
+			game_.Update();
+			Assert.Contains(game_.g_.texts_, t => t.text_ == "スキル ---");
+		}
+
+		[Fact]
 		public void FusionSpendsMaterialsAndMoneyForExpAndIsRefusedAtMaxLevel()
 		{
 			Start();
@@ -164,6 +182,9 @@ namespace tests
 			for (int i = 0; i < 2000 && Top() != gousei; i++)
 				Ok(Top());
 			Assert.True(target.GetLevel() > level || target.exp_ > 0);
+			// The level reached unlocks the abilities its kosei teaches up to it.
+			Assert.Contains(target.nouryoku_, n => n.enable_ && target.GetKosei().GetSyuutokuLevel(n.GetData()) > level);
+			Assert.All(target.nouryoku_, n => Assert.Equal(target.GetLevel() >= target.GetKosei().GetSyuutokuLevel(n.GetData()), n.enable_));
 			Human m3 = Fighter();
 			target.level_ = new SecureInt(target.GetLevelMax());
 			gousei.list1_ = new[] { m3.id_, -1, -1, -1 };

@@ -68,13 +68,13 @@ namespace Host
             }
         }
 
-        // One frame for the input, then frames until the top form has stayed the same for half a second, so a menu
-        // pick (acted on 10 frames later) has opened its screen and a parent has read its closed child's answer before
+        // One frame for the input, then frames until the top form has stayed the same for 15 frames, so a menu
+        // pick (acted on 10 frames later, 11 in a menu used before) has opened its screen and a parent has read its closed child's answer before
         // the next input arrives (at 20 frames a second nobody is that quick).
         private static void Step(GameMain game)
         {
             object top = null;
-            for (int i = 0, same = 0; i < 60 && same < 10; i++)
+            for (int i = 0, same = 0; i < 60 && same < 15; i++)
             {
                 same = game.formMan_.Top() == top ? same + 1 : 0;
                 top = game.formMan_.Top();

@@ -27,6 +27,11 @@ public class FrmMain : MyFormBase {
 		if (dialog_ != null) {
 			SubForm dialog = dialog_;
 			dialog_ = null;
+			// The box-full prompt closes by itself once there is room: the sortie it stood in for opens.
+			if (dialog.type_ == 28 && !BoxFull()) {
+				Push(dialog_ = new SubForm(12));
+				return;
+			}
 			if (dialog.result_ != -1) {
 				Answer(dialog);
 				return;
@@ -41,7 +46,11 @@ public class FrmMain : MyFormBase {
 			select_ = (select_ - 1 + n) % n;
 		}
 		else if (canvas_.CheckKeyPulse(KEY_OK) && select_ < ENTRY_TYPES.Length) {
-			dialog_ = new SubForm(ENTRY_TYPES[select_]);
+			dialog_ = new SubForm(ENTRY_TYPES[select_] == 12 && BoxFull() ? 28 : ENTRY_TYPES[select_]);
+			if (dialog_.type_ == 28) {
+				// The box-full prompt stays until one more fighter fits.
+				dialog_.value1_ = 1;
+			}
 			// The fighter list opens for browsing.
 			dialog_.value2_ = ENTRY_TYPES[select_] == 17 ? 1 : 0;
 			Push(dialog_);
@@ -74,6 +83,10 @@ public class FrmMain : MyFormBase {
 			return;
 		}
 		system.BririlinService.GetInstance().SaveAll();
+	}
+
+	private bool BoxFull() {
+		return apdat_.residents_.Size() >= apdat_.GetResidentLimitNum();
 	}
 
 	// A room of the slot's size: the room list (68) titles and checks by it.

@@ -745,14 +745,14 @@ public partial class SubForm {
 		if (t == 10 || t == TYPE_FRIEND_INFO) {
 			row(Name(human_), 0);
 			if (t == 10) {
-				row("スキル " + (human_.skill_.Size() > human_.skillIndex_ ? human_.skill_.ElementAt(human_.skillIndex_).GetName() : "---"), 0x20000 | 1000);
+				row("スキル " + (human_.GetSkill() != null ? human_.GetSkill().GetName() : "---"), 0x20000 | 1000);
 				row("能力 (装備中 " + ary2_.Size() + ")", 0x20000 | 2000);
 				for (int i = 0; i < ary2_.Size(); i++) {
 					row("  " + ((Nouryoku)ary2_.ElementAt(i)).GetName(), 0);
 				}
 				row(human_.favorite_ ? "お気に入り解除" : "お気に入り", 0x20000 | 300);
 			}
-			else {
+			else if (value1_ != 3 || !apdat_.friends_.Contains(human_)) {
 				row(value1_ == 0 ? "選択する" : value1_ == 1 ? "お別れする" : "フレンド登録", 0x20000 | (value1_ == 0 ? 3000 : value1_ == 1 ? 2000 : 4000));
 			}
 			row("← 前", 16);

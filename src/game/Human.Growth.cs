@@ -13,6 +13,9 @@ public partial class Human {
 			level_ = new SecureInt(level_ + 1);
 		}
 		if (GetLevel() >= GetLevelMax()) exp_ = 0;
+		foreach (Nouryoku n in nouryoku_) {
+			if (GetLevel() >= GetKosei().GetSyuutokuLevel(n.GetData())) n.enable_ = true;
+		}
 	}
 	public int GetLevelMax() { return GetCharacter().GetLevelMax(); }
 	// Selling price.
