@@ -281,6 +281,35 @@ namespace tests
 		}
 
 		[Fact]
+		public void ATappedSkillIsPaidInMpLandsItsDamageAndGivesWayToTheNormalAttacks()
+		{
+			GameMain game = Battle(2);	// a warrior with かえん斬り (10 MP, 200%) chosen
+			Human r0 = apdat_.editResidents_[0];
+			Skill sk = r0.GetSkill();
+			game.Update();
+			int mp = apdat_.stageMap_.totalMp_;
+			Tap(game, 0x20000 | 200);
+			Assert.Equal(mp - sk.GetMp(), apdat_.stageMap_.totalMp_);
+			for (int f = 0; f < 600 && r0.state_ != Human.STATE_ATTACK; f++) {
+				game.Update();
+			}
+			Assert.Equal(sk.attackId_, r0.attackId_);
+			Human t = r0.target_;
+			int hp = t.GetHp();
+			for (int f = 0; f < 40 && r0.state_ == Human.STATE_ATTACK; f++) {
+				game.Update();
+			}
+			// Neither enemy of this map has an affinity with the warrior.
+			Assert.Equal(Math.Max(r0.GetPower() * 200 / 100 - t.GetDefence() / 2, 1), hp - t.GetHp());
+			Assert.False(r0.IsSkill());
+			// Too little MP: the tap changes nothing.
+			apdat_.stageMap_.totalMp_ = sk.GetMp() - 1;
+			Tap(game, 0x20000 | 200);
+			Assert.Equal(sk.GetMp() - 1, apdat_.stageMap_.totalMp_);
+			Assert.False(r0.IsSkill());
+		}
+
+		[Fact]
 		public void BattleItemsHealThePartyAndStunTheEnemies()
 		{
 			GameMain game = Battle(2);

@@ -24,7 +24,7 @@ public class FrmStage : MyFormBase {
 	public Vector getRewards_ = new Vector();
 	// {message, line, frame}
 	private Vector<object[]> popups_ = new Vector<object[]>();
-	// The row tapped this frame: a battle item, or 100 for the menu.
+	// The row tapped this frame: a battle item, 100 for the menu, or 200 + a party slot for its skill.
 	private int touched_ = -1;
 
 	public FrmStage(MapData mapData)
@@ -104,6 +104,9 @@ public class FrmStage : MyFormBase {
 		if (touched >= 0 && touched < apdat_.editStageItem_.Size()) {
 			UseItem(apdat_.editStageItem_.ElementAt(touched));
 		}
+		if (touched >= 200 && touched < 200 + apdat_.editResidents_.Length) {
+			UseSkill(apdat_.editResidents_[touched - 200]);
+		}
 		foreach (Human h in apdat_.battleHumans_) {
 			h.Update();
 			// Target rules that read hp_ see the party's shared hp.
@@ -171,6 +174,18 @@ public class FrmStage : MyFormBase {
 					}
 				}
 			}
+		}
+	}
+	/// <summary>
+	/// The fighter's chosen skill becomes its next attack, paid from the party's MP: its own think step
+	/// aims and lands it, and UpdateAttackMotion takes the normal attacks back after.
+	/// </summary>
+	private void UseSkill(Human h)
+	{
+		Skill sk = h == null ? null : h.GetSkill();
+		if (sk != null && h.IsOKSkill() && stageMap_.totalMp_ >= sk.GetMp()) {
+			stageMap_.totalMp_ -= sk.GetMp();
+			h.attackId_ = sk.attackId_;
 		}
 	}
 	private void Open(SubForm f)
@@ -249,6 +264,14 @@ public class FrmStage : MyFormBase {
 		for (int k = 0; k < apdat_.editStageItem_.Size(); k++) {
 			g.DrawString(apdat_.editStageItem_.ElementAt(k).name_, 4 + 47 * k, 290);
 			GameView.AddTouch(g, 0, 47 * k, 284, 47, 20, 0x20000 | k);
+		}
+		// The party's chosen skills, a row above the items.
+		for (int j = 0; j < apdat_.editResidents_.Length; j++) {
+			Skill sk = apdat_.editResidents_[j] == null ? null : apdat_.editResidents_[j].GetSkill();
+			if (sk != null) {
+				g.DrawString(sk.GetName() + " MP" + sk.GetMp(), 4 + 60 * j, 268);
+				GameView.AddTouch(g, 0, 60 * j, 262, 60, 20, 0x20000 | (200 + j));
+			}
 		}
 	}
 }
