@@ -181,6 +181,25 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheRecycleShopTopOpensOnlyAnUnlockedShopThatWasTouched()
+		{
+			GameMain game = Home();
+			SubForm top = new SubForm(SubForm.TYPE_RECYCLE_SHOP_TOP);
+			game.formMan_.Push(top);
+			game.Update();
+			// At rank 1 every shop is locked: a plain ok opens none.
+			Key(game, MyFormBase.KEY_OK, 2);
+			Assert.Same(top, Top(game));
+			AppData.GetInstance().ExecEvent(SubForm.TYPE_FRIEND_LIST);
+			game.Update();
+			Tap(game, 0x20000);
+			game.Update();
+			SubForm shop = Assert.IsType<SubForm>(Top(game));
+			Assert.Equal(SubForm.TYPE_RECYCLE_SHOP, shop.type_);
+			Assert.Equal(0, shop.value1_);
+		}
+
+		[Fact]
 		public void PushesAndPopsFromAWorkerThreadWaitForTheNextFrame()
 		{
 			GameMain game = Home();

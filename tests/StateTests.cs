@@ -304,6 +304,9 @@ namespace tests
 			Assert.Equal(0, game_.g_.FontDepth());
 			StageItemData item = (StageItemData)shop.ary1_.ElementAt(0);
 			int stock = item.GetStock();
+			// Ok with no row picked buys nothing.
+			Ok(shop);
+			Assert.Equal(stock, item.GetStock());
 			apdat_.SubMoney(apdat_.GetMoney() - item.price_ + 1);
 			Ok(shop, 0);
 			Assert.Equal("お金が足りません。", Top().text_);

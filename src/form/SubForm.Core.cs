@@ -317,6 +317,9 @@ public partial class SubForm {
 		else if (t == 32 || t == 33 || t == 34 || t == 54) {
 			select_ = MenuIds()[0];
 		}
+		else if (t == TYPE_RECYCLE_SHOP_TOP) {
+			select_ = -1;
+		}
 		else if (t == 36) {
 			select_ = (int)apdat_.save_.ints[27];
 			value1_ = select_;
@@ -360,6 +363,7 @@ public partial class SubForm {
 				}
 			}
 			SetTabs(normal, ticket);
+			select_ = -1;
 		}
 		else if (t == 52) {
 			Vector[] tabs = new Vector[ZissekiData.TYPE_NAME.Length];
@@ -489,6 +493,8 @@ public partial class SubForm {
 			return (Vector)ary1_.ElementAt(page_);
 		case TYPE_FRIEND_LIST: case TYPE_FRIEND_OWAKARE_LIST: case TYPE_FRIEND_BONUS:
 			return ary3_;
+		case TYPE_RECYCLE_SHOP_TOP:
+			return new Vector<int> { 0, 1, 2, 3 };
 		}
 		return FighterList(type_) ? ary3_ : null;
 	}
@@ -719,7 +725,10 @@ public partial class SubForm {
 		}
 		for (int i = 0; i < rows.Length; i++) {
 			int y = top + i * 20 + touchScroll_;
-			AppData.DrawString(g, (select_ >= 0 && ids[i] == (0x20000 | select_) ? "> " : "") + rows[i], 12, y + 3, AppData.COLOR_BLACK, 1, 10);
+			// Dialog texts carry colour markup, which only TextLayout takes.
+			g.PushFont(10);
+			TextLayout.Draw(g, (select_ >= 0 && ids[i] == (0x20000 | select_) ? "> " : "") + rows[i], 12, y + 3, AppData.COLOR_BLACK, 1);
+			g.PopFont();
 			if (ids[i] != 0) {
 				GameView.AddTouch(g, 32, 4, y, VIEW_W - 8, 18, ids[i]);
 			}
@@ -833,13 +842,12 @@ public partial class SubForm {
 			}
 		}
 		else if (t == 36) {
-			string[] modes = { "バランス", "攻撃重視", "防御重視", "個別指定" };
 			int mode = (int)apdat_.save_.ints[27];
-			for (int i = 0; i < modes.Length; i++) {
-				row(modes[i], 0x20000 | i);
+			for (int i = 0; i < apdat_.sakusenData_.Length; i++) {
+				row(apdat_.sakusenData_[i].name_, 0x20000 | i);
 			}
 			for (int i = 0; mode == 3 && i < 4; i++) {
-				row((select2_ == i * 100 ? "> " : "") + "メンバー" + (i + 1) + " 狙い " + (int)apdat_.save_.ints[29 + i], 0xC0000 | (i * 100));
+				row((select2_ == i * 100 ? "> " : "") + "メンバー" + (i + 1) + " 狙い " + apdat_.sakusenData_[(int)apdat_.save_.ints[29 + i]].name_, 0xC0000 | (i * 100));
 				row((select2_ == i * 100 + 1 ? "> " : "") + "メンバー" + (i + 1) + " 戦い方 " + (int)apdat_.save_.ints[33 + i], 0xC0000 | (i * 100 + 1));
 			}
 			if (mode == 3) {
