@@ -69,8 +69,8 @@ namespace Host
         }
 
         // One frame for the input, then frames until the top form has stayed the same for 15 frames, so a menu
-        // pick (acted on 10 frames later, 11 in a menu used before) has opened its screen and a parent has read its closed child's answer before
-        // the next input arrives (at 20 frames a second nobody is that quick).
+        // pick (acted on 10 frames later, 11 in a menu used before) has opened its screen and a parent has read its
+        // closed child's answer before the next input arrives (at 20 frames a second nobody is that quick).
         private static void Step(GameMain game)
         {
             object top = null;
