@@ -182,7 +182,7 @@ public class FrmStage : MyFormBase {
 	/// </summary>
 	private void UseSkill(Human h)
 	{
-		Skill sk = h == null ? null : h.GetSkill();
+		Skill sk = h.GetSkill();
 		if (sk != null && h.IsOKSkill() && stageMap_.totalMp_ >= sk.GetMp()) {
 			stageMap_.totalMp_ -= sk.GetMp();
 			h.attackId_ = sk.attackId_;
