@@ -146,6 +146,20 @@ namespace tests
 		}
 
 		[Fact]
+		public void ABigFighterHemmedInByItsOwnBodyAndOneOtherStillFindsItsRoute()
+		{
+			Battle(6, 2);	// a dragon (six body cells) and a warrior
+			Human r0 = apdat_.editResidents_[0];
+			Place(r0, 5, 2);	// its body holds the cells left, right and above its own
+			Place(apdat_.editResidents_[1], 5, 3);
+			Place(Enemy(0), 10, 2);
+			Place(Enemy(1), 11, 0);
+			r0.frame_ = 10;
+			r0.Update();
+			Assert.NotNull(r0.target_);
+		}
+
+		[Fact]
 		public void FighterWalksToItsCellAndHits()
 		{
 			GameMain game = Battle(2);

@@ -107,6 +107,7 @@ public partial class Human {
 	public void Update()
 	{
 		frame_++;
+		apdat_.stageMap_.routeHuman_ = this;
 		if (correctWait_ > 0) {
 			correctWait_--;
 		}

@@ -23,6 +23,8 @@ public class StageMap {
 	public Vector ballets_ = new Vector();
 	public MapData mapData_;
 	public int[][] onHumans_;
+	// The fighter whose think step is running: its own body cells do not block its route.
+	public Human routeHuman_;
 	public int rewardMoney_;
 	public float rewardResearchPoint_;
 	public Vector<Vector<Human>> stageEnemies_ = new Vector<Vector<Human>>();
@@ -160,13 +162,13 @@ public class StageMap {
 	/// <summary>
 	/// Counts, per cell, the body cells of the live fighters standing on the lot.
 	/// </summary>
-	public void UpdateOnHumans()
+	public void UpdateOnHumans(Human skip = null)
 	{
 		for (int y = 0; y < onHumans_.Length; y++) {
 			Array.Clear(onHumans_[y], 0, onHumans_[y].Length);
 		}
 		foreach (Human h in apdat_.battleHumans_) {
-			if (!h.Visible() || h.GetHp() <= 0) {
+			if (!h.Visible() || h.GetHp() <= 0 || h == skip) {
 				continue;
 			}
 			int[] c = GetCellLocation(h.x_, h.y_);
@@ -179,13 +181,13 @@ public class StageMap {
 	}
 	/// <summary>
 	/// Breadth-first step counts to (tx, ty) over the lot, [y][x][0], int.MaxValue where it cannot
-	/// be reached. Unless ignoreHumans, an occupied cell ([1] = 1) gets a count but leads nowhere,
-	/// so a route may start on a fighter's own cell but never passes another fighter.
+	/// be reached. Unless ignoreHumans, a cell another fighter occupies ([1] = 1) gets a count but
+	/// leads nowhere, so a route never passes another fighter.
 	/// </summary>
 	public int[][][] GetRouteMapDFS(int tx, int ty, bool ignoreHumans)
 	{
 		if (!ignoreHumans) {
-			UpdateOnHumans();
+			UpdateOnHumans(routeHuman_);
 		}
 		int[][][] map = new int[onHumans_.Length][][];
 		for (int y = 0; y < map.Length; y++) {
