@@ -723,16 +723,16 @@ public partial class SubForm {
 		if (rows.Length * 20 > listViewH_) {
 			GameView.AddTouch(g, 17, 0, top, VIEW_W, listViewH_, 0, TouchOption.Drag(1, 1).Flag(1));
 		}
+		// Dialog texts carry colour markup, which only TextLayout takes.
+		g.PushFont(10);
 		for (int i = 0; i < rows.Length; i++) {
 			int y = top + i * 20 + touchScroll_;
-			// Dialog texts carry colour markup, which only TextLayout takes.
-			g.PushFont(10);
 			TextLayout.Draw(g, (select_ >= 0 && ids[i] == (0x20000 | select_) ? "> " : "") + rows[i], 12, y + 3, AppData.COLOR_BLACK, 1);
-			g.PopFont();
 			if (ids[i] != 0) {
 				GameView.AddTouch(g, 32, 4, y, VIEW_W - 8, 18, ids[i]);
 			}
 		}
+		g.PopFont();
 		g.PopClip();
 	}
 
