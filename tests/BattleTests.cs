@@ -145,13 +145,18 @@ namespace tests
 			}
 		}
 
-		[Fact]
-		public void ABigFighterHemmedInByItsOwnBodyAndOneOtherStillFindsItsRoute()
+		// A dragon's body holds its cell and those left, right and above it. Hemmed in by its own body and a
+		// warrior below it, the dragon still finds its route; so does a warrior whose cell and open sides a
+		// dragon's body holds.
+		[Theory]
+		[InlineData(6, 2, 2, 3)]
+		[InlineData(2, 6, 0, 1)]
+		public void AFighterHemmedInByABigBodyStillFindsItsRoute(int chara0, int chara1, int y0, int y1)
 		{
-			Battle(6, 2);	// a dragon (six body cells) and a warrior
+			Battle(chara0, chara1);
 			Human r0 = apdat_.editResidents_[0];
-			Place(r0, 5, 2);	// its body holds the cells left, right and above its own
-			Place(apdat_.editResidents_[1], 5, 3);
+			Place(r0, 5, y0);
+			Place(apdat_.editResidents_[1], 5, y1);
 			Place(Enemy(0), 10, 2);
 			Place(Enemy(1), 11, 0);
 			r0.frame_ = 10;

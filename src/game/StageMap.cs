@@ -23,7 +23,7 @@ public class StageMap {
 	public Vector ballets_ = new Vector();
 	public MapData mapData_;
 	public int[][] onHumans_;
-	// The fighter whose think step is running: its own body cells do not block its route.
+	// The fighter whose think step is running: neither its own body cells nor a body over its cell block its route.
 	public Human routeHuman_;
 	public int rewardMoney_;
 	public float rewardResearchPoint_;
@@ -160,19 +160,26 @@ public class StageMap {
 		return cells;
 	}
 	/// <summary>
-	/// Counts, per cell, the body cells of the live fighters standing on the lot.
+	/// Counts, per cell, the body cells of the live fighters standing on the lot, but for skip's and
+	/// those of any body over skip's cell.
 	/// </summary>
 	public void UpdateOnHumans(Human skip = null)
 	{
 		for (int y = 0; y < onHumans_.Length; y++) {
 			Array.Clear(onHumans_[y], 0, onHumans_[y].Length);
 		}
+		int[] s = skip == null ? null : GetCellLocation(skip.x_, skip.y_);
 		foreach (Human h in apdat_.battleHumans_) {
 			if (!h.Visible() || h.GetHp() <= 0 || h == skip) {
 				continue;
 			}
 			int[] c = GetCellLocation(h.x_, h.y_);
-			foreach (int[] b in AppData.BODY_CELL_LOCATION[h.GetCharacter().bodySize_]) {
+			int[][] body = AppData.BODY_CELL_LOCATION[h.GetCharacter().bodySize_];
+			// so that skip can walk out from under it
+			if (s != null && Array.Exists(body, b => c[0] + b[0] == s[0] && c[1] + b[1] == s[1])) {
+				continue;
+			}
+			foreach (int[] b in body) {
 				if (CheckDataRange(c[0] + b[0], c[1] + b[1])) {
 					onHumans_[c[1] + b[1]][c[0] + b[0]]++;
 				}
