@@ -160,8 +160,8 @@ public class StageMap {
 		return cells;
 	}
 	/// <summary>
-	/// Counts, per cell, the body cells of the live fighters standing on the lot, but for skip's and
-	/// those of any body over skip's cell.
+	/// Counts, per cell, the body cells of the live fighters standing on the lot, but for those of
+	/// any body over skip's cell (skip's own among them).
 	/// </summary>
 	public void UpdateOnHumans(Human skip = null)
 	{
@@ -170,12 +170,12 @@ public class StageMap {
 		}
 		int[] s = skip == null ? null : GetCellLocation(skip.x_, skip.y_);
 		foreach (Human h in apdat_.battleHumans_) {
-			if (!h.Visible() || h.GetHp() <= 0 || h == skip) {
+			if (!h.Visible() || h.GetHp() <= 0) {
 				continue;
 			}
 			int[] c = GetCellLocation(h.x_, h.y_);
 			int[][] body = AppData.BODY_CELL_LOCATION[h.GetCharacter().bodySize_];
-			// so that skip can walk out from under it
+			// so that skip can walk out from under it (every body holds its own cell)
 			if (s != null && Array.Exists(body, b => c[0] + b[0] == s[0] && c[1] + b[1] == s[1])) {
 				continue;
 			}
