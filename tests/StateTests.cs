@@ -268,6 +268,10 @@ namespace tests
 				game_.Update();
 			Assert.Null(apdat_.GetHuman(teacher.id_));
 			Assert.Contains(learner.nouryoku_, n => n.GetData() == ability && n.enable_);
+			// OK again once the list is spent charges and teaches nothing.
+			Ok(teach);
+			Assert.Equal(money - ability.money_, apdat_.GetMoney());
+			Assert.Equal(0, teach.page_);
 		}
 
 		[Fact]

@@ -2467,7 +2467,7 @@ namespace form
 						dialog_.ary2_.AddElement(human_);
 						return Push(dialog_);
 					}
-					if (select_ == 300)
+					if (select_ == 300 && ary1_ != null)
 					{
 						int totalMoney = 0;
 						if (ary1_ != null)

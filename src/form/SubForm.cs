@@ -2474,7 +2474,7 @@ namespace form
                     apdat_.resNum_.seb[TYPE_CONFIRM_CONTINUE].DrawFrame(g, (float)(box[0] + box[2] - 6 - 10), (float)(box[1] + 8), apdat_.resNum_.img, 15, -1);
                     apdat_.resNum_.seb[TYPE_CONFIRM_CONTINUE].DrawFrame(g, (float)(box[0] + box[2] - 6 - 10 - 10), (float)(box[1] + 8), apdat_.resNum_.img, TYPE_TICKET_TARINAI, -1);
                     apdat_.DrawNumMoneyImage(g, TYPE_CONFIRM_CONTINUE, "", mapGroupData.syugyouMoney_, "", box[0] + box[2] - 6 - 10 - 11, box[1] + 14 - 1, 0, 36);
-                    this.AddScrollListTouch(g, box[0], box[1], box[2], box[3], box[1], viewH, i, 5);
+                    this.AddScrollListTouch(g, box[0], box[1], box[2], box[3], listTop, viewH, i, 5);
                 }
                 g.PopClip();
             }
@@ -3338,7 +3338,7 @@ namespace form
                         TextLayout.Draw(g, nouryokuData.GetExcplain(), (float)(box[0] + 6), (float)(box[1] + 4 + 12 + 1), (float)(box[2] - 12), (float)(box[3] - 4 - 12 - 4), AppData.COLOR_BLACK, 3, 1);
                         g.PopFont();
                     }
-                    this.AddScrollListTouch(g, x, y, 200, 44, y, viewH, i, TYPE_CONFIRM_CONTINUE);
+                    this.AddScrollListTouch(g, x, y, 200, 44, listTop, viewH, i, TYPE_CONFIRM_CONTINUE);
                 }
                 g.PopClip();
                 int termW = apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].GetBoundingRect(1)[2];
