@@ -134,6 +134,12 @@ namespace tests
 			Assert.Equal(new[] { 3, 2 }, r0.UpdateAttackPoint(e, 6)[..2]);
 			// A dash (charge, 2 cells) may start a cell further off than a slash.
 			Assert.Equal(new[] { 6, 2 }, r0.UpdateAttackPoint(e, 3)[..2]);
+			// A long spear (item 22, +2) lets the dash start two cells further still.
+			r0.stageItem_.AddElement(new[] { 22, 2, 600 });
+			Assert.Equal(new[] { 4, 2 }, r0.UpdateAttackPoint(e, 3)[..2]);
+			r0.stageItem_.RemoveAllElements();
+			// A special reach of 2 widens the six ring cells by one to each side: the rows 6 to 10 but the target's cell.
+			Assert.Equal(14, r0.GetSpecialAttackPoints(e, 2, false).Size());
 			// A jump of 90 reaches two cells past the ring.
 			data.Character ch = r0.GetCharacter();
 			int jump = ch.jumpHeight_;

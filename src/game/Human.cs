@@ -229,7 +229,8 @@ namespace game
                     // これがないとNullReferenceExceptionが発生する場合がある
                     if (target_ != null)
                     {
-                        UpdateAttackPoint(target_, attackId_);
+                        tgc = UpdateAttackPoint(target_, attackId_);
+                        tgc2 = apdat_.stageMap_.GetCellCenter(tgc[0], tgc[1]);
                     }
                 }
 
@@ -665,9 +666,9 @@ namespace game
 
             for (int i2 = 0; i2 < range - 1; i2++)
             {
-                // points.Size() is read on every pass, so the newly added cells are widened too
-                // within the same outer iteration.
-                for (int j2 = 0; j2 < points.Size(); j2++)
+                // Only the cells there before this pass are widened, so each pass reaches one
+                // cell further.
+                for (int j2 = 0, n2 = points.Size(); j2 < n2; j2++)
                 {
                     int[] pos = points.ElementAt(j2);
                     int xi = pos[0];
@@ -838,7 +839,7 @@ namespace game
                     int ix = 0;
                     int iy = 0;
                     bool add_2 = true;
-                    ix = 1;
+                    ix = i + 1;
                     add_2 = false;
                     // add_2 becomes true when the cell is already in the list, and only cells not
                     // yet in the list are added.
@@ -854,7 +855,7 @@ namespace game
                     }
 
 
-                    ix = -1;
+                    ix = -(i + 1);
                     add_2 = false;
                     for (int a = 0; a < points.Size(); a++)
                     {
