@@ -182,7 +182,7 @@ public partial class SubForm {
 			if (rows != null && select2_ <= 0 && (select_ < 0 || select_ >= rows.Size()) && canvas_.CheckKeyRepeat(KEY_OK | KEY_LEFT | KEY_RIGHT)) {
 				return;
 			}
-			Update2();
+			UpdateScreen();
 			return;
 		}
 		// Types below 10: MakeDialog's dialogs (1), error dialogs (2) and the menu pages 3 and 4.
@@ -232,7 +232,7 @@ public partial class SubForm {
 		return !first;
 	}
 
-	// The fighter lists Update2 runs as one family (ary3_ shown, ary2_ picked or refused).
+	// The fighter lists UpdateScreen runs as one family (ary3_ shown, ary2_ picked or refused).
 	private static bool FighterList(int t) {
 		return t == 17 || t == TYPE_RESIDENT_CELL_LIST || t == 42 || t == TYPE_ITEM_RESIDENT_LIST || t == TYPE_SYUGYOU_RESIDENT_LIST || t == 67 || t == TYPE_RESIDENT_RECYCLE_LIST || t == TYPE_RESIDENT_LIST_SKILL_RESET || t == TYPE_RESIDENT_LIST_NOURYOKU_RESET;
 	}
@@ -658,7 +658,7 @@ public partial class SubForm {
 		switch (type_) {
 		case 29: case 30: case 37: case 38: case 39: case 40: case 41: case 43: case 44: case 45: case 46: case 49: case 50: case 51: case 52: case 53: case 54: case 55:
 		case 56: case 57: case 58: case 59: case 61: case 62: case 64: case 65: case 66: case 68: case 69: case 70: case 71: case 72: case 73: case 77: case 78: case 79: case 81: case 84:
-			_draw4(g);
+			DrawScreen(g);
 			return;
 		case 32: case 33: case 34:
 			DrawMenu(g);
@@ -740,7 +740,7 @@ public partial class SubForm {
 		return human == null ? "---" : human.GetName() + " Lv" + human.GetLevel();
 	}
 
-	// The plainest working view of the screens _draw4 does not draw: a window, its title, a row per item or button.
+	// The plainest working view of the screens DrawScreen does not draw: a window, its title, a row per item or button.
 	private void DrawPlain(Graphics g) {
 		Vector rows = new Vector();
 		Vector<int> ids = new Vector<int>();

@@ -13,7 +13,7 @@ namespace form
         /// registers its touch areas for this frame and leaves render mode and clip state as it
         /// found them.
         /// </summary>
-        private void _draw4(kairo.unity.ui.Graphics g)
+        private void DrawScreen(kairo.unity.ui.Graphics g)
         {
             // Fusion screen. The target fighter sits on the left, up to list1_.Length material
             // fighters sit on the right, and the summed exp gain and cost are shown between them.

@@ -26,7 +26,7 @@ namespace form
 		/// through reaches the shared back and close-all soft-label handling at the end, which
 		/// returns true.
 		/// </summary>
-		private bool Update2()
+		private bool UpdateScreen()
 		{
 			if (type_ == 10)
 			{
