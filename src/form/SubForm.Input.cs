@@ -54,14 +54,14 @@ namespace form
 				// Wrapping at int.MaxValue keeps the frame counter from going negative on long
 				// sessions.
 				frame_ = (frame_ + 1) % int.MaxValue;
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					// Adding Size before the modulo keeps the page non-negative when stepping left
 					// from 0. An empty list would divide by zero.
 					page_ = (page_ - 1 + ary1_.Size()) % ary1_.Size();
 					human_ = (Human)ary1_.ElementAt(page_);
 				}
-				else if (canvas_.CheckKeyRepeat(262144))
+				else if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					page_ = (page_ + 1 + ary1_.Size()) % ary1_.Size();
 					human_ = (Human)ary1_.ElementAt(page_);
@@ -73,7 +73,7 @@ namespace form
 					numElements_ = ary2_.Size();
 					numMaxElements_ = numElements_;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select_ == 1000)
 					{
@@ -97,7 +97,7 @@ namespace form
 			{
 				apdat_.resCom_.seb[8].Frame();
 				frame_ = (frame_ + 1) % int.MaxValue;
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					return Pop();
 				}
@@ -131,12 +131,12 @@ namespace form
 					return Pop();
 				}
 				frame_ = (frame_ + 1) % int.MaxValue;
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					page_ = (page_ - 1 + ary1_.Size()) % ary1_.Size();
 					human_ = (Human)ary1_.ElementAt(page_);
 				}
-				else if (canvas_.CheckKeyRepeat(262144))
+				else if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					page_ = (page_ + 1 + ary1_.Size()) % ary1_.Size();
 					human_ = (Human)ary1_.ElementAt(page_);
@@ -148,7 +148,7 @@ namespace form
 					numElements_ = ary2_.Size();
 					numMaxElements_ = numElements_;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select_ == 4000)
 					{
@@ -192,11 +192,11 @@ namespace form
 				{
 					pageCount++;
 				}
-				if (canvas_.CheckKeyPulse(65536))
+				if (canvas_.CheckKeyPulse(KEY_LEFT))
 				{
 					page_ = (page_ - 1 + pageCount) % pageCount;
 				}
-				else if (canvas_.CheckKeyPulse(262144))
+				else if (canvas_.CheckKeyPulse(KEY_RIGHT))
 				{
 					page_ = (page_ + 1 + pageCount) % pageCount;
 				}
@@ -243,12 +243,12 @@ namespace form
 				}
 				if (apdat_.GetRank() != oldRank)
 				{
-					// A rank-up refills stamina to its maximum, clears save int 18 and starts the
+					// A rank-up refills stamina to its maximum, clears the stamina timer and starts the
 					// 20-frame pause handled above.
 					apdat_.AddStamina(apdat_.GetStaminaMax());
-					apdat_.save_.ints[18] = new SecureInt(0);
+					apdat_.save_.ints[AppData.SLOT_STAMINA_TIME] = new SecureInt(0);
 					frame2_ = 20;
-					apdat_.PlaySe(TYPE_RESIDENT_CELL_LIST);
+					apdat_.PlaySe(19);
 				}
 				// Rewards are only granted after the tally has drained (value3_ <= 0) and the
 				// list1_[3] frame has passed.
@@ -364,7 +364,7 @@ namespace form
 						return Pop();
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) && select_ >= 0 && select_ < ary1_.Size())
+				if (canvas_.CheckKeyPulse(KEY_OK) && select_ >= 0 && select_ < ary1_.Size())
 				{
 					MapGroupData mapGroupData = (MapGroupData)ary1_.ElementAt(select_);
 					result_ = -1;
@@ -405,7 +405,7 @@ namespace form
 				// The difficulty cursor is written to the save every frame, so the clear screen
 				// later reads whatever was shown last.
 				apdat_.save_.ints[67] = (SecureInt)select2_;
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select3_ != 0)
 					{
@@ -443,15 +443,15 @@ namespace form
 			else if (type_ == 14)
 			{
 				frame_ = (frame_ + 1) % int.MaxValue;
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyRepeat(65536))
+				else if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_SYUGYOU_CONFIRM)))
+				else if (canvas_.CheckKeyPulse(KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(65)))
 				{
 					result_ = select_;
 					return Pop();
@@ -472,15 +472,15 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyRepeat(65536))
+				else if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_SYUGYOU_CONFIRM)))
+				else if (canvas_.CheckKeyPulse(KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(65)))
 				{
 					if (select_ == 0)
 					{
@@ -503,7 +503,7 @@ namespace form
 						{
 							// Seconds become frames at 20 per second, plus the constant offset. A
 							// -1 time limit is kept as -1.
-							apdat_.frmStage_.nokoriSecondFrame_ = apdat_.stageMap_.mapData_.second_ * 20 + TYPE_RESIDENT_CELL_LIST;
+							apdat_.frmStage_.nokoriSecondFrame_ = apdat_.stageMap_.mapData_.second_ * 20 + 19;
 						}
 						for (int j = 0; j < apdat_.editResidents_.Length; j++)
 						{
@@ -541,12 +541,12 @@ namespace form
 							if (battleHuman.type_ == 0)
 							{
 								battleHuman.RemoveStageItemByItemKouka(20);
-								battleHuman.RemoveStageItemByItemKouka(TYPE_TICKET_TARINAI);
+								battleHuman.RemoveStageItemByItemKouka(23);
 							}
 						}
 						apdat_.stageMap_.ballets_.RemoveAllElements();
 						apdat_.SubMedal(150);
-						apdat_.save_.ints[TYPE_SYUGYOU_CONFIRM] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[TYPE_SYUGYOU_CONFIRM] + 1, int.MaxValue);
+						apdat_.save_.ints[65] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[65] + 1, int.MaxValue);
 						// Access counting runs only when the service is started, the package is
 						// not flagged and the locale country is not CN. The same rule guards every
 						// counter below.
@@ -563,22 +563,22 @@ namespace form
 			}
 			else if (type_ == TYPE_CONTINUE)
 			{
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_SYUGYOU_CONFIRM)))
+				if (canvas_.CheckKeyPulse(KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(65)))
 				{
 					return Pop();
 				}
 			}
 			else if (type_ == TYPE_TICKET_TARINAI)
 			{
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyRepeat(65536))
+				else if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_SYUGYOU_CONFIRM)))
+				else if (canvas_.CheckKeyPulse(KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(65)))
 				{
 					if (select_ == 0)
 					{
@@ -596,15 +596,15 @@ namespace form
 			else if (type_ == 24)
 			{
 				frame_ = (frame_ + 1) % int.MaxValue;
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyRepeat(65536))
+				else if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_SYUGYOU_CONFIRM)))
+				else if (canvas_.CheckKeyPulse(KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(65)))
 				{
 					if (select_ == 0)
 					{
@@ -616,8 +616,8 @@ namespace form
 						}
 						apdat_.SubMedal(100);
 						apdat_.AddStamina(apdat_.GetStaminaMax());
-						apdat_.save_.ints[18] = new SecureInt(0);
-						apdat_.save_.ints[TYPE_SYUGYOU_RESULT] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[TYPE_SYUGYOU_RESULT] + 1, int.MaxValue);
+						apdat_.save_.ints[AppData.SLOT_STAMINA_TIME] = new SecureInt(0);
+						apdat_.save_.ints[64] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[64] + 1, int.MaxValue);
 						system.BririlinService.GetInstance().SaveAll();
 						Push(new SubForm(TYPE_STAMINA_KAIHUKU));
 						bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
@@ -632,14 +632,14 @@ namespace form
 			}
 			else if (type_ == TYPE_STAMINA_KAIHUKU)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					return Pop();
 				}
 			}
 			else if (type_ == TYPE_HONBU_LEVEL_UP)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					return Pop();
 				}
@@ -647,15 +647,15 @@ namespace form
 			else if (type_ == 26)
 			{
 				frame_ = (frame_ + 1) % int.MaxValue;
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyRepeat(65536))
+				else if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(1048576))
+				else if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select_ == 0)
 					{
@@ -681,7 +681,7 @@ namespace form
 			}
 			else if (type_ == TYPE_RESIDENT_BOX_KAKUTYOU)
 			{
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_SYUGYOU_CONFIRM)))
+				if (canvas_.CheckKeyPulse(KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(65)))
 				{
 					return Pop();
 				}
@@ -698,15 +698,15 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyRepeat(65536))
+				else if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_SYUGYOU_CONFIRM)))
+				else if (canvas_.CheckKeyPulse(KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(65)))
 				{
 					if (select_ == 0)
 					{
@@ -760,7 +760,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select2_ != -1)
 					{
@@ -887,7 +887,7 @@ namespace form
 			else if (type_ == 16)
 			{
 				// One-time events fire when any party member is in one of the checked conditions.
-				if (!apdat_.CheckAlreadyEvent(TYPE_ZISSEKI_GET))
+				if (!apdat_.CheckAlreadyEvent(53))
 				{
 					for (int i = 0; i < apdat_.editResidents_.Length; i++)
 					{
@@ -897,7 +897,7 @@ namespace form
 						}
 						if (apdat_.editResidents_[i].IsZehhutyou())
 						{
-							apdat_.ExecEvent(TYPE_ZISSEKI_GET, null, null);
+							apdat_.ExecEvent(53, null, null);
 							break;
 						}
 					}
@@ -957,7 +957,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select2_ != -1)
 					{
@@ -1072,32 +1072,32 @@ namespace form
 			}
 			else if (type_ == 36)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
-					apdat_.save_.ints[TYPE_RESIDENT_BOX_KAKUTYOU] = (SecureInt)select_;
+					apdat_.save_.ints[27] = (SecureInt)select_;
 				}
-				if ((int)apdat_.save_.ints[TYPE_RESIDENT_BOX_KAKUTYOU] == 3)
+				if ((int)apdat_.save_.ints[27] == 3)
 				{
 					// offset comes from the hundreds of select2_. An even select2_ edits the first
 					// setting block and an odd one edits the second, each cycling within 0..2. For
 					// example, (0 - 1 + 3) % 3 = 2.
 					int offset = select2_ / 100;
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(KEY_LEFT))
 					{
 						if (select2_ % 2 == 0)
 						{
-							apdat_.save_.ints[TYPE_RESIDENT_GOUSEI + offset] = (SecureInt)(((int)apdat_.save_.ints[TYPE_RESIDENT_GOUSEI + offset] - 1 + 3) % 3);
+							apdat_.save_.ints[29 + offset] = (SecureInt)(((int)apdat_.save_.ints[29 + offset] - 1 + 3) % 3);
 						}
 						else
 						{
 							apdat_.save_.ints[33 + offset] = (SecureInt)(((int)apdat_.save_.ints[33 + offset] - 1 + 3) % 3);
 						}
 					}
-					else if (canvas_.CheckKeyRepeat(262144))
+					else if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 					{
 						if (select2_ % 2 == 0)
 						{
-							apdat_.save_.ints[TYPE_RESIDENT_GOUSEI + offset] = (SecureInt)(((int)apdat_.save_.ints[TYPE_RESIDENT_GOUSEI + offset] + 1 + 3) % 3);
+							apdat_.save_.ints[29 + offset] = (SecureInt)(((int)apdat_.save_.ints[29 + offset] + 1 + 3) % 3);
 						}
 						else
 						{
@@ -1109,7 +1109,7 @@ namespace form
 				{
 					// If the setting changed, idle battle members drop their targets. Members
 					// mid-skill or mid-attack keep them.
-					if (value1_ != (int)apdat_.save_.ints[TYPE_RESIDENT_BOX_KAKUTYOU])
+					if (value1_ != (int)apdat_.save_.ints[27])
 					{
 						Vector<Human> battleResidentList = apdat_.GetBattleResidentList();
 						for (int i = 0; i < battleResidentList.Size(); i++)
@@ -1198,7 +1198,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select2_ == 2)
 					{
@@ -1439,15 +1439,15 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(65536))
+				if (canvas_.CheckKeyPulse(KEY_LEFT))
 				{
 					page_ = (page_ - 1 + pageCount) % pageCount;
 				}
-				else if (canvas_.CheckKeyPulse(262144))
+				else if (canvas_.CheckKeyPulse(KEY_RIGHT))
 				{
 					page_ = (page_ + 1 + pageCount) % pageCount;
 				}
-				else if (canvas_.CheckKeyPulse(1048576))
+				else if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select2_ == 2)
 					{
@@ -1527,7 +1527,7 @@ namespace form
 			}
 			else if (type_ == 20)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					result_ = select_;
 					return Pop();
@@ -1536,7 +1536,7 @@ namespace form
 			else if (type_ == 31)
 			{
 				ScrollControl(selectButtons_.Length, selectButtons_.Length);
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					result_ = select_;
 					return Pop();
@@ -1544,9 +1544,9 @@ namespace form
 			}
 			else if (type_ == TYPE_RESIDENT_GOUSEI)
 			{
-				if (!apdat_.CheckAlreadyEvent(TYPE_RESIDENT_CELL_LIST))
+				if (!apdat_.CheckAlreadyEvent(19))
 				{
-					apdat_.ExecEvent(TYPE_RESIDENT_CELL_LIST, null, null);
+					apdat_.ExecEvent(19, null, null);
 				}
 				if (dialog_ != null)
 				{
@@ -1579,7 +1579,7 @@ namespace form
 				}
 				apdat_.resCom_.seb[8].Frame();
 				frame_ = (frame_ + 1) % int.MaxValue;
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select_ >= 0 && select_ < 4)
 					{
@@ -1727,7 +1727,7 @@ namespace form
 				if (frame2_ > 0)
 				{
 					frame2_--;
-					if (frame2_ == TYPE_RESIDENT_RECYCLE_LIST)
+					if (frame2_ == 80)
 					{
 						jingle_ = 7;
 					}
@@ -1735,7 +1735,7 @@ namespace form
 					{
 						frame2_ = 1;
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(KEY_OK))
 					{
 						if (frame2_ > 1)
 						{
@@ -1751,7 +1751,7 @@ namespace form
 				// A press during the material phase fast-forwards to value2_ by running the missed
 				// frames in one call.
 				int steps = 1;
-				if (frame_ < value2_ && canvas_.CheckKeyPulse(1048576))
+				if (frame_ < value2_ && canvas_.CheckKeyPulse(KEY_OK))
 				{
 					steps = value2_ - frame_;
 				}
@@ -1817,12 +1817,12 @@ namespace form
 				if (frame_ >= value2_ && value3_ > 0)
 				{
 					int elapsed = frame_ - value2_;
-					// Same easing tally as the stage clear, over TYPE_FRIEND_INFO frames, capped
+					// Same easing tally as the stage clear, over 60 frames, capped
 					// by the exp left before the next level.
-					int prevExp = Graph.Easing(0, value1_, TYPE_FRIEND_INFO, elapsed - 1, 0);
-					int curExp = Graph.Easing(0, value1_, TYPE_FRIEND_INFO, elapsed, 0);
+					int prevExp = Graph.Easing(0, value1_, 60, elapsed - 1, 0);
+					int curExp = Graph.Easing(0, value1_, 60, elapsed, 0);
 					expGain = curExp - prevExp;
-					if (elapsed > TYPE_FRIEND_INFO && curExp == prevExp && value3_ > 0)
+					if (elapsed > 60 && curExp == prevExp && value3_ > 0)
 					{
 						expGain = value3_;
 					}
@@ -1841,9 +1841,9 @@ namespace form
 				if (human_.GetLevel() != oldLevel)
 				{
 					frame2_ = POWERUP_FRAME;
-					apdat_.PlaySe(TYPE_RESIDENT_CELL_LIST);
+					apdat_.PlaySe(19);
 				}
-				if (frame_ >= value2_ && value3_ == 0 && canvas_.CheckKeyPulse(1048576))
+				if (frame_ >= value2_ && value3_ == 0 && canvas_.CheckKeyPulse(KEY_OK))
 				{
 					// The first time, event 20 replaces closing. Its dialog is stored and the next
 					// press closes this form through the dialog check at the top.
@@ -2079,7 +2079,7 @@ namespace form
 			}
 			else if (type_ == TYPE_SKILL_LIST)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					result_ = select_;
 					return Pop();
@@ -2087,7 +2087,7 @@ namespace form
 			}
 			else if (type_ == 38)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					Nouryoku nouryoku = (Nouryoku)ary1_.ElementAt(select_);
 					if (nouryoku.enable_)
@@ -2109,7 +2109,7 @@ namespace form
 			}
 			else if (type_ == TYPE_EDIT_ITEM)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					StageItemData item = (StageItemData)ary1_.ElementAt(select_);
 					if (item.type_ == 1)
@@ -2273,7 +2273,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					StageItemData item = (StageItemData)ary1_.ElementAt(select_);
 					if (item.type_ == 2 || item.type_ == 3)
@@ -2284,7 +2284,7 @@ namespace form
 					}
 					if (item.type_ == 5)
 					{
-						if (item.CheckItemKouka(TYPE_RESIDENT_GOUSEI))
+						if (item.CheckItemKouka(29))
 						{
 							dialog_ = new SubForm(TYPE_RESIDENT_LIST_SKILL_RESET);
 							dialog_.value1_ = 0;
@@ -2301,7 +2301,7 @@ namespace form
 						if (item.itemScript_.Length > 0)
 						{
 							item.SubStock(1);
-							if (item.CheckItemKouka(TYPE_STAMINA_KAIHUKU))
+							if (item.CheckItemKouka(25))
 							{
 								apdat_.ExecuteScript(item.itemScript_, false, null, null, 0);
 								for (int i = 0; i < apdat_.residents_.Size(); i++)
@@ -2330,7 +2330,7 @@ namespace form
 			}
 			else if (type_ == TYPE_ITEM_RESIDENT_LIST)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					Human selected = (Human)ary3_.ElementAt(select_);
 					result_ = apdat_.residents_.IndexOf(selected);
@@ -2362,7 +2362,7 @@ namespace form
 								apdat_.PlaySe(36);
 							}
 							anim[0]++;
-							if (anim[0] >= TYPE_NEW_RESIDENT)
+							if (anim[0] >= 48)
 							{
 								ary2_.RemoveElementAt(i);
 							}
@@ -2377,7 +2377,7 @@ namespace form
 					{
 						if (frame_ == 1)
 						{
-							apdat_.PlaySe(TYPE_RESIDENT_CELL_LIST);
+							apdat_.PlaySe(19);
 						}
 						// Abilities are applied 30 frames into page 2. A known but disabled
 						// ability is re-enabled instead of being added twice, and the donor
@@ -2448,7 +2448,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					page_ = 0;
 					frame_ = 0;
@@ -2502,7 +2502,7 @@ namespace form
 			}
 			else if (type_ == TYPE_NOURYOKU_SYUUTOKU_LIST)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select2_ != 0)
 					{
@@ -2545,7 +2545,7 @@ namespace form
 				{
 					apdat_.ExecEvent(12, null, null);
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select2_ == 100)
 					{
@@ -2575,7 +2575,7 @@ namespace form
 									newResident.id_
 								});
 							}
-							apdat_.save_.ints[TYPE_FRIEND_BONUS] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[TYPE_FRIEND_BONUS] + 1, int.MaxValue);
+							apdat_.save_.ints[61] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[61] + 1, int.MaxValue);
 							bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
 							if (countAccess)
 							{
@@ -2600,7 +2600,7 @@ namespace form
 							}
 							else if (takarabako.GetStageItemData().type_ == 3)
 							{
-								apdat_.save_.ints[TYPE_SYUGYOU_RESIDENT_LIST] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[TYPE_SYUGYOU_RESIDENT_LIST] + 1, int.MaxValue);
+								apdat_.save_.ints[63] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[63] + 1, int.MaxValue);
 								bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
 								if (countAccess)
 								{
@@ -2661,9 +2661,9 @@ namespace form
 			}
 			else if (type_ == TYPE_ITEM_SHOP)
 			{
-				if (!apdat_.CheckAlreadyEvent(TYPE_RESIDENT_GOUSEI))
+				if (!apdat_.CheckAlreadyEvent(29))
 				{
-					apdat_.ExecEvent(TYPE_RESIDENT_GOUSEI, null, null);
+					apdat_.ExecEvent(29, null, null);
 				}
 				frame_ = (frame_ + 1) % int.MaxValue;
 				apdat_.resCom_.seb[8].Frame();
@@ -2674,7 +2674,7 @@ namespace form
 					select_ = -1;
 				}
 				value4_ = touchScroll_;
-				if (select_ != -1 && canvas_.CheckKeyPulse(1048576))
+				if (select_ != -1 && canvas_.CheckKeyPulse(KEY_OK))
 				{
 					// value2_ of 1 means the purchase effect is showing, and the next press only
 					// dismisses it.
@@ -2751,7 +2751,7 @@ namespace form
 			{
 				frame_ = (frame_ + 1) % int.MaxValue;
 				apdat_.resCom_.seb[8].Frame();
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					return Pop();
 				}
@@ -2760,22 +2760,22 @@ namespace form
 			{
 				frame_ = (frame_ + 1) % int.MaxValue;
 				apdat_.resCom_.seb[8].Frame();
-				if (canvas_.CheckKeyPulse(1048576) && frame_ >= 10)
+				if (canvas_.CheckKeyPulse(KEY_OK) && frame_ >= 10)
 				{
 					// Presses are ignored for 10 frames. The first press after that skips to the
 					// end frame, and the next applies the skill and closes.
-					if (frame_ < TYPE_FRIEND_INFO)
+					if (frame_ < 60)
 					{
-						frame_ = TYPE_FRIEND_INFO;
+						frame_ = 60;
 					}
 					else
 					{
 						StageItemData stageItemData18 = apdat_.stageItemData_[value1_];
 						Skill learnedSkill = new Skill(apdat_.attackMotionData_[stageItemData18.skill_]);
 						human_.skill_.AddElement(learnedSkill);
-						if (!apdat_.CheckAlreadyEvent(TYPE_STAMINA_KAIHUKU))
+						if (!apdat_.CheckAlreadyEvent(25))
 						{
-							apdat_.ExecEvent(TYPE_STAMINA_KAIHUKU, null, null);
+							apdat_.ExecEvent(25, null, null);
 						}
 						return Pop();
 					}
@@ -2785,11 +2785,11 @@ namespace form
 			{
 				frame_ = (frame_ + 1) % int.MaxValue;
 				apdat_.resCom_.seb[8].Frame();
-				if (canvas_.CheckKeyPulse(1048576) && frame_ >= 10)
+				if (canvas_.CheckKeyPulse(KEY_OK) && frame_ >= 10)
 				{
-					if (frame_ < TYPE_FRIEND_INFO)
+					if (frame_ < 60)
 					{
-						frame_ = TYPE_FRIEND_INFO;
+						frame_ = 60;
 					}
 					else
 					{
@@ -2811,9 +2811,9 @@ namespace form
 							Nouryoku learned = new Nouryoku(nouryokuData5, true);
 							human_.nouryoku_.AddElement(learned);
 						}
-						if (!apdat_.CheckAlreadyEvent(TYPE_RESIDENT_BOX_KAKUTYOU))
+						if (!apdat_.CheckAlreadyEvent(27))
 						{
-							apdat_.ExecEvent(TYPE_RESIDENT_BOX_KAKUTYOU, null, null);
+							apdat_.ExecEvent(27, null, null);
 						}
 						return Pop();
 					}
@@ -2821,11 +2821,11 @@ namespace form
 			}
 			else if (type_ == 52)
 			{
-				if (!apdat_.CheckAlreadyEvent(TYPE_CONTINUE))
+				if (!apdat_.CheckAlreadyEvent(22))
 				{
-					apdat_.ExecEvent(TYPE_CONTINUE, null, null);
+					apdat_.ExecEvent(22, null, null);
 				}
-				if (canvas_.CheckKeyPulse(1048576) && select_ >= 0 && select_ < ary1_.Size())
+				if (canvas_.CheckKeyPulse(KEY_OK) && select_ >= 0 && select_ < ary1_.Size())
 				{
 					ZissekiData zissekiData = (ZissekiData)ary1_.ElementAt(select_);
 					if (zissekiData.IsTassei())
@@ -2889,22 +2889,22 @@ namespace form
 			else if (type_ == TYPE_ZISSEKI_GET || type_ == 66 || type_ == TYPE_ZISSEKI_GET_RESEARCH_POINT || type_ == TYPE_GETSUGAKU_LOGIN_BONUS || type_ == TYPE_RESEARCH_POINT_GET)
 			{
 				frame_ = (frame_ + 1) % int.MaxValue;
-				if (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_SYUGYOU_CONFIRM))
+				if (Config.DEBUG_CMD && canvas_.CheckKeyState(65))
 				{
 					frame_ = 17;
 				}
 				apdat_.resCom_.seb[8].Frame();
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
-					if (frame_ < TYPE_FRIEND_INFO)
+					if (frame_ < 60)
 					{
-						frame_ = TYPE_FRIEND_INFO;
+						frame_ = 60;
 					}
 					else
 					{
-						if (type_ == TYPE_ZISSEKI_GET && !apdat_.CheckAlreadyEvent(TYPE_TICKET_TARINAI))
+						if (type_ == TYPE_ZISSEKI_GET && !apdat_.CheckAlreadyEvent(23))
 						{
-							apdat_.ExecEvent(TYPE_TICKET_TARINAI, null, null);
+							apdat_.ExecEvent(23, null, null);
 						}
 						return Pop();
 					}
@@ -2983,15 +2983,15 @@ namespace form
 					friendForm_ = new FriendForm(16);
 					return Push(friendForm_);
 				}
-				if (canvas_.CheckKeyPulse(262144))
+				if (canvas_.CheckKeyPulse(KEY_RIGHT))
 				{
 					page_ = (page_ + 1) % ary1_.Size();
 				}
-				else if (canvas_.CheckKeyPulse(65536))
+				else if (canvas_.CheckKeyPulse(KEY_LEFT))
 				{
 					page_ = (page_ - 1 + ary1_.Size()) % ary1_.Size();
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select_ == 100)
 					{
@@ -3114,9 +3114,9 @@ namespace form
 					numElements_ = friendHumans.Size();
 					numMaxElements_ = numElements_;
 				}
-				if (!apdat_.CheckAlreadyEvent(TYPE_TAKARABAKO_LIST))
+				if (!apdat_.CheckAlreadyEvent(43))
 				{
-					apdat_.ExecEvent(TYPE_TAKARABAKO_LIST, null, null);
+					apdat_.ExecEvent(43, null, null);
 				}
 				if (dialog_ != null)
 				{
@@ -3143,7 +3143,7 @@ namespace form
 					friendForm_ = new FriendForm(17);
 					return Push(friendForm_);
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select2_ != 0)
 					{
@@ -3304,7 +3304,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select3_ != -1)
 					{
@@ -3451,7 +3451,7 @@ namespace form
 					}
 					return Pop();
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					dialog_ = new SubForm(TYPE_FRIEND_INFO);
 					dialog_.ary1_ = ary3_;
@@ -3474,15 +3474,15 @@ namespace form
 					dialog_ = null;
 				}
 				frame_ = (frame_ + 1) % int.MaxValue;
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyRepeat(65536))
+				else if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_SYUGYOU_CONFIRM)))
+				else if (canvas_.CheckKeyPulse(KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(65)))
 				{
 					if (select_ == 0)
 					{
@@ -3525,7 +3525,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					dialog_ = new SubForm(TYPE_FRIEND_INFO);
 					dialog_.ary1_ = ary3_;
@@ -3571,7 +3571,7 @@ namespace form
 						Syugyou syugyou3 = (Syugyou)ary1_.ElementAt(select_);
 						apdat_.SubMedal(syugyou3.GetOpenCost());
 						syugyou3.enable_ = true;
-						apdat_.ExecEvent(TYPE_NEW_RESIDENT, null, null);
+						apdat_.ExecEvent(48, null, null);
 						system.BririlinService.GetInstance().SaveAll();
 						bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
 						if (countAccess)
@@ -3592,7 +3592,7 @@ namespace form
 						return Push(pushForm5);
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					Syugyou syugyou5 = (Syugyou)ary1_.ElementAt(select_);
 					if (!syugyou5.enable_)
@@ -3615,7 +3615,7 @@ namespace form
 			}
 			else if (type_ == 62)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					MapGroupData mapGroupData3 = (MapGroupData)ary1_.ElementAt(select_);
 					result_ = mapGroupData3.id_;
@@ -3639,7 +3639,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select_ == 100)
 					{
@@ -3680,7 +3680,7 @@ namespace form
 				Syugyou syugyou6 = (Syugyou)apdat_.syugyouList_.ElementAt(value1_);
 				if (page_ == 0)
 				{
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(KEY_OK))
 					{
 						page_ = 1;
 						frame_ = 0;
@@ -3689,7 +3689,7 @@ namespace form
 				else if (frame_ >= 20)
 				{
 					syugyou6.ResultUpdate();
-					if (syugyou6.IsResultFinish() && canvas_.CheckKeyPulse(1048576))
+					if (syugyou6.IsResultFinish() && canvas_.CheckKeyPulse(KEY_OK))
 					{
 						for (int i = 0; i < syugyou6.rewards_.Size(); i++)
 						{
@@ -3742,7 +3742,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					HeyaData heyaData4 = apdat_.heyaData_[value1_];
 					HeyaData heyaData5 = (HeyaData)ary1_.ElementAt(select_);
@@ -3771,7 +3771,7 @@ namespace form
 					int rightLabel = configData_[type_][1];
 					SetSoftLabel(AppData.softLabels_[leftLabel], AppData.softLabels_[rightLabel], null, null);
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (page_ == 0)
 					{
@@ -3820,15 +3820,15 @@ namespace form
 			}
 			else if (type_ == TYPE_HEYA_CONFIRM)
 			{
-				if (canvas_.CheckKeyPulse(65536))
+				if (canvas_.CheckKeyPulse(KEY_LEFT))
 				{
 					page_ = (page_ - 1 + ary1_.Size()) % ary1_.Size();
 				}
-				if (canvas_.CheckKeyPulse(262144))
+				if (canvas_.CheckKeyPulse(KEY_RIGHT))
 				{
 					page_ = (page_ + 1 + ary1_.Size()) % ary1_.Size();
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select_ == 1)
 					{
@@ -3858,7 +3858,7 @@ namespace form
 			}
 			else if (type_ == TYPE_HEYA_KAIHOU_CONFIRM)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (select_ == 1)
 					{
@@ -3876,7 +3876,7 @@ namespace form
 			}
 			else if (type_ == TYPE_RECYCLE_SHOP_TOP)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					SubForm pushForm7 = new SubForm(TYPE_RECYCLE_SHOP);
 					pushForm7.value1_ = select_;
@@ -3972,7 +3972,7 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
 					if (page_ == 0)
 					{
@@ -4008,12 +4008,12 @@ namespace form
 					}
 					dialog_ = null;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
 					StageItemData stageItemData24 = (StageItemData)ary1_.ElementAt(select_);
 					list1_[select_] = main.AppData.Clamp(list1_[select_] - 1, 0, stageItemData24.GetStock());
 				}
-				else if (canvas_.CheckKeyRepeat(262144))
+				else if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
 					int total = 0;
 					for (int i = 0; i < list1_.Length; i++)
@@ -4029,13 +4029,13 @@ namespace form
 						list1_[select_] = main.AppData.Clamp(list1_[select_] + 1, 0, stageItemData25.GetStock());
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) && select2_ != 0)
+				if (canvas_.CheckKeyPulse(KEY_OK) && select2_ != 0)
 				{
 					dialog_ = MakeDialog("交換しますか？", BUTTONSTR_HAI_IIE);
 					return Push(dialog_);
 				}
 			}
-			else if (type_ == TYPE_SKIP_SETSUMEI && canvas_.CheckKeyPulse(1048576))
+			else if (type_ == TYPE_SKIP_SETSUMEI && canvas_.CheckKeyPulse(KEY_OK))
 			{
 				result_ = 0;
 				return Pop();

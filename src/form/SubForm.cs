@@ -37,7 +37,7 @@ namespace form
                 int[] outer = apdat_.DrawBox(g, boxX, boxY, boxW, boxH, Graphics.GetColorOfRGB(204, 244, 255));
                 g.SetRenderMode(0, 255, 0);
                 this.resEvents_[eventId].seb[20].DrawFrame(g, (float)boxX, (float)(boxY + boxH), this.resEvents_[eventId].img, 0, -1);
-                this.resEvents_[eventId].seb[20].DrawFrame(g, (float)(boxX + boxW - TYPE_HEYA_KAIHOU_CONFIRM + TYPE_FRIEND_OWAKARE_LIST), (float)(boxY + boxH), this.resEvents_[eventId].img, 1, -1);
+                this.resEvents_[eventId].seb[20].DrawFrame(g, (float)(boxX + boxW - 71 + 58), (float)(boxY + boxH), this.resEvents_[eventId].img, 1, -1);
                 alpha = 165;
                 g.SetRenderMode(1, alpha, 255 - alpha);
                 int[] panel = apdat_.DrawBox(g, boxX + 3, boxY + 3, 86, 162, Graphics.GetColorOfRGB(38, 173, 217));
@@ -45,9 +45,9 @@ namespace form
                 g.SetColor(Graphics.GetColorOfRGB(0, 171, 237));
                 g.FillRect((float)(panel[0] + 2), (float)(panel[1] + 13), (float)(panel[2] - 4), 6f);
                 AppData.DrawStringShadow(g, "強化ファイター", (float)(panel[0] + panel[2] / 2), (float)(panel[1] + 6), AppData.COLOR_WHITE, Graphics.GetColorOfRGB(4, 125, 181), 2, 10);
-                int charaX = panel[0] + TYPE_RESIDENT_CELL_LIST;
-                int charaY = panel[1] + TYPE_RESIDENT_CELL_LIST;
-                int cellSize = TYPE_ITEM_NOURYOKU_OBOETA;
+                int charaX = panel[0] + 19;
+                int charaY = panel[1] + 19;
+                int cellSize = 51;
                 // The target slot is drawn even when human_ is null, so the empty frame stays
                 // visible and can be tapped to pick a fighter.
                 this.DrawCharaBox01(g, charaX, charaY, this.human_, false);
@@ -55,10 +55,10 @@ namespace form
                 surface.GameView.AddTouch(g, 32, charaX, charaY, cellSize, cellSize, 131079, kairo.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
                 if (this.human_ != null)
                 {
-                    this.human_.GetCharacter().DrawPanelChara(g, charaX + TYPE_CONFIRM_CONTINUE, charaY + TYPE_NOURYOKU_SYUUTOKU);
+                    this.human_.GetCharacter().DrawPanelChara(g, charaX + 21, charaY + 40);
                     int level = this.human_.GetLevel();
                     numX = apdat_.DrawNumImage(g, 12, "", (long)level, "", charaX + 50 - 6 + 2, charaY + 36 + 2, 0, 4);
-                    apdat_.resCom_.seb[TYPE_NOURYOKU_SYUUTOKU].DrawFrame(g, (float)(numX - 2), (float)(charaY + 36 + 2), apdat_.resCom_.img, 1, -1);
+                    apdat_.resCom_.seb[40].DrawFrame(g, (float)(numX - 2), (float)(charaY + 36 + 2), apdat_.resCom_.img, 1, -1);
                     // The max-level mark blinks: update_/10%2 is on for 10 frames and off for 10.
                     if (this.human_.GetLevel() >= this.human_.GetLevelMax() && this.update_ / 10 % 2 == 0)
                     {
@@ -70,10 +70,10 @@ namespace form
                 for (int i = 0; i < 7; i++)
                 {
                     int param = (this.human_ != null) ? this.human_.GetParam(i) : 0;
-                    int col = Graphics.GetColorOfRGB(TYPE_CONTINUE, 91, 121);
-                    AppData.DrawStringShadow(g, data.Character.PARAM_NAME[i], (float)(panel[0] + 5), (float)(panel[1] + TYPE_RESEARCH_POINT_GET + 12 * i), col, AppData.COLOR_WHITE, 1, 9);
-                    AppData.DrawStringShadow(g, ":", (float)(panel[0] + 50), (float)(panel[1] + TYPE_RESEARCH_POINT_GET + 12 * i), col, AppData.COLOR_WHITE, 2, 9);
-                    apdat_.DrawNumImage(g, 10, "", (long)param, "", panel[0] + TYPE_HEYA_CONFIRM, panel[1] + TYPE_RESEARCH_POINT_GET + 12 * i + 1, 0, 2);
+                    int col = Graphics.GetColorOfRGB(22, 91, 121);
+                    AppData.DrawStringShadow(g, data.Character.PARAM_NAME[i], (float)(panel[0] + 5), (float)(panel[1] + 77 + 12 * i), col, AppData.COLOR_WHITE, 1, 9);
+                    AppData.DrawStringShadow(g, ":", (float)(panel[0] + 50), (float)(panel[1] + 77 + 12 * i), col, AppData.COLOR_WHITE, 2, 9);
+                    apdat_.DrawNumImage(g, 10, "", (long)param, "", panel[0] + 70, panel[1] + 77 + 12 * i + 1, 0, 2);
                 }
                 int gainExp = 0;
                 int price = 0;
@@ -97,14 +97,14 @@ namespace form
                 int infoH = 20;
                 int infoX = outer[0] + outer[2] - infoW - 3;
                 int infoY1 = panel[1];
-                int infoY2 = boxY + TYPE_STAMINA_KAIHUKU;
-                int infoY3 = infoY2 + TYPE_STAMINA_KAIHUKU;
+                int infoY2 = boxY + 25;
+                int infoY3 = infoY2 + 25;
                 int[] info = apdat_.DrawBox(g, infoX, infoY1, infoW, infoH, Graphics.GetColorOfRGB(255, 255, 255));
                 if (this.human_ != null)
                 {
                     apdat_.resCom_.seb[97].DrawFrame(g, (float)info[0], (float)(info[1] + 3), apdat_.resCom_.img, 0, -1);
-                    apdat_.resCom_.seb[TYPE_NOURYOKU_SYUUTOKU].DrawFrame(g, (float)(info[0] + TYPE_CONTINUE), (float)(info[1] + 3 + 2), apdat_.resCom_.img, 0, -1);
-                    apdat_.DrawNumImage(g, TYPE_CONFIRM_CONTINUE, "", (long)this.human_.GetLevelMax(), "", info[0] + TYPE_CONTINUE + 18, info[1] + 5, 0, 1);
+                    apdat_.resCom_.seb[40].DrawFrame(g, (float)(info[0] + 22), (float)(info[1] + 3 + 2), apdat_.resCom_.img, 0, -1);
+                    apdat_.DrawNumImage(g, 21, "", (long)this.human_.GetLevelMax(), "", info[0] + 22 + 18, info[1] + 5, 0, 1);
                     // Exp still needed for the next level. At max level it becomes -1, which
                     // selects the sprite drawn in place of a number below.
                     int restExp = this.human_.GetNextExp(this.human_.GetLevel()) - (int)this.human_.exp_;
@@ -124,13 +124,13 @@ namespace form
                     // The label sprite goes 17 pixels left of wherever the number or the max
                     // sprite ended.
                     numX -= 17;
-                    apdat_.resCom_.seb[TYPE_RESIDENT_GOUSEI].DrawFrame(g, (float)numX, (float)(info[1] + 5), apdat_.resCom_.img, 0, -1);
+                    apdat_.resCom_.seb[29].DrawFrame(g, (float)numX, (float)(info[1] + 5), apdat_.resCom_.img, 0, -1);
                 }
                 else
                 {
                     // With no target, a bouncing pointer is drawn over the target slot to invite a
                     // tap. It moves 1 pixel every 10 frames.
-                    apdat_.resInterface_.seb[108].DrawFrame(g, (float)(charaX + TYPE_CONFIRM_CONTINUE), (float)(charaY + TYPE_CONTINUE + 8 + this.update_ / 10 % 2), apdat_.resInterface_.img, 0, -1);
+                    apdat_.resInterface_.seb[108].DrawFrame(g, (float)(charaX + 21), (float)(charaY + 22 + 8 + this.update_ / 10 % 2), apdat_.resInterface_.img, 0, -1);
                 }
                 info = apdat_.DrawBox(g, infoX, infoY2, infoW, infoH, Graphics.GetColorOfRGB(255, 255, 255));
                 AppData.DrawString(g, "取得経験値", (float)(info[0] + 8), (float)(info[1] + info[3] / 2), AppData.COLOR_BLACK, 33, 9);
@@ -138,12 +138,12 @@ namespace form
                 apdat_.resCom_.seb[86].DrawFrame(g, (float)(numX - 17 - 2), (float)(info[1] + 6), apdat_.resCom_.img, 0, -1);
                 info = apdat_.DrawBox(g, infoX, infoY3, infoW, infoH, Graphics.GetColorOfRGB(255, 255, 255));
                 AppData.DrawString(g, "お金", (float)(info[0] + 8), (float)(info[1] + info[3] / 2), AppData.COLOR_BLACK, 33, 9);
-                int moneyColor = TYPE_CONFIRM_CONTINUE;
+                int moneyColor = 21;
                 // The cost is drawn in the warning colour when money is short. Only the colour
                 // changes here; nothing is blocked.
                 if (apdat_.GetMoney() < price)
                 {
-                    moneyColor = TYPE_CONTINUE;
+                    moneyColor = 22;
                 }
                 apdat_.DrawNumMoneyImage(g, moneyColor, "", price, "", info[0] + info[2] - 4, info[1] + info[3] / 2, 0, 36);
                 int materialX = panel[0] + panel[2] + 30;
@@ -173,19 +173,19 @@ namespace form
                     // chosen.
                     if (k == 0 && material == null && this.human_ != null)
                     {
-                        apdat_.resInterface_.seb[108].DrawFrame(g, (float)(x + TYPE_CONFIRM_CONTINUE), (float)(y + TYPE_CONTINUE + 8 + this.update_ / 10 % 2), apdat_.resInterface_.img, 0, -1);
+                        apdat_.resInterface_.seb[108].DrawFrame(g, (float)(x + 21), (float)(y + 22 + 8 + this.update_ / 10 % 2), apdat_.resInterface_.img, 0, -1);
                     }
                     if (material != null)
                     {
                         numX = apdat_.DrawNumImage(g, 12, "", (long)material.GetLevel(), "", x + 50 - 6 + 2, y + 36 + 2, 0, 4);
-                        apdat_.resCom_.seb[TYPE_NOURYOKU_SYUUTOKU].DrawFrame(g, (float)(numX - 2), (float)(y + 36 + 2), apdat_.resCom_.img, 1, -1);
+                        apdat_.resCom_.seb[40].DrawFrame(g, (float)(numX - 2), (float)(y + 36 + 2), apdat_.resCom_.img, 1, -1);
                         if (material.GetLevel() >= material.GetLevelMax() && this.update_ / 10 % 2 == 0)
                         {
                             apdat_.resCom_.seb[121].DrawFrame(g, (float)(numX - 1), (float)(y + 36 + 2 + 2), apdat_.resCom_.img, 0, -1);
                         }
                     }
                 }
-                apdat_.resInterface_.seb[TYPE_CONFIRM_CONTINUE].DrawFrame(g, (float)(panel[0] + panel[2] + 2 + 11), (float)(materialY + 44 + (cellSize - 44) / 2), apdat_.resInterface_.img, 0, -1);
+                apdat_.resInterface_.seb[21].DrawFrame(g, (float)(panel[0] + panel[2] + 2 + 11), (float)(materialY + 44 + (cellSize - 44) / 2), apdat_.resInterface_.img, 0, -1);
                 this.AddCommandButton(g, VIEW_X + (VIEW_W - 120) / 2, VIEW_H - 46 + 8, "強化する", 0, 131078);
             }
             else if (this.type_ == 30)
@@ -202,7 +202,7 @@ namespace form
                 int stageY = wnd[WNDRET_TOP] + 36;
                 int stageW = VIEW_W - 12;
                 int stageH = 59;
-                g.SetColor(255, 209, TYPE_STAMINA_KAIHUKU);
+                g.SetColor(255, 209, 25);
                 g.DrawRect2((float)stageX, (float)stageY, (float)stageW, (float)stageH);
                 g.ClipRect((float)(stageX + 1), (float)(stageY + 1), (float)(stageW - 2), (float)(stageH - 2), true);
                 apdat_.resCom_.seb[CHARA_ICON02_H].DrawFrame(g, (float)stageX, (float)stageY, apdat_.resCom_.img, 0, -1);
@@ -237,7 +237,7 @@ namespace form
                         if (j % perEnemy == perEnemy - 1 && this.frame_ >= this.list2_[j] && this.frame_ < this.list2_[j] + 20)
                         {
                             hitFrame = this.frame_ - this.list2_[j];
-                            knockX = kairo.unity.graph.Graph.Easing(0, 100, 6, hitFrame, TYPE_RESIDENT_RECYCLE_LIST);
+                            knockX = kairo.unity.graph.Graph.Easing(0, 100, 6, hitFrame, 80);
                             if (hitFrame <= 3)
                             {
                                 shake = -hitFrame;
@@ -331,9 +331,9 @@ namespace form
                 {
                     int[] popup = (int[])expPopups.ElementAt(p);
                     apdat_.resCom_.seb[86].DrawFrame(g, (float)popup[1], (float)(popup[2] + 1), apdat_.resCom_.img, 0, -1);
-                    apdat_.DrawNumImage(g, TYPE_CONFIRM_CONTINUE, AppData.NUM_PLUS, (long)popup[0], "", popup[1] + 18, popup[2], 0, 1);
+                    apdat_.DrawNumImage(g, 21, AppData.NUM_PLUS, (long)popup[0], "", popup[1] + 18, popup[2], 0, 1);
                 }
-                int totalX = apdat_.DrawNumImage(g, TYPE_CONFIRM_CONTINUE, "", (long)this.value3_, "", stageX + stageW - 3, stageY + 2, 0, 4);
+                int totalX = apdat_.DrawNumImage(g, 21, "", (long)this.value3_, "", stageX + stageW - 3, stageY + 2, 0, 4);
                 apdat_.resCom_.seb[86].DrawFrame(g, (float)(totalX - 18), (float)(stageY + 3), apdat_.resCom_.img, 0, -1);
                 g.ClearClip();
                 // frame2_ counts down while the level-up banner is shown. The clip width eases
@@ -343,7 +343,7 @@ namespace form
                     int elapsed = POWERUP_FRAME - this.frame2_;
                     int labelY = stageY + 52 - this.human_.GetCharacter().height_ - 6;
                     int labelW = apdat_.resCom_.seb[MAP_LIST_W].GetSprite(1, 0)[4] + 1;
-                    int clipW = kairo.unity.graph.Graph.Easing(0, labelW, 10, elapsed, TYPE_RESIDENT_RECYCLE_LIST);
+                    int clipW = kairo.unity.graph.Graph.Easing(0, labelW, 10, elapsed, 80);
                     g.SetClip(this.fvalue1_ - labelW / 2, 0f, (float)clipW, 240f);
                     apdat_.resCom_.seb[MAP_LIST_W].DrawFrame(g, this.fvalue1_, (float)labelY, apdat_.resCom_.img, 1, -1);
                     g.ClearClip();
@@ -353,13 +353,13 @@ namespace form
                 int nextExp = this.human_.GetNextExp(this.human_.GetLevel());
                 // Early in the count-up the gauge shows the previous level as full. level is
                 // lowered by one so the stat rows below can ease from the old values.
-                if (this.frame2_ > TYPE_RESIDENT_RECYCLE_LIST)
+                if (this.frame2_ > 80)
                 {
                     level--;
                     nextExp = this.human_.GetNextExp(level);
                     exp = nextExp;
                 }
-                apdat_.resCom_.seb[TYPE_NOURYOKU_SYUUTOKU].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 111), (float)(wnd[WNDRET_TOP] + 13), apdat_.resCom_.img, 0, -1);
+                apdat_.resCom_.seb[40].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 111), (float)(wnd[WNDRET_TOP] + 13), apdat_.resCom_.img, 0, -1);
                 apdat_.DrawNumImage(g, 12, "", (long)this.human_.GetLevel(), "", wnd[WNDRET_LEFT] + 111 + 30, wnd[WNDRET_TOP] + 13, 0, 2);
                 // The max-level mark blinks only once the animation has finished (frame2_ == 1).
                 if (this.frame2_ == 1 && this.human_.GetLevel() >= this.human_.GetLevelMax() && this.update_ / 10 % 2 == 0)
@@ -367,7 +367,7 @@ namespace form
                     apdat_.resCom_.seb[121].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 111 + 30), (float)(wnd[WNDRET_TOP] + 13 + 2), apdat_.resCom_.img, 1, -1);
                 }
                 apdat_.resCom_.seb[97].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 162), (float)(wnd[WNDRET_TOP] + 13 - 2), apdat_.resCom_.img, 0, -1);
-                apdat_.resCom_.seb[TYPE_NOURYOKU_SYUUTOKU].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 162 + 24), (float)(wnd[WNDRET_TOP] + 13), apdat_.resCom_.img, 0, -1);
+                apdat_.resCom_.seb[40].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 162 + 24), (float)(wnd[WNDRET_TOP] + 13), apdat_.resCom_.img, 0, -1);
                 apdat_.DrawNumImage(g, 12, "", (long)this.human_.GetLevelMax(), "", wnd[WNDRET_LEFT] + 162 + 24 + 30, wnd[WNDRET_TOP] + 13, 0, 2);
                 int restExp = this.human_.GetNextExp(this.human_.GetLevel()) - (int)this.human_.exp_;
                 if (this.human_.GetLevel() >= this.human_.GetLevelMax())
@@ -375,7 +375,7 @@ namespace form
                     restExp = -1;
                 }
                 apdat_.resCom_.seb[86].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 62), (float)(wnd[WNDRET_TOP] + 26), apdat_.resCom_.img, 0, -1);
-                apdat_.DrawGauge02(g, wnd[WNDRET_LEFT] + TYPE_ITEM_RECYCLE_LIST, wnd[WNDRET_TOP] + 26, TYPE_RESIDENT_RECYCLE_LIST, exp, nextExp, 0);
+                apdat_.DrawGauge02(g, wnd[WNDRET_LEFT] + 81, wnd[WNDRET_TOP] + 26, 80, exp, nextExp, 0);
                 // The sparkle plays as frame2_ falls below 85. It stops once the sprite's frames
                 // run out.
                 if (this.frame2_ < 85)
@@ -384,17 +384,17 @@ namespace form
                     int maxFrame = apdat_.resCom_.seb[59].GetMaxFrame();
                     if (effectFrame < maxFrame)
                     {
-                        apdat_.resCom_.seb[59].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + TYPE_ITEM_RECYCLE_LIST + TYPE_NOURYOKU_SYUUTOKU), (float)(wnd[WNDRET_TOP] + TYPE_STAMINA_KAIHUKU + 4), apdat_.resCom_.img, effectFrame, -1);
+                        apdat_.resCom_.seb[59].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 81 + 40), (float)(wnd[WNDRET_TOP] + 25 + 4), apdat_.resCom_.img, effectFrame, -1);
                     }
                 }
-                apdat_.resCom_.seb[TYPE_RESIDENT_GOUSEI].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 163), (float)(wnd[WNDRET_TOP] + TYPE_STAMINA_KAIHUKU), apdat_.resCom_.img, 0, -1);
+                apdat_.resCom_.seb[29].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 163), (float)(wnd[WNDRET_TOP] + 25), apdat_.resCom_.img, 0, -1);
                 if (restExp != -1)
                 {
-                    apdat_.DrawNumImage(g, 20, "", (long)restExp, "", wnd[WNDRET_LEFT] + 180, wnd[WNDRET_TOP] + TYPE_STAMINA_KAIHUKU, 0, 1);
+                    apdat_.DrawNumImage(g, 20, "", (long)restExp, "", wnd[WNDRET_LEFT] + 180, wnd[WNDRET_TOP] + 25, 0, 1);
                 }
                 else
                 {
-                    apdat_.resNum_.seb[20].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 180), (float)(wnd[WNDRET_TOP] + TYPE_STAMINA_KAIHUKU), apdat_.resNum_.img, 13, -1);
+                    apdat_.resNum_.seb[20].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 180), (float)(wnd[WNDRET_TOP] + 25), apdat_.resNum_.img, 13, -1);
                 }
                 int paramX = wnd[WNDRET_LEFT] + 6;
                 int paramY = wnd[WNDRET_TOP] + 97;
@@ -544,7 +544,7 @@ namespace form
                     AppData.DrawStringShadow(g, ":", (float)(paramBox[0] + paramBox[2] / 2), (float)(paramBox[1] + 6 + 12 * row), AppData.COLOR_BLACK, AppData.COLOR_WHITE, 2, 10);
                     // Before a row's delay is reached it shows the old value. After that it eases
                     // toward the new value over 10 frames.
-                    if (this.frame2_ > 0 && this.frame2_ <= TYPE_RESIDENT_RECYCLE_LIST)
+                    if (this.frame2_ > 0 && this.frame2_ <= 80)
                     {
                         if (this.frame2_ >= delay)
                         {
@@ -552,15 +552,15 @@ namespace form
                         }
                         else if (this.frame2_ < delay && diff != 0)
                         {
-                            value = kairo.unity.graph.Graph.Easing(prev, value, 10, delay - this.frame2_, TYPE_RESIDENT_RECYCLE_LIST);
+                            value = kairo.unity.graph.Graph.Easing(prev, value, 10, delay - this.frame2_, 80);
                         }
                     }
-                    apdat_.DrawNumImage(g, 4, "", (long)value, "", paramBox[0] + paramBox[2] / 2 + TYPE_TAKARABAKO_LIST, paramBox[1] + 6 + 12 * row, 0, 4);
+                    apdat_.DrawNumImage(g, 4, "", (long)value, "", paramBox[0] + paramBox[2] / 2 + 43, paramBox[1] + 6 + 12 * row, 0, 4);
                     if (this.frame2_ > 0 && this.frame2_ < delay && diff != 0)
                     {
                         // The "+diff" label bumps up 1 pixel for frames 6-9 after its row starts.
                         int bump = (this.frame2_ < delay - 5 && this.frame2_ > delay - 10) ? 1 : 0;
-                        apdat_.DrawNumImage(g, 20, AppData.NUM_PLUS, (long)diff, "", paramBox[0] + paramBox[2] / 2 + TYPE_TAKARABAKO_LIST + 2, paramBox[1] + 6 + 12 * row - bump, 0, 1);
+                        apdat_.DrawNumImage(g, 20, AppData.NUM_PLUS, (long)diff, "", paramBox[0] + paramBox[2] / 2 + 43 + 2, paramBox[1] + 6 + 12 * row - bump, 0, 1);
                     }
                 }
                 if (this.frame2_ == 1)
@@ -624,10 +624,10 @@ namespace form
                     int mpX = apdat_.DrawNumImage(g, 8, "", (long)skill.GetMp(), "", box[0] + box[2] - 12, box[1] + 14 - 1, 0, 36);
                     g.DrawString("MP", (float)(mpX - 1), (float)(box[1] + 14 - 1), 36);
                     g.PopFont();
-                    this.AddScrollListTouch(g, x, y, 180, 28, listTop, viewH, i, TYPE_CONFIRM_CONTINUE, 131072);
+                    this.AddScrollListTouch(g, x, y, 180, 28, listTop, viewH, i, 21, 131072);
                 }
                 g.PopClip();
-                int descX = TYPE_ITEM_SHOP;
+                int descX = 45;
                 int descY = VIEW_H - 46 + 1;
                 int alpha = 153;
                 g.SetRenderMode(1, alpha, 255 - alpha);
@@ -660,8 +660,8 @@ namespace form
                 int costX = listX + 42;
                 apdat_.resCom_.seb[99].DrawFrame(g, (float)costX, 32f, apdat_.resCom_.img, 0, -1);
                 apdat_.resCom_.seb[168].DrawFrame(g, (float)(costX + 5), 33f, apdat_.resCom_.img, 0, -1);
-                apdat_.resNum_.seb[20].DrawFrame(g, (float)(costX + TYPE_RECYCLE_SHOP_TOP), 34f, apdat_.resNum_.img, TYPE_TICKET_TARINAI, -1);
-                apdat_.DrawNumImage(g, 20, "", (long)this.human_.GetCost(), "", costX + TYPE_RESEARCH_POINT_GET, 34, 0, 4);
+                apdat_.resNum_.seb[20].DrawFrame(g, (float)(costX + 78), 34f, apdat_.resNum_.img, 23, -1);
+                apdat_.DrawNumImage(g, 20, "", (long)this.human_.GetCost(), "", costX + 77, 34, 0, 4);
                 apdat_.DrawNumImage(g, 20, "", (long)this.human_.GetCostMax(), "", costX + 86, 34, 0, 1);
                 g.ClipRect(0f, (float)listTop, (float)VIEW_W, (float)this.listViewH_, true);
                 if (this.view_.CheckFirstTouch(17))
@@ -725,7 +725,7 @@ namespace form
                     this.AddScrollListTouch(g, x, y, 200, 28, listTop, viewH, i, 5, 131072);
                 }
                 g.PopClip();
-                int descX = TYPE_ITEM_SHOP;
+                int descX = 45;
                 int descY = VIEW_H - 46 + 1;
                 int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
@@ -794,7 +794,7 @@ namespace form
                         g.SetColor(AppData.COLOR_BLACK);
                         g.PushFont(10);
                         g.DrawString(nouryokuData.name_, (float)(box[0] + 8), (float)(box[1] + 14), 33);
-                        g.DrawString("ｺｽﾄ:" + nouryokuData.cost_, (float)(box[0] + box[2] - TYPE_FRIEND_INFO + 5), (float)(box[1] + 14), 36);
+                        g.DrawString("ｺｽﾄ:" + nouryokuData.cost_, (float)(box[0] + box[2] - 60 + 5), (float)(box[1] + 14), 36);
                         g.PopFont();
                         if (this.ary4_.Contains(nouryokuData))
                         {
@@ -802,10 +802,10 @@ namespace form
                         }
                         else
                         {
-                            int moneyColor = TYPE_CONFIRM_CONTINUE;
+                            int moneyColor = 21;
                             if (total > apdat_.GetMoney())
                             {
-                                moneyColor = TYPE_CONTINUE;
+                                moneyColor = 22;
                             }
                             apdat_.DrawNumMoneyImage(g, moneyColor, "", nouryokuData.money_, "", box[0] + box[2] - 16 + 5, box[1] + 14, 0, 36);
                         }
@@ -833,24 +833,24 @@ namespace form
                         g.DrawString(s, (float)(box[0] + 16 + 10 + 2), (float)(box[1] + 14), 33);
                         if (this.draw_ / 20 % 2 == 0)
                         {
-                            g.DrawString("ｺｽﾄ:" + nouryokuData.cost_, (float)(box[0] + box[2] - TYPE_FRIEND_INFO + 5), (float)(box[1] + 14), 36);
+                            g.DrawString("ｺｽﾄ:" + nouryokuData.cost_, (float)(box[0] + box[2] - 60 + 5), (float)(box[1] + 14), 36);
                         }
                         g.PopFont();
                     }
                     this.AddScrollListTouch(g, x, y, 200, 28, listTop, viewH, i, 5, 131072);
                 }
                 g.PopClip();
-                int frameH = apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].GetBoundingRect()[3];
+                int frameH = apdat_.resInterface_.seb[70].GetBoundingRect()[3];
                 int frameX = 9;
-                int frameY = VIEW_H - 46 - TYPE_RESIDENT_GOUSEI + 3;
-                apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].DrawFrame(g, (float)frameX, (float)frameY, apdat_.resInterface_.img, 0, -1);
+                int frameY = VIEW_H - 46 - 29 + 3;
+                apdat_.resInterface_.seb[70].DrawFrame(g, (float)frameX, (float)frameY, apdat_.resInterface_.img, 0, -1);
                 g.PushFont(10);
                 g.SetColor(AppData.COLOR_WHITE);
                 g.DrawString("合計金額", (float)(frameX + 9), (float)(frameY + frameH / 2), 32);
                 g.PopFont();
-                apdat_.DrawNumMoneyImage(g, TYPE_CONFIRM_CONTINUE, "", total, "", frameX + 144, frameY + frameH / 2, 0, 36);
-                this.AddCommandButton(g, VIEW_W / 2 + TYPE_SKILL_LIST, VIEW_H - 46 - TYPE_RESIDENT_GOUSEI, "OK", 1, 786434);
-                int descX = TYPE_ITEM_SHOP;
+                apdat_.DrawNumMoneyImage(g, 21, "", total, "", frameX + 144, frameY + frameH / 2, 0, 36);
+                this.AddCommandButton(g, VIEW_W / 2 + 37, VIEW_H - 46 - 29, "OK", 1, 786434);
+                int descX = 45;
                 int descY = VIEW_H - 46 + 1;
                 int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
@@ -923,13 +923,13 @@ namespace form
                     {
                         usable = (item.type_ != 1);
                     }
-                    int tag = TYPE_CONFIRM_CONTINUE;
+                    int tag = 21;
                     this.AddScrollListTouch(g, x, y, cellW, cellH, listTop, viewH, i, tag, 131072);
                     if (!usable)
                     {
                         g.SetRenderMode(0, 128, 127);
                     }
-                    apdat_.resCom_.seb[TYPE_HEYA_LEVEL_UP].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 1, -1);
+                    apdat_.resCom_.seb[69].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 1, -1);
                     item.Draw(g, x + 2 + 6, y + 4 + 6, 100, true);
                     apdat_.DrawNumImage(g, 20, AppData.NUM_MUL, (long)item.GetStock(), "", x + 46, y + 46, 0, 68);
                     if (!usable)
@@ -938,7 +938,7 @@ namespace form
                     }
                 }
                 g.PopClip();
-                int descX = TYPE_ITEM_SHOP;
+                int descX = 45;
                 int descY = VIEW_H - 46 + 1;
                 int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
@@ -956,8 +956,8 @@ namespace form
                 // Ability learning. page_ 0 is choosing, 1 is the orb flight, 2 is the teacher
                 // fading out, 3 is done.
                 int[] wnd = this.DrawFillWindow(g, "能力習得", 0, 0, 0);
-                int frameW = TYPE_DEBUG_TIMEADVANCE;
-                int frameH = TYPE_SYUGYOU_CONFIRM;
+                int frameW = 74;
+                int frameH = 65;
                 int learnerX = wnd[WNDRET_LEFT] + 24;
                 // WNDRET_WIDTH is used here without WNDRET_LEFT. This places the teacher frame
                 // correctly only when the window's left edge is 0.
@@ -970,10 +970,10 @@ namespace form
                 g.SetColor(AppData.COLOR_WHITE);
                 g.DrawString("覚えるファイター", (float)(learnerX + frameW / 2), (float)(frameY - 2), 66);
                 g.PopFont();
-                g.SetColor(255, 209, TYPE_STAMINA_KAIHUKU);
+                g.SetColor(255, 209, 25);
                 g.DrawRect2((float)learnerX, (float)frameY, (float)frameW, (float)frameH);
                 g.ClipRect((float)(learnerX + 1), (float)(frameY + 1), (float)(frameW - 2), (float)(frameH - 2), true);
-                apdat_.resCom_.seb[31].DrawFrame(g, (float)(learnerX - (105 - frameW) / 2), (float)(frameY - TYPE_RESIDENT_CELL_LIST), apdat_.resCom_.img, 0, -1);
+                apdat_.resCom_.seb[31].DrawFrame(g, (float)(learnerX - (105 - frameW) / 2), (float)(frameY - 19), apdat_.resCom_.img, 0, -1);
                 g.PopClip();
                 // The fighter slots can only be tapped while choosing or after learning, not
                 // during the animation.
@@ -989,10 +989,10 @@ namespace form
                 g.SetColor(AppData.COLOR_WHITE);
                 g.DrawString("教えるファイター", (float)(teacherX + frameW / 2), (float)(frameY - 2), 66);
                 g.PopFont();
-                g.SetColor(255, 209, TYPE_STAMINA_KAIHUKU);
+                g.SetColor(255, 209, 25);
                 g.DrawRect2((float)teacherX, (float)frameY, (float)frameW, (float)frameH);
                 g.PushClip((float)(teacherX + 1), (float)(frameY + 1), (float)(frameW - 2), (float)(frameH - 2));
-                apdat_.resCom_.seb[31].DrawFrame(g, (float)(teacherX - (105 - frameW) / 2), (float)(frameY - TYPE_RESIDENT_CELL_LIST), apdat_.resCom_.img, 0, -1);
+                apdat_.resCom_.seb[31].DrawFrame(g, (float)(teacherX - (105 - frameW) / 2), (float)(frameY - 19), apdat_.resCom_.img, 0, -1);
                 g.PopClip();
                 if (this.page_ == 0 || this.page_ == 3)
                 {
@@ -1031,9 +1031,9 @@ namespace form
                         // ends.
                         if (orbFrame < 20)
                         {
-                            if (orbFrame < apdat_.resBody_.seb[TYPE_HEYA_KAIHOU_CONFIRM].GetMaxFrame())
+                            if (orbFrame < apdat_.resBody_.seb[71].GetMaxFrame())
                             {
-                                apdat_.resBody_.seb[TYPE_HEYA_KAIHOU_CONFIRM].DrawFrame(g, (float)fromX, (float)(footY - 16), apdat_.resBody_.img, orbFrame, -1);
+                                apdat_.resBody_.seb[71].DrawFrame(g, (float)fromX, (float)(footY - 16), apdat_.resBody_.img, orbFrame, -1);
                             }
                             apdat_.resCom_.seb[158].DrawFrame(g, (float)fromX, (float)fromY, apdat_.resCom_.img, 1, -1);
                         }
@@ -1047,7 +1047,7 @@ namespace form
                             float parabolaValue = AppData.GetParabolaValue(120f, 16, flyFrame);
                             apdat_.resCom_.seb[158].DrawFrame(g, orbX, orbY - parabolaValue, apdat_.resCom_.img, 1, -1);
                         }
-                        else if (orbFrame < 36 + apdat_.resBody_.seb[TYPE_HEYA_KAIHOU_CONFIRM].GetMaxFrame())
+                        else if (orbFrame < 36 + apdat_.resBody_.seb[71].GetMaxFrame())
                         {
                             int index = orbFrame - 20 - 16;
                             apdat_.resBody_.seb[103].DrawFrame(g, (float)toX, (float)toY, apdat_.resBody_.img, index, -1);
@@ -1067,7 +1067,7 @@ namespace form
                     }
                     g.SetRenderMode(0, 255, 0);
                 }
-                apdat_.resInterface_.seb[TYPE_CONFIRM_CONTINUE].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] / 2), (float)(frameY + frameH / 2), apdat_.resInterface_.img, 0, -1);
+                apdat_.resInterface_.seb[21].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] / 2), (float)(frameY + frameH / 2), apdat_.resInterface_.img, 0, -1);
                 string text = null;
                 if (this.page_ == 0)
                 {
@@ -1103,25 +1103,25 @@ namespace form
                         total += nouryokuData.money_;
                     }
                 }
-                int sumW = apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].GetBoundingRect()[2];
-                int sumH = apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].GetBoundingRect()[3];
+                int sumW = apdat_.resInterface_.seb[70].GetBoundingRect()[2];
+                int sumH = apdat_.resInterface_.seb[70].GetBoundingRect()[3];
                 int sumX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - sumW) / 2;
                 int sumY = wnd[WNDRET_TOP] + 127;
-                apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].DrawFrame(g, (float)sumX, (float)sumY, apdat_.resInterface_.img, 0, -1);
+                apdat_.resInterface_.seb[70].DrawFrame(g, (float)sumX, (float)sumY, apdat_.resInterface_.img, 0, -1);
                 g.PushFont(10);
                 g.SetColor(AppData.COLOR_WHITE);
                 g.DrawString("合計金額", (float)(sumX + 9), (float)(sumY + sumH / 2), 32);
                 g.PopFont();
-                int moneyColor = TYPE_CONFIRM_CONTINUE;
+                int moneyColor = 21;
                 if (apdat_.GetMoney() < total)
                 {
-                    moneyColor = TYPE_CONTINUE;
+                    moneyColor = 22;
                 }
                 apdat_.DrawNumMoneyImage(g, moneyColor, "", total, "", sumX + sumW - 9, sumY + sumH / 2, 0, 36);
                 // The OK button appears only while choosing and after a teacher is picked.
                 if (this.human2_ != null && this.page_ == 0)
                 {
-                    this.AddCommandButtonOK(g, VIEW_X + (VIEW_W - 120) / 2, wnd[WNDRET_BOTTOM] - TYPE_SKILL_LIST, this.human2_ != null && this.page_ == 0, 131372);
+                    this.AddCommandButtonOK(g, VIEW_X + (VIEW_W - 120) / 2, wnd[WNDRET_BOTTOM] - 37, this.human2_ != null && this.page_ == 0, 131372);
                 }
             }
             else if (this.type_ == TYPE_TAKARABAKO_LIST)
@@ -1170,8 +1170,8 @@ namespace form
                         continue;
                     }
                     game.Takarabako takarabako = (game.Takarabako)this.ary1_.ElementAt(i);
-                    apdat_.resInterface_.seb[TYPE_ZISSEKI_GET_RESEARCH_POINT].DrawFrame(g, (float)x, (float)y, apdat_.resInterface_.img, 0, -1);
-                    this.AddScrollListTouch(g, x, y, cellW, cellH, listTop, viewH, i, TYPE_CONFIRM_CONTINUE, 131072);
+                    apdat_.resInterface_.seb[72].DrawFrame(g, (float)x, (float)y, apdat_.resInterface_.img, 0, -1);
+                    this.AddScrollListTouch(g, x, y, cellW, cellH, listTop, viewH, i, 21, 131072);
                     if (this.select_ == i)
                     {
                         selectedX = x;
@@ -1196,23 +1196,23 @@ namespace form
                         data.StageItemData item = takarabako.GetStageItemData();
                         if (item.type_ == 2)
                         {
-                            apdat_.resCom_.seb[159].DrawFrame(g, (float)(x + cellW / 2), (float)(y + cellH - 5), apdat_.resCom_.img, TYPE_RESIDENT_CELL_LIST, -1);
+                            apdat_.resCom_.seb[159].DrawFrame(g, (float)(x + cellW / 2), (float)(y + cellH - 5), apdat_.resCom_.img, 19, -1);
                             g.ClipRect((float)x, 0f, (float)cellW, (float)(y + cellH - 6 - 15), true);
-                            item.Draw(g, x + (cellW - 32) / 2, y + cellH - 6 - 15 + 8 - TYPE_STAMINA_KAIHUKU, 100, false);
+                            item.Draw(g, x + (cellW - 32) / 2, y + cellH - 6 - 15 + 8 - 25, 100, false);
                             g.PopClip();
                         }
                         else if (item.type_ == 3)
                         {
                             apdat_.resCom_.seb[159].DrawFrame(g, (float)(x + cellW / 2), (float)(y + cellH - 5), apdat_.resCom_.img, 20, -1);
                             g.ClipRect((float)x, 0f, (float)cellW, (float)(y + cellH - 6 - 15), true);
-                            item.Draw(g, x + (cellW - 32) / 2, y + cellH - 6 - 15 + 8 - TYPE_STAMINA_KAIHUKU, 100, false);
+                            item.Draw(g, x + (cellW - 32) / 2, y + cellH - 6 - 15 + 8 - 25, 100, false);
                             g.PopClip();
                         }
                     }
                     if (takarabako.type_ != 2)
                     {
-                        int timeX = apdat_.DrawTimeImage(g, takarabako.second_, x + cellW, y + cellH - 5, 68, TYPE_EDIT_ITEM);
-                        apdat_.resCom_.seb[TYPE_RESIDENT_GOUSEI].DrawFrame(g, (float)(timeX - 16), (float)(y + cellH - 15), apdat_.resCom_.img, 0, -1);
+                        int timeX = apdat_.DrawTimeImage(g, takarabako.second_, x + cellW, y + cellH - 5, 68, 39);
+                        apdat_.resCom_.seb[29].DrawFrame(g, (float)(timeX - 16), (float)(y + cellH - 15), apdat_.resCom_.img, 0, -1);
                         apdat_.DrawNumTicketImage(g, 20, "", takarabako.GetTicket(), "", x + cellW / 2, y + 2, 0, 2);
                         // On bonus days the rank badge alternates with the ticket count. It is
                         // offset from the character star or from the item's skill or ability star.
@@ -1241,7 +1241,7 @@ namespace form
                     }
                     if (takarabako.new_ && this.update_ / 10 % 2 == 0)
                     {
-                        apdat_.resCom_.seb[TYPE_ITEM_SHOP].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
+                        apdat_.resCom_.seb[45].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
                     }
                 }
                 g.PopClip();
@@ -1272,7 +1272,7 @@ namespace form
                         this.AddCommandButtonSmallCenter(g, selectedX + cellW / 2, selectedY - 30, label, 786532, true, 4);
                     }
                 }
-                int descX = TYPE_ITEM_SHOP;
+                int descX = 45;
                 int descY = VIEW_H - 46 + 1;
                 int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
@@ -1360,14 +1360,14 @@ namespace form
                         int ticketColor = 20;
                         if (apdat_.GetMedal() < syugyou.GetOpenCost())
                         {
-                            ticketColor = TYPE_CONTINUE;
+                            ticketColor = 22;
                         }
                         apdat_.DrawNumTicketImage(g, ticketColor, "", syugyou.GetOpenCost(), "", box[0] + box[2] - 12, box[1] + box[3] / 2, 0, 36);
                     }
                     else if (syugyou.mapgroup_ == null)
                     {
                         AppData.DrawMenuBox(g, x, y, 200, 59, false, false);
-                        AppData.DrawStringShadow(g, "修行に行く", (float)(x + 100), (float)(y + TYPE_RESIDENT_GOUSEI), AppData.COLOR_WHITE, AppData.COLOR_BLACK, 34);
+                        AppData.DrawStringShadow(g, "修行に行く", (float)(x + 100), (float)(y + 29), AppData.COLOR_WHITE, AppData.COLOR_BLACK, 34);
                     }
                     else
                     {
@@ -1380,7 +1380,7 @@ namespace form
             else if (this.type_ == TYPE_ITEM_SHOP)
             {
                 this.DrawFullScreenTitle(g, "アイテムショップ");
-                apdat_.DrawNumResearchPointImage(g, TYPE_CONFIRM_CONTINUE, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
+                apdat_.DrawNumResearchPointImage(g, 21, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
                 int listTop = ITEMSHOP_LIST_TOP;
                 int listX = (VIEW_W - 200) / 2;
                 int spacing = 4;
@@ -1393,7 +1393,7 @@ namespace form
                 int tabStep = 88;
                 for (int tab = 0; tab < tabs.Length; tab++)
                 {
-                    int tabX = (VIEW_W - (tabStep * (tabs.Length - 1) + TYPE_FRIEND_OWAKARE_LIST)) / 2 + tabStep * tab;
+                    int tabX = (VIEW_W - (tabStep * (tabs.Length - 1) + 58)) / 2 + tabStep * tab;
                     int tabY = listTop - 28 - 5;
                     int backDark = 1;
                     int col = AppData.COLOR_BLACK;
@@ -1404,8 +1404,8 @@ namespace form
                         col = Graphics.GetColorOfRGB(255, 255, 255);
                         colBold = Graphics.GetColorOfRGB(132, 50, 0);
                     }
-                    apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
-                    AppData.DrawStringBold(g, tabs[tab], (float)(tabX + TYPE_RESIDENT_GOUSEI), (float)(tabY + 14), colBold, col, 34, 10);
+                    apdat_.resInterface_.seb[45].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
+                    AppData.DrawStringBold(g, tabs[tab], (float)(tabX + 29), (float)(tabY + 14), colBold, col, 34, 10);
                     // Each tab shows the item count of its ary2_ page and a NEW mark if any item
                     // on that page is newly sold.
                     Vector items = (Vector)this.ary2_.ElementAt(tab);
@@ -1427,12 +1427,12 @@ namespace form
                     // take no touches.
                     if (this.value2_ != 1)
                     {
-                        surface.GameView.AddTouch(g, 33, tabX, tabY, TYPE_FRIEND_OWAKARE_LIST, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
+                        surface.GameView.AddTouch(g, 33, tabX, tabY, 58, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
                     }
-                    apdat_.DrawNumImage(g, 8, "", (long)items.Size(), "", tabX + TYPE_FRIEND_OWAKARE_LIST - 1, tabY + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 8, "", (long)items.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
                 }
-                apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
-                apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[TYPE_NEW_GAME], 0, 240, -1);
+                apdat_.resInterface_.seb[45].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
+                apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[55], 0, 240, -1);
                 int extra = 0;
                 int viewH = this.listViewH_;
                 int linesNum = this.GetLinesNum();
@@ -1477,10 +1477,10 @@ namespace form
                     // (GetMedal).
                     if (item.purchaseType_ == 0)
                     {
-                        int moneyColor = TYPE_CONFIRM_CONTINUE;
+                        int moneyColor = 21;
                         if (apdat_.GetMoney() < item.price_)
                         {
-                            moneyColor = TYPE_CONTINUE;
+                            moneyColor = 22;
                         }
                         apdat_.DrawNumMoneyImage(g, moneyColor, "", item.price_, "", infoBox[0] + infoBox[2] - 8, infoBox[1] + 6 + 16, 0, 4);
                     }
@@ -1489,7 +1489,7 @@ namespace form
                         int ticketColor = 20;
                         if (apdat_.GetMedal() < item.price_)
                         {
-                            ticketColor = TYPE_CONTINUE;
+                            ticketColor = 22;
                         }
                         apdat_.DrawNumTicketImage(g, ticketColor, "", item.price_, "", infoBox[0] + infoBox[2] - 8, infoBox[1] + 6 + 16, 0, 4);
                     }
@@ -1502,16 +1502,16 @@ namespace form
                     }
                     if (item.purchaseNew_ && this.draw_ / 10 % 2 == 0)
                     {
-                        apdat_.resCom_.seb[TYPE_ITEM_SHOP].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
+                        apdat_.resCom_.seb[45].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
                     }
                     if (this.value2_ != 1)
                     {
-                        this.AddScrollListTouch(g, x, y, 200, 38, listTop, viewH, i, TYPE_CONFIRM_CONTINUE);
+                        this.AddScrollListTouch(g, x, y, 200, 38, listTop, viewH, i, 21);
                     }
                     g.PopFont();
                 }
                 g.PopClip();
-                int descX = TYPE_ITEM_SHOP;
+                int descX = 45;
                 int descY = VIEW_H - 46 + 1;
                 int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
@@ -1525,7 +1525,7 @@ namespace form
                 }
                 else
                 {
-                    apdat_.resCom_.seb[TYPE_FRIEND_LIST].DrawFrame(g, (float)(desc[0] + 10), (float)(desc[1] + desc[3] - 8), apdat_.resCom_.img, 0, -1);
+                    apdat_.resCom_.seb[57].DrawFrame(g, (float)(desc[0] + 10), (float)(desc[1] + desc[3] - 8), apdat_.resCom_.img, 0, -1);
                     if (apdat_.GetItemShopLevel() < 5)
                     {
                         g.PushFont(8);
@@ -1545,8 +1545,8 @@ namespace form
                 {
                     // The purchase message slides up 10 pixels and fades in from alpha 32 over 10
                     // frames. The close tap is only accepted from frame 10.
-                    int offsetY = kairo.unity.graph.Graph.Easing(10, 0, 10, this.frame_, TYPE_RESIDENT_RECYCLE_LIST);
-                    int alpha = kairo.unity.graph.Graph.Easing(32, 255, 10, this.frame_, TYPE_RESIDENT_RECYCLE_LIST);
+                    int offsetY = kairo.unity.graph.Graph.Easing(10, 0, 10, this.frame_, 80);
+                    int alpha = kairo.unity.graph.Graph.Easing(32, 255, 10, this.frame_, 80);
                     data.StageItemData bought = (data.StageItemData)this.ary1_.ElementAt(this.select_);
                     if (alpha != 255)
                     {
@@ -1577,19 +1577,19 @@ namespace form
                 }
                 int bandH = 140;
                 int textH = 36;
-                g.SetRenderMode(1, 192, TYPE_SYUGYOU_RESIDENT_LIST);
+                g.SetRenderMode(1, 192, 63);
                 int[] band = AppData.FillRect3(g, -3f, (VIEW_H - bandH) / 2, VIEW_W + 6, bandH, Graphics.GetColorOfRGB(115, 165, 195), AppData.COLOR_WHITE, Graphics.GetColorOfRGB(230, 100, 171));
                 g.SetRenderMode(0, 255, 0);
                 int[] textBox = AppData.FillRect(g, 0f, band[1] + 96, VIEW_W, textH, AppData.COLOR_WHITE);
                 int picH = 59;
                 int picW = 160;
-                int[] pic = AppData.DrawRect(g, band[0] + (band[2] - picW) / 2, band[1] + 30, picW - 1, picH - 1, Graphics.GetColorOfRGB(255, 209, TYPE_STAMINA_KAIHUKU));
+                int[] pic = AppData.DrawRect(g, band[0] + (band[2] - picW) / 2, band[1] + 30, picW - 1, picH - 1, Graphics.GetColorOfRGB(255, 209, 25));
                 g.ClipRect((float)(pic[0] + 1), (float)(pic[1] + 1), (float)(pic[2] - 1), (float)(pic[3] - 1), true);
                 apdat_.resCom_.seb[CHARA_ICON02_H].DrawFrame(g, (float)(band[0] + (band[2] - 240) / 2 + 10), (float)(band[1] + 30), apdat_.resCom_.img, 0, -1);
                 g.PopClip();
-                apdat_.stageItemData_[this.value1_].Draw(g, band[0] + (band[2] - 32) / 2, band[1] + TYPE_NOURYOKU_SYUUTOKU, 100, true);
-                apdat_.DrawSebScale2(g, (float)(band[0] + band[2] / 2 - TYPE_NEW_RESIDENT), (float)(band[1] + TYPE_SKIP_SETSUMEI), apdat_.resCom_.seb[TYPE_SYUGYOU_RESULT], 0, 100, null, null);
-                apdat_.DrawSebScale2(g, (float)(band[0] + band[2] / 2 + TYPE_NEW_RESIDENT), (float)(band[1] + TYPE_SKIP_SETSUMEI), apdat_.resCom_.seb[TYPE_SYUGYOU_RESULT], 1, 100, null, null);
+                apdat_.stageItemData_[this.value1_].Draw(g, band[0] + (band[2] - 32) / 2, band[1] + 40, 100, true);
+                apdat_.DrawSebScale2(g, (float)(band[0] + band[2] / 2 - 48), (float)(band[1] + 84), apdat_.resCom_.seb[64], 0, 100, null, null);
+                apdat_.DrawSebScale2(g, (float)(band[0] + band[2] / 2 + 48), (float)(band[1] + 84), apdat_.resCom_.seb[64], 1, 100, null, null);
                 g.SetColor(AppData.COLOR_WHITE);
                 g.PushFont(10);
                 g.DrawString(apdat_.stageItemData_[this.value1_].name_, (float)(band[0] + band[2] / 2), (float)(band[1] + 18), 2);
@@ -1597,13 +1597,13 @@ namespace form
                 int frameIndex = this.frame_ % apdat_.resCom_.seb[111].GetMaxFrame();
                 apdat_.resCom_.seb[111].DrawFrame(g, (float)(band[0] + band[2] / 2), (float)(band[1] - 8), apdat_.resCom_.img, frameIndex, -1);
                 frameIndex = this.frame_ % apdat_.resCom_.seb[167].GetMaxFrame();
-                apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] - TYPE_CONTINUE), (float)(pic[1] - 8), apdat_.resCom_.img, frameIndex, -1);
+                apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] - 22), (float)(pic[1] - 8), apdat_.resCom_.img, frameIndex, -1);
                 frameIndex = (this.frame_ + 3) % apdat_.resCom_.seb[167].GetMaxFrame();
                 apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] - 10), (float)(pic[1] + pic[3] + 4), apdat_.resCom_.img, frameIndex, -1);
                 frameIndex = (this.frame_ + 6) % apdat_.resCom_.seb[167].GetMaxFrame();
                 apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] + pic[2] + 12), (float)(pic[1] - 16), apdat_.resCom_.img, frameIndex, -1);
                 frameIndex = (this.frame_ + 6) % apdat_.resCom_.seb[167].GetMaxFrame();
-                apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] + pic[2] + TYPE_CONTINUE), (float)(pic[1] + pic[3] - 4), apdat_.resCom_.img, frameIndex, -1);
+                apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] + pic[2] + 22), (float)(pic[1] + pic[3] - 4), apdat_.resCom_.img, frameIndex, -1);
                 if (this.frame_ >= 10)
                 {
                     int effectFrame = this.frame_ - 10;
@@ -1628,7 +1628,7 @@ namespace form
                     g.PopFont();
                     g.PopClip();
                 }
-                if (this.frame_ >= TYPE_NOURYOKU_SYUUTOKU)
+                if (this.frame_ >= 40)
                 {
                     apdat_.resCom_.seb[8].Draw(g, (float)(textBox[0] + textBox[2] - 5), (float)(textBox[1] + textBox[3] - 5), apdat_.resCom_.img, -1);
                     surface.GameView.AddTouch(2);
@@ -1636,7 +1636,7 @@ namespace form
             }
             else if (this.type_ == 50)
             {
-                int[] wnd = this.DrawWindow(g, (VIEW_W - 200) / 2, (VIEW_H - 46 - 150 - TYPE_STAMINA_KAIHUKU) / 2 + 20, 200, 150, (string)null, 10, TYPE_SKIP_SETSUMEI, 10, 0, WNDFLAG_BOX, 0, -1);
+                int[] wnd = this.DrawWindow(g, (VIEW_W - 200) / 2, (VIEW_H - 46 - 150 - 25) / 2 + 20, 200, 150, (string)null, 10, 84, 10, 0, WNDFLAG_BOX, 0, -1);
                 apdat_.DrawTitleBar01(g, VIEW_W / 2, wnd[WNDRET_TOP] - 15, "報告");
                 int picW = 180;
                 int picH = 59;
@@ -1649,14 +1649,14 @@ namespace form
                 g.PopClip();
                 int bodySeb = 4;
                 int bodyFrame = 0;
-                if (this.frame_ >= TYPE_NOURYOKU_SYUUTOKU)
+                if (this.frame_ >= 40)
                 {
                     int motionId = this.human_.GetCharacter().GetAttackMotionArray(false)[0][1];
                     bodySeb = apdat_.attackMotionData_[motionId].seb_;
                     bodyFrame = apdat_.resBody_.seb[bodySeb].GetMaxFrame() - 1;
                 }
                 this.human_.DrawHuman(g, picX + picW / 2, picY + 54, bodySeb, bodyFrame);
-                if (this.frame_ >= TYPE_FRIEND_INFO)
+                if (this.frame_ >= 60)
                 {
                     apdat_.DrawFukidashi(g, picX + picW / 2, picY + 54 - this.human_.GetCharacter().height_, 6);
                 }
@@ -1665,10 +1665,10 @@ namespace form
                 int frame = this.frame_;
                 // Eight copies of the item spin inward and fade over the same easing length that
                 // gates the message.
-                int alpha = kairo.unity.graph.Graph.Easing(255, 0, TYPE_NOURYOKU_SYUUTOKU, frame, 0);
+                int alpha = kairo.unity.graph.Graph.Easing(255, 0, 40, frame, 0);
                 if (alpha > 0)
                 {
-                    int radius = kairo.unity.graph.Graph.Easing(100, 10, TYPE_NOURYOKU_SYUUTOKU, frame, 0);
+                    int radius = kairo.unity.graph.Graph.Easing(100, 10, 40, frame, 0);
                     float angleStep = 45f;
                     g.SetRenderMode(1, alpha, 255 - alpha);
                     for (int i = 0; i < 8; i++)
@@ -1681,9 +1681,9 @@ namespace form
                     }
                     g.SetRenderMode(0, 255, 0);
                 }
-                if (frame >= TYPE_NOURYOKU_SYUUTOKU)
+                if (frame >= 40)
                 {
-                    int effectFrame = frame - TYPE_NOURYOKU_SYUUTOKU;
+                    int effectFrame = frame - 40;
                     int effectX = wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] / 2;
                     int effectY = picY + 12 + 16;
                     if (effectFrame < apdat_.resCom_.seb[59].GetMaxFrame())
@@ -1691,17 +1691,17 @@ namespace form
                         apdat_.resCom_.seb[59].DrawFrame(g, (float)effectX, (float)effectY, apdat_.resCom_.img, effectFrame, -1);
                     }
                 }
-                if (this.frame_ >= TYPE_NOURYOKU_SYUUTOKU)
+                if (this.frame_ >= 40)
                 {
                     data.StageItemData item = apdat_.stageItemData_[this.value1_];
                     data.AttackMotionData motion = apdat_.attackMotionData_[item.skill_];
-                    int clipH = kairo.unity.graph.Graph.Easing(0, wnd[WNDRET_BOX_HEIGHT], 20, this.frame_ - TYPE_NOURYOKU_SYUUTOKU, 0);
+                    int clipH = kairo.unity.graph.Graph.Easing(0, wnd[WNDRET_BOX_HEIGHT], 20, this.frame_ - 40, 0);
                     g.ClipRect((float)wnd[WNDRET_BOX_LEFT], (float)wnd[WNDRET_BOX_TOP], (float)wnd[WNDRET_BOX_WIDTH], (float)clipH, true);
                     string msg = StringUtil.Replace(LT("新しいスキル\n<co=25,85,255><0></co>\nを覚えた!!"), motion.name_);
                     TextLayout.Draw(g, msg, (float)wnd[WNDRET_BOX_LEFT], (float)wnd[WNDRET_BOX_TOP], (float)wnd[WNDRET_BOX_WIDTH], (float)wnd[WNDRET_BOX_HEIGHT], AppData.COLOR_BLACK, 4, 34);
                     g.PopClip();
                 }
-                if (this.frame_ >= TYPE_FRIEND_INFO)
+                if (this.frame_ >= 60)
                 {
                     apdat_.resCom_.seb[8].Draw(g, (float)(wnd[WNDRET_BOX_LEFT] + wnd[WNDRET_BOX_WIDTH] - 5), (float)(wnd[WNDRET_BOX_TOP] + wnd[WNDRET_BOX_HEIGHT] - 5), apdat_.resCom_.img, -1);
                 }
@@ -1712,7 +1712,7 @@ namespace form
             }
             else if (this.type_ == TYPE_ITEM_NOURYOKU_OBOETA)
             {
-                int[] wnd = this.DrawWindow(g, (VIEW_W - 200) / 2, (VIEW_H - 46 - 170 - TYPE_STAMINA_KAIHUKU) / 2 + 20, 200, 170, (string)null, 10, 104, 10, 0, WNDFLAG_BOX, 0, -1);
+                int[] wnd = this.DrawWindow(g, (VIEW_W - 200) / 2, (VIEW_H - 46 - 170 - 25) / 2 + 20, 200, 170, (string)null, 10, 104, 10, 0, WNDFLAG_BOX, 0, -1);
                 apdat_.DrawTitleBar01(g, VIEW_W / 2, wnd[WNDRET_TOP] - 15, "報告");
                 int width = apdat_.resCom_.seb[31].GetBoundingRect(0)[2];
                 int height = apdat_.resCom_.seb[31].GetBoundingRect(0)[3];
@@ -1731,10 +1731,10 @@ namespace form
                     int frame = this.frame_;
                     int centerX = wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] / 2 - 16;
                     int centerY = humanY - this.human_.GetCharacter().height_ + this.human_.GetCharacter().height_ / 2 - 16;
-                    int alpha = kairo.unity.graph.Graph.Easing(255, 0, TYPE_NOURYOKU_SYUUTOKU, frame, 0);
+                    int alpha = kairo.unity.graph.Graph.Easing(255, 0, 40, frame, 0);
                     if (alpha > 0)
                     {
-                        int radius = kairo.unity.graph.Graph.Easing(TYPE_RESIDENT_RECYCLE_LIST, 10, TYPE_NOURYOKU_SYUUTOKU, frame, 0);
+                        int radius = kairo.unity.graph.Graph.Easing(80, 10, 40, frame, 0);
                         float angleStep = 45f;
                         g.SetRenderMode(1, alpha, 255 - alpha);
                         for (int i = 0; i < 8; i++)
@@ -1752,7 +1752,7 @@ namespace form
                     }
                 }
                 this.human_.DrawHuman(g, humanX, humanY, 4, 0);
-                if (this.frame_ >= TYPE_FRIEND_INFO)
+                if (this.frame_ >= 60)
                 {
                     apdat_.DrawFukidashi(g, humanX, humanY - this.human_.GetCharacter().height_, 6);
                 }
@@ -1761,10 +1761,10 @@ namespace form
                     int frame = this.frame_;
                     int centerX = wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] / 2 - 16;
                     int centerY = humanY - this.human_.GetCharacter().height_ + this.human_.GetCharacter().height_ / 2 - 16;
-                    int alpha = kairo.unity.graph.Graph.Easing(255, 0, TYPE_NOURYOKU_SYUUTOKU, frame, 0);
+                    int alpha = kairo.unity.graph.Graph.Easing(255, 0, 40, frame, 0);
                     if (alpha > 0)
                     {
-                        int radius = kairo.unity.graph.Graph.Easing(TYPE_RESIDENT_RECYCLE_LIST, 10, TYPE_NOURYOKU_SYUUTOKU, frame, 0);
+                        int radius = kairo.unity.graph.Graph.Easing(80, 10, 40, frame, 0);
                         float angleStep = 45f;
                         g.SetRenderMode(1, alpha, 255 - alpha);
                         for (int i = 0; i < 8; i++)
@@ -1780,9 +1780,9 @@ namespace form
                         }
                         g.SetRenderMode(0, 255, 0);
                     }
-                    if (frame >= TYPE_NOURYOKU_SYUUTOKU)
+                    if (frame >= 40)
                     {
-                        int effectFrame = frame - TYPE_NOURYOKU_SYUUTOKU;
+                        int effectFrame = frame - 40;
                         int effectX = wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] / 2;
                         int effectY = centerY + 16;
                         if (effectFrame < apdat_.resCom_.seb[59].GetMaxFrame())
@@ -1791,17 +1791,17 @@ namespace form
                         }
                     }
                 }
-                if (this.frame_ >= TYPE_NOURYOKU_SYUUTOKU)
+                if (this.frame_ >= 40)
                 {
                     data.StageItemData item = apdat_.stageItemData_[this.value1_];
                     data.NouryokuData nouryokuData = apdat_.nouryokuData_[item.nouryoku_];
-                    int clipH = kairo.unity.graph.Graph.Easing(0, wnd[WNDRET_BOX_HEIGHT], 20, this.frame_ - TYPE_NOURYOKU_SYUUTOKU, 0);
+                    int clipH = kairo.unity.graph.Graph.Easing(0, wnd[WNDRET_BOX_HEIGHT], 20, this.frame_ - 40, 0);
                     g.ClipRect((float)wnd[WNDRET_BOX_LEFT], (float)wnd[WNDRET_BOX_TOP], (float)wnd[WNDRET_BOX_WIDTH], (float)clipH, true);
                     string msg = StringUtil.Replace(LT("新しい能力\n<co=25,85,255><0></co>\nを覚えた!!"), nouryokuData.name_);
                     TextLayout.Draw(g, msg, (float)wnd[WNDRET_BOX_LEFT], (float)wnd[WNDRET_BOX_TOP], (float)wnd[WNDRET_BOX_WIDTH], (float)wnd[WNDRET_BOX_HEIGHT], AppData.COLOR_BLACK, 4, 34);
                     g.PopClip();
                 }
-                if (this.frame_ >= TYPE_FRIEND_INFO)
+                if (this.frame_ >= 60)
                 {
                     apdat_.resCom_.seb[8].Draw(g, (float)(wnd[WNDRET_BOX_LEFT] + wnd[WNDRET_BOX_WIDTH] - 5), (float)(wnd[WNDRET_BOX_TOP] + wnd[WNDRET_BOX_HEIGHT] - 5), apdat_.resCom_.img, -1);
                 }
@@ -1818,10 +1818,10 @@ namespace form
                 int spacing = 0;
                 this.ScrollList(56, spacing, false, false);
                 string[] typeNames = data.ZissekiData.TYPE_NAME;
-                int tabStep = TYPE_RECYCLE_SHOP;
+                int tabStep = 79;
                 for (int tab = 0; tab < typeNames.Length; tab++)
                 {
-                    int tabX = (VIEW_W - (tabStep * (typeNames.Length - 1) + TYPE_FRIEND_OWAKARE_LIST)) / 2 + tabStep * tab;
+                    int tabX = (VIEW_W - (tabStep * (typeNames.Length - 1) + 58)) / 2 + tabStep * tab;
                     int tabY = listTop - 28 - 5;
                     int backDark = 1;
                     int col = AppData.COLOR_BLACK;
@@ -1832,10 +1832,10 @@ namespace form
                         col = Graphics.GetColorOfRGB(255, 255, 255);
                         colBold = Graphics.GetColorOfRGB(132, 50, 0);
                     }
-                    apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
-                    AppData.DrawStringBold(g, typeNames[tab], (float)(tabX + TYPE_RESIDENT_GOUSEI), (float)(tabY + 14), colBold, col, 34, 10);
+                    apdat_.resInterface_.seb[45].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
+                    AppData.DrawStringBold(g, typeNames[tab], (float)(tabX + 29), (float)(tabY + 14), colBold, col, 34, 10);
                     Vector entries = (Vector)this.ary2_.ElementAt(tab);
-                    apdat_.DrawNumImage(g, 8, "", (long)entries.Size(), "", tabX + TYPE_FRIEND_OWAKARE_LIST - 1, tabY + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 8, "", (long)entries.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
                     bool hasReward = false;
                     for (int k = 0; k < entries.Size(); k++)
                     {
@@ -1860,10 +1860,10 @@ namespace form
                     {
                         apdat_.resCom_.seb[85].DrawFrame(g, (float)(tabX - 1), (float)(tabY + 1), apdat_.resCom_.img, 0, -1);
                     }
-                    surface.GameView.AddTouch(g, 33, tabX, tabY, TYPE_FRIEND_OWAKARE_LIST, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
+                    surface.GameView.AddTouch(g, 33, tabX, tabY, 58, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
                 }
-                apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
-                apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[TYPE_NEW_GAME], 0, 240, -1);
+                apdat_.resInterface_.seb[45].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
+                apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[55], 0, 240, -1);
                 int extra = 0;
                 int viewH = this.listViewH_;
                 int linesNum = this.GetLinesNum();
@@ -1913,16 +1913,16 @@ namespace form
                         if (zisseki.execScript_[0][0] == 20)
                         {
                             data.Character character = apdat_.characters_[zisseki.execScript_[0][1]];
-                            apdat_.resCom_.seb[159].DrawFrame(g, (float)(lower[0] + lower[2] - TYPE_CONTINUE + 2), (float)(lower[1] + lower[3] - 4), apdat_.resCom_.img, 15, -1);
+                            apdat_.resCom_.seb[159].DrawFrame(g, (float)(lower[0] + lower[2] - 22 + 2), (float)(lower[1] + lower[3] - 4), apdat_.resCom_.img, 15, -1);
                             g.PushImageClip((float)lower[0], 0f, (float)lower[2], (float)(lower[1] + lower[3] - 13));
-                            character.Draw(g, lower[0] + lower[2] - TYPE_CONTINUE, lower[1] + lower[3] - 4, 0, character.GetSebWait() + 1, 0);
+                            character.Draw(g, lower[0] + lower[2] - 22, lower[1] + lower[3] - 4, 0, character.GetSebWait() + 1, 0);
                             g.PopImageClip();
                         }
-                        else if (zisseki.execScript_[0][0] == TYPE_RESIDENT_CELL_LIST)
+                        else if (zisseki.execScript_[0][0] == 19)
                         {
                             data.StageItemData item = apdat_.stageItemData_[zisseki.execScript_[0][1]];
                             item.Draw(g, lower[0] + lower[2] - 36, lower[1], 100, true);
-                            g.DrawString(item.name_, (float)(lower[0] + lower[2] - TYPE_NOURYOKU_SYUUTOKU), (float)(lower[1] + lower[3] / 2 - 1), 36);
+                            g.DrawString(item.name_, (float)(lower[0] + lower[2] - 40), (float)(lower[1] + lower[3] / 2 - 1), 36);
                         }
                         string term = StringUtil.Replace("<0>/<1>～<2>/<3>限定", startMonth + "\t" + startDate + "\t" + endMonth + "\t" + endDate);
                         g.DrawString(term, (float)(upper[0] + 2), (float)upper[1]);
@@ -1936,7 +1936,7 @@ namespace form
                         }
                         else if (zisseki.IsTassei())
                         {
-                            g.SetColor(255, 0, TYPE_SYUGYOU_CONFIRM);
+                            g.SetColor(255, 0, 65);
                             g.DrawString("達成!!", (float)(lower[0] + 8), (float)(lower[1] + lower[3] / 2 - 1), 32);
                             // Only an achievement that is met and still unclaimed gets a touch
                             // area, so the other rows cannot be tapped.
@@ -1980,7 +1980,7 @@ namespace form
                         }
                         else if (zisseki.IsTassei())
                         {
-                            g.SetColor(255, 0, TYPE_SYUGYOU_CONFIRM);
+                            g.SetColor(255, 0, 65);
                             g.DrawString("達成!!", (float)(lower[0] + 8), (float)(lower[1] + lower[3] / 2 - 1), 32);
                             this.AddScrollListTouch(g, x, y, 196, 56, listTop, viewH, i, 5, 131072);
                         }
@@ -1994,7 +1994,7 @@ namespace form
                     }
                 }
                 g.PopClip();
-                apdat_.DrawNumResearchPointImage(g, TYPE_CONFIRM_CONTINUE, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
+                apdat_.DrawNumResearchPointImage(g, 21, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
             }
             else if (this.type_ == TYPE_ZISSEKI_GET || this.type_ == 66 || this.type_ == TYPE_ZISSEKI_GET_RESEARCH_POINT || this.type_ == TYPE_GETSUGAKU_LOGIN_BONUS || this.type_ == TYPE_RESEARCH_POINT_GET)
             {
@@ -2004,18 +2004,18 @@ namespace form
                 }
                 int bandH = 140;
                 int textH = 36;
-                g.SetRenderMode(1, 192, TYPE_SYUGYOU_RESIDENT_LIST);
+                g.SetRenderMode(1, 192, 63);
                 int[] band = AppData.FillRect3(g, -3f, (VIEW_H - bandH) / 2, VIEW_W + 6, bandH, Graphics.GetColorOfRGB(115, 165, 195), AppData.COLOR_WHITE, Graphics.GetColorOfRGB(230, 100, 171));
                 g.SetRenderMode(0, 255, 0);
                 int[] textBox = AppData.FillRect(g, 0f, band[1] + 96, VIEW_W, textH, AppData.COLOR_WHITE);
                 int picH = 59;
                 int picW = 160;
-                int[] pic = AppData.DrawRect(g, band[0] + (band[2] - picW) / 2, band[1] + 30, picW - 1, picH - 1, Graphics.GetColorOfRGB(255, 209, TYPE_STAMINA_KAIHUKU));
+                int[] pic = AppData.DrawRect(g, band[0] + (band[2] - picW) / 2, band[1] + 30, picW - 1, picH - 1, Graphics.GetColorOfRGB(255, 209, 25));
                 g.ClipRect((float)(pic[0] + 1), (float)(pic[1] + 1), (float)(pic[2] - 1), (float)(pic[3] - 1), true);
                 apdat_.resBG_.seb[8].DrawFrame(g, (float)(band[0] + (band[2] - 240) / 2 + 10), (float)(band[1] - 33), apdat_.resBG_.img, 0, -1);
                 g.PopClip();
-                apdat_.DrawSebScale2(g, (float)(band[0] + band[2] / 2 - TYPE_NEW_RESIDENT), (float)(band[1] + TYPE_SKIP_SETSUMEI), apdat_.resCom_.seb[TYPE_SYUGYOU_RESULT], 0, 100, null, null);
-                apdat_.DrawSebScale2(g, (float)(band[0] + band[2] / 2 + TYPE_NEW_RESIDENT), (float)(band[1] + TYPE_SKIP_SETSUMEI), apdat_.resCom_.seb[TYPE_SYUGYOU_RESULT], 1, 100, null, null);
+                apdat_.DrawSebScale2(g, (float)(band[0] + band[2] / 2 - 48), (float)(band[1] + 84), apdat_.resCom_.seb[64], 0, 100, null, null);
+                apdat_.DrawSebScale2(g, (float)(band[0] + band[2] / 2 + 48), (float)(band[1] + 84), apdat_.resCom_.seb[64], 1, 100, null, null);
                 // These types give tickets; the others give research points.
                 if (this.type_ == TYPE_ZISSEKI_GET || this.type_ == 66 || this.type_ == TYPE_GETSUGAKU_LOGIN_BONUS)
                 {
@@ -2043,13 +2043,13 @@ namespace form
                 int frameIndex = this.frame_ % apdat_.resCom_.seb[111].GetMaxFrame();
                 apdat_.resCom_.seb[111].DrawFrame(g, (float)(band[0] + band[2] / 2), (float)(band[1] - 8), apdat_.resCom_.img, frameIndex, -1);
                 frameIndex = this.frame_ % apdat_.resCom_.seb[167].GetMaxFrame();
-                apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] - TYPE_CONTINUE), (float)(pic[1] - 8), apdat_.resCom_.img, frameIndex, -1);
+                apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] - 22), (float)(pic[1] - 8), apdat_.resCom_.img, frameIndex, -1);
                 frameIndex = (this.frame_ + 3) % apdat_.resCom_.seb[167].GetMaxFrame();
                 apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] - 10), (float)(pic[1] + pic[3] + 4), apdat_.resCom_.img, frameIndex, -1);
                 frameIndex = (this.frame_ + 6) % apdat_.resCom_.seb[167].GetMaxFrame();
                 apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] + pic[2] + 12), (float)(pic[1] - 16), apdat_.resCom_.img, frameIndex, -1);
                 frameIndex = (this.frame_ + 6) % apdat_.resCom_.seb[167].GetMaxFrame();
-                apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] + pic[2] + TYPE_CONTINUE), (float)(pic[1] + pic[3] - 4), apdat_.resCom_.img, frameIndex, -1);
+                apdat_.resCom_.seb[167].DrawFrame(g, (float)(pic[0] + pic[2] + 22), (float)(pic[1] + pic[3] - 4), apdat_.resCom_.img, frameIndex, -1);
                 if (this.frame_ >= 10)
                 {
                     int effectFrame = this.frame_ - 10;
@@ -2080,7 +2080,7 @@ namespace form
                     g.PopFont();
                     g.PopClip();
                 }
-                if (this.frame_ >= TYPE_NOURYOKU_SYUUTOKU)
+                if (this.frame_ >= 40)
                 {
                     apdat_.resCom_.seb[8].Draw(g, (float)(textBox[0] + textBox[2] - 5), (float)(textBox[1] + textBox[3] - 5), apdat_.resCom_.img, -1);
                 }
@@ -2100,7 +2100,7 @@ namespace form
                 int valueW = rowW - labelW + 1;
                 int nameH = 32;
                 int charaRowH = 115;
-                int charaH = TYPE_RECYCLE_SHOP_TOP;
+                int charaH = 78;
                 int infoH = charaRowH - charaH + 1;
                 int rowX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - rowW) / 2;
                 int rowY = wnd[WNDRET_TOP] + 13;
@@ -2135,12 +2135,12 @@ namespace form
                 character.DrawScale(g, valueBox[0] + valueBox[2] / 2, valueBox[1] + valueBox[3] - 6, 0, character.GetSebWait(), 0, 200);
                 // Left and right arrows page the starting fighter. They sway up to 3 pixels on a
                 // 20-frame cycle.
-                surface.GameView.AddTouch(g, 1, valueBox[0] + 30 + this.update_ % 20 / 5, valueBox[1] + valueBox[3] / 2, apdat_.resCom_.seb[42], 3, 16, kairo.unity.surface.TouchOption.Create().Margin(20, 20, TYPE_NOURYOKU_SYUUTOKU, TYPE_NOURYOKU_SYUUTOKU));
-                surface.GameView.AddTouch(g, 1, valueBox[0] + valueBox[2] - 30 - this.update_ % 20 / 5, valueBox[1] + valueBox[3] / 2, apdat_.resCom_.seb[42], 1, 18, kairo.unity.surface.TouchOption.Create().Margin(20, 20, TYPE_NOURYOKU_SYUUTOKU, TYPE_NOURYOKU_SYUUTOKU));
+                surface.GameView.AddTouch(g, 1, valueBox[0] + 30 + this.update_ % 20 / 5, valueBox[1] + valueBox[3] / 2, apdat_.resCom_.seb[42], 3, 16, kairo.unity.surface.TouchOption.Create().Margin(20, 20, 40, 40));
+                surface.GameView.AddTouch(g, 1, valueBox[0] + valueBox[2] - 30 - this.update_ % 20 / 5, valueBox[1] + valueBox[3] / 2, apdat_.resCom_.seb[42], 1, 18, kairo.unity.surface.TouchOption.Create().Margin(20, 20, 40, 40));
                 rowY += charaH - 1;
                 valueBox = AppData.FillRect2(g, rowX + labelW - 1, rowY, valueW, infoH, Graphics.GetColorOfRGB(102, 164, 193), Graphics.GetColorOfRGB(239, 250, 255));
                 this.DrawCharacterInfo(g, character, valueBox[0], valueBox[1], valueBox[2], valueBox[3]);
-                this.AddCommandButtonOK(g, wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 120) / 2, wnd[WNDRET_BOTTOM] - TYPE_HONBU_LEVEL_UP, true, 131272);
+                this.AddCommandButtonOK(g, wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 120) / 2, wnd[WNDRET_BOTTOM] - 35, true, 131272);
             }
             else if (this.type_ == 56 || this.type_ == TYPE_FRIEND_LIST || this.type_ == TYPE_FRIEND_OWAKARE_LIST)
             {
@@ -2175,7 +2175,7 @@ namespace form
                     int tabStep = 88;
                     for (int tab = 0; tab < tabs.Length; tab++)
                     {
-                        int tabX = (VIEW_W - (tabStep * (tabs.Length - 1) + TYPE_FRIEND_OWAKARE_LIST)) / 2 + tabStep * tab;
+                        int tabX = (VIEW_W - (tabStep * (tabs.Length - 1) + 58)) / 2 + tabStep * tab;
                         int tabY = listTop - 28 - 5;
                         int backDark = 1;
                         int col = AppData.COLOR_BLACK;
@@ -2186,12 +2186,12 @@ namespace form
                             col = Graphics.GetColorOfRGB(255, 255, 255);
                             colBold = Graphics.GetColorOfRGB(132, 50, 0);
                         }
-                        apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
-                        AppData.DrawStringBold(g, tabs[tab], (float)(tabX + TYPE_RESIDENT_GOUSEI), (float)(tabY + 14), colBold, col, 34, 10);
-                        surface.GameView.AddTouch(g, 33, tabX, tabY, TYPE_FRIEND_OWAKARE_LIST, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
+                        apdat_.resInterface_.seb[45].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
+                        AppData.DrawStringBold(g, tabs[tab], (float)(tabX + 29), (float)(tabY + 14), colBold, col, 34, 10);
+                        surface.GameView.AddTouch(g, 33, tabX, tabY, 58, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
                     }
-                    apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
-                    apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[TYPE_NEW_GAME], 0, 240, -1);
+                    apdat_.resInterface_.seb[45].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
+                    apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[55], 0, 240, -1);
                 }
                 int extra = 0;
                 int viewH = this.listViewH_;
@@ -2239,13 +2239,13 @@ namespace form
                     if (this.type_ == TYPE_FRIEND_LIST || this.type_ == TYPE_FRIEND_OWAKARE_LIST)
                     {
                         int levelX = apdat_.DrawNumImage(g, 12, "", (long)human.GetLevel(), "", x + 42 - 6 + 2, y + 31, 0, 4);
-                        apdat_.resCom_.seb[TYPE_NOURYOKU_SYUUTOKU].DrawFrame(g, (float)(levelX - 2), (float)(y + 31), apdat_.resCom_.img, 1, -1);
+                        apdat_.resCom_.seb[40].DrawFrame(g, (float)(levelX - 2), (float)(y + 31), apdat_.resCom_.img, 1, -1);
                         g.SetColor(102, 164, 193);
                         g.FillRect((float)(box[0] + 4), (float)(box[1] + 20), 70f, 1f);
                         g.SetColor(165, 196, 210);
-                        g.FillRect((float)(box[0] + 4 + TYPE_HEYA_CONFIRM), (float)(box[1] + 20), 14f, 1f);
+                        g.FillRect((float)(box[0] + 4 + 70), (float)(box[1] + 20), 14f, 1f);
                         g.SetColor(HEYA_LIST_W, 235, 243);
-                        g.FillRect((float)(box[0] + 4 + TYPE_HEYA_CONFIRM + 14), (float)(box[1] + 20), 7f, 1f);
+                        g.FillRect((float)(box[0] + 4 + 70 + 14), (float)(box[1] + 20), 7f, 1f);
                         g.SetColor(AppData.COLOR_BLACK);
                         g.PushFont(10);
                         g.DrawString(human.GetName(), (float)(box[0] + 4 + 4), (float)(box[1] + 8));
@@ -2272,24 +2272,24 @@ namespace form
                         g.DrawString(lastPlay, (float)(box[0] + box[2] - 7), (float)(box[1] + 8), 4);
                         g.PopFont();
                         g.PushFont(10);
-                        g.DrawString(StringUtil.Replace("Rank:<0>", java.lang.JString.ValueOf((int)human.friend_.rank_)), (float)(box[0] + 4 + 4), (float)(box[1] + TYPE_RESIDENT_BOX_KAKUTYOU), 1);
-                        apdat_.resInterface_.seb[TYPE_SYUGYOU_RESULT].DrawFrame(g, (float)(box[0] + box[2] - TYPE_HEYA_LEVEL_UP), (float)(box[1] + 18), apdat_.resInterface_.img, 0, -1);
+                        g.DrawString(StringUtil.Replace("Rank:<0>", java.lang.JString.ValueOf((int)human.friend_.rank_)), (float)(box[0] + 4 + 4), (float)(box[1] + 27), 1);
+                        apdat_.resInterface_.seb[64].DrawFrame(g, (float)(box[0] + box[2] - 69), (float)(box[1] + 18), apdat_.resInterface_.img, 0, -1);
                         g.PopFont();
                         g.PopFont();
-                        AppData.DrawStringBold(g, "詳細", (float)(box[0] + box[2] - TYPE_HEYA_LEVEL_UP + 31), (float)(box[1] + 18 + 5), Graphics.GetColorOfRGB(132, 50, 0), Graphics.GetColorOfRGB(255, 255, 255), 2, 10);
+                        AppData.DrawStringBold(g, "詳細", (float)(box[0] + box[2] - 69 + 31), (float)(box[1] + 18 + 5), Graphics.GetColorOfRGB(132, 50, 0), Graphics.GetColorOfRGB(255, 255, 255), 2, 10);
                         this.AddScrollListTouch(g, x, y, 196, 44, listTop, viewH, i);
                     }
                     else
                     {
-                        int rankX = apdat_.DrawNumImage(g, TYPE_EDIT_ITEM, "", (long)human.friend_.rank_.Get(), "", x + 42 - 1, y + 44 - 1, 0, 68);
+                        int rankX = apdat_.DrawNumImage(g, 39, "", (long)human.friend_.rank_.Get(), "", x + 42 - 1, y + 44 - 1, 0, 68);
                         apdat_.resCom_.seb[38].DrawFrame(g, (float)rankX, (float)(y + 44 - 1 - 9), apdat_.resCom_.img, 1, -1);
                         this.DrawResidentInfo(g, human, box[0] + 4, box[1] + 3, box[2] - 4, box[3]);
                     }
                     if (recastTime > -1L)
                     {
                         g.SetRenderMode(0, 255, 0);
-                        int timeX = apdat_.DrawTimeImage(g, recastTime, x + 42, y + 2, 4, TYPE_EDIT_ITEM);
-                        apdat_.resCom_.seb[TYPE_RESIDENT_GOUSEI].DrawFrame(g, (float)(timeX - 16), (float)y, apdat_.resCom_.img, 0, -1);
+                        int timeX = apdat_.DrawTimeImage(g, recastTime, x + 42, y + 2, 4, 39);
+                        apdat_.resCom_.seb[29].DrawFrame(g, (float)(timeX - 16), (float)y, apdat_.resCom_.img, 0, -1);
                     }
                     this.AddScrollListTouch(g, x, y, 196, 44, listTop, viewH, i);
                 }
@@ -2306,7 +2306,7 @@ namespace form
             {
                 int[] wnd = this.DrawFillWindow(g, "フレンドボーナス", 0, 0, 0);
                 AppData.DrawString(g, "タッチで詳細を見る", (float)(wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] - 1), (float)wnd[WNDRET_TOP], AppData.COLOR_BLACK, 68, 8);
-                apdat_.DrawNumResearchPointImage(g, TYPE_CONFIRM_CONTINUE, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
+                apdat_.DrawNumResearchPointImage(g, 21, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
                 int listTop = FRIEND_BONUS_LIST_TOP;
                 int listX = (VIEW_W - 196) / 2;
                 int spacing = 0;
@@ -2359,7 +2359,7 @@ namespace form
                     g.SetColor(AppData.COLOR_BLACK);
                     if (BitUtil.Check(human.friend_.flag_.Get(), 4))
                     {
-                        g.SetColor(255, TYPE_STAMINA_KAIHUKU, 252);
+                        g.SetColor(255, 25, 252);
                         g.DrawString(LT("バトルで使いました!!"), (float)(box[0] + 3 + 1 + 4), (float)(box[1] + 3 + 13));
                         g.SetColor(AppData.COLOR_BLUE);
                         g.DrawString(LT("協力ﾎﾞｰﾅｽ"), (float)(box[0] + 3 + 1 + 4), (float)(box[1] + 3 + 26));
@@ -2367,7 +2367,7 @@ namespace form
                     }
                     else
                     {
-                        g.SetColor(255, TYPE_STAMINA_KAIHUKU, 252);
+                        g.SetColor(255, 25, 252);
                         g.DrawString(LT("バトルで使いました!!"), (float)(box[0] + 3 + 1 + 4), (float)(box[1] + 3 + 13));
                         g.SetColor(AppData.COLOR_BLUE);
                         g.DrawString(LT("協力ﾎﾞｰﾅｽ"), (float)(box[0] + 3 + 1 + 4), (float)(box[1] + 3 + 26));
@@ -2404,7 +2404,7 @@ namespace form
                 int cardY = wnd[WNDRET_BOX_TOP] + 7;
                 int[] card = AppData.FillRect2(g, cardX + 42 - 4, cardY, cardW - 38, cardH, Graphics.GetColorOfRGB(102, 164, 193), Graphics.GetColorOfRGB(239, 250, 255));
                 this.DrawCharaBox01(g, cardX, cardY, this.human_, false);
-                int rankX = apdat_.DrawNumImage(g, TYPE_EDIT_ITEM, "", (long)this.human_.friend_.rank_.Get(), "", cardX + 42 - 1, cardY + 44 - 1, 0, 68);
+                int rankX = apdat_.DrawNumImage(g, 39, "", (long)this.human_.friend_.rank_.Get(), "", cardX + 42 - 1, cardY + 44 - 1, 0, 68);
                 apdat_.resCom_.seb[38].DrawFrame(g, (float)rankX, (float)(cardY + 44 - 1 - 9), apdat_.resCom_.img, 1, -1);
                 this.DrawResidentInfo(g, this.human_, card[0] + 4, card[1] + 3, card[2] - 4, card[3]);
                 if (fading)
@@ -2471,9 +2471,9 @@ namespace form
                     g.PushFont(10);
                     TextLayout.Draw(g, mapGroupData.name_, (float)(box[0] + 6), (float)(box[1] + 14 - 1), AppData.COLOR_BLACK, 33);
                     g.PopFont();
-                    apdat_.resNum_.seb[TYPE_CONFIRM_CONTINUE].DrawFrame(g, (float)(box[0] + box[2] - 6 - 10), (float)(box[1] + 8), apdat_.resNum_.img, 15, -1);
-                    apdat_.resNum_.seb[TYPE_CONFIRM_CONTINUE].DrawFrame(g, (float)(box[0] + box[2] - 6 - 10 - 10), (float)(box[1] + 8), apdat_.resNum_.img, TYPE_TICKET_TARINAI, -1);
-                    apdat_.DrawNumMoneyImage(g, TYPE_CONFIRM_CONTINUE, "", mapGroupData.syugyouMoney_, "", box[0] + box[2] - 6 - 10 - 11, box[1] + 14 - 1, 0, 36);
+                    apdat_.resNum_.seb[21].DrawFrame(g, (float)(box[0] + box[2] - 6 - 10), (float)(box[1] + 8), apdat_.resNum_.img, 15, -1);
+                    apdat_.resNum_.seb[21].DrawFrame(g, (float)(box[0] + box[2] - 6 - 10 - 10), (float)(box[1] + 8), apdat_.resNum_.img, 23, -1);
+                    apdat_.DrawNumMoneyImage(g, 21, "", mapGroupData.syugyouMoney_, "", box[0] + box[2] - 6 - 10 - 11, box[1] + 14 - 1, 0, 36);
                     this.AddScrollListTouch(g, box[0], box[1], box[2], box[3], listTop, viewH, i, 5);
                 }
                 g.PopClip();
@@ -2482,10 +2482,10 @@ namespace form
             {
                 int[] wnd = this.DrawFillWindow(g, "修行", 0, 0, 0);
                 int rowW = HEYA_LIST_W;
-                int labelW = TYPE_FRIEND_INFO;
+                int labelW = 60;
                 int valueW = rowW - labelW + 1;
                 int rowH = 32;
-                int charaRowH = TYPE_NEW_RESIDENT;
+                int charaRowH = 48;
                 int rowX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - rowW) / 2;
                 int rowY = wnd[WNDRET_TOP] + 10;
                 int textColor = AppData.COLOR_BLUE;
@@ -2529,7 +2529,7 @@ namespace form
                         game.Human member = (game.Human)this.ary1_.ElementAt(i);
                         // Trip members are placed from the centre of the fighter box, one fixed
                         // step apart.
-                        int x = valueBox[0] + valueBox[2] / 2 - TYPE_NOURYOKU_SYUUTOKU + i * TYPE_NOURYOKU_SYUUTOKU;
+                        int x = valueBox[0] + valueBox[2] / 2 - 40 + i * 40;
                         int y = valueBox[1] + valueBox[3] - 4;
                         member.GetCharacter().DrawScale(g, x, y, 0, member.GetCharacter().GetSebWait(), 0, 100);
                     }
@@ -2565,10 +2565,10 @@ namespace form
                     // enabled once a destination and at least one member are set, even if the
                     // money is short.
                     int cost = this.ary1_.Size() * apdat_.mapgroupData_[this.value1_].syugyouMoney_;
-                    int moneyColor = TYPE_CONFIRM_CONTINUE;
+                    int moneyColor = 21;
                     if (apdat_.GetMoney() < cost)
                     {
-                        moneyColor = TYPE_CONTINUE;
+                        moneyColor = 22;
                     }
                     apdat_.DrawNumMoneyImage(g, moneyColor, "", cost, "", valueBox[0] + valueBox[2] / 2, valueBox[1] + valueBox[3] / 2, 0, 34);
                     canStart = true;
@@ -2593,10 +2593,10 @@ namespace form
                     {
                         totalExp += syugyou.exp_[i];
                     }
-                    int numX = apdat_.DrawNumImage(g, TYPE_CONFIRM_CONTINUE, "", (long)totalExp, "", box[0] + 135, box[1] + 20 + 26, 0, 1);
-                    apdat_.resCom_.seb[86].DrawFrame(g, (float)(numX - TYPE_RESIDENT_CELL_LIST), (float)(box[1] + 20 + 26 + 1), apdat_.resCom_.img, 0, -1);
+                    int numX = apdat_.DrawNumImage(g, 21, "", (long)totalExp, "", box[0] + 135, box[1] + 20 + 26, 0, 1);
+                    apdat_.resCom_.seb[86].DrawFrame(g, (float)(numX - 19), (float)(box[1] + 20 + 26 + 1), apdat_.resCom_.img, 0, -1);
                     apdat_.resCom_.seb[17].DrawFrame(g, (float)(box[0] + 52), (float)(box[1] + 20 + 26 - 1), apdat_.resCom_.img, 0, -1);
-                    numX = apdat_.DrawNumImage(g, TYPE_CONFIRM_CONTINUE, AppData.NUM_MUL, (long)syugyou.rewards_.Size(), "", box[0] + 135, box[1] + 20 + 52, 0, 1);
+                    numX = apdat_.DrawNumImage(g, 21, AppData.NUM_MUL, (long)syugyou.rewards_.Size(), "", box[0] + 135, box[1] + 20 + 52, 0, 1);
                     apdat_.DrawIconReward(g, numX - 20, box[1] + 20 + 52 - 8, 1);
                     apdat_.resCom_.seb[17].DrawFrame(g, (float)(box[0] + 52), (float)(box[1] + 20 + 52 - 1), apdat_.resCom_.img, 0, -1);
                     apdat_.resCom_.seb[8].Draw(g, (float)(box[0] + box[2] - 5), (float)(box[1] + box[3] - 5), apdat_.resCom_.img, -1);
@@ -2633,7 +2633,7 @@ namespace form
                         }
                         int x = infoBox[0] + 3;
                         int y = infoBox[1] + 3;
-                        apdat_.resCom_.seb[TYPE_NOURYOKU_SYUUTOKU].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
+                        apdat_.resCom_.seb[40].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
                         apdat_.DrawNumImage(g, 12, "", (long)resident.GetLevel(), "", x + 30, y, 0, 2);
                         int restExp = resident.GetNextExp(resident.GetLevel()) - (int)resident.exp_;
                         if (resident.GetLevel() >= resident.GetLevelMax())
@@ -2649,20 +2649,20 @@ namespace form
                             exp = 100;
                             nextExp = 100;
                         }
-                        apdat_.DrawGauge02(g, x + 52 + TYPE_RESIDENT_CELL_LIST, y + 1, TYPE_RESIDENT_RECYCLE_LIST, exp, nextExp, 0);
+                        apdat_.DrawGauge02(g, x + 52 + 19, y + 1, 80, exp, nextExp, 0);
                         if (syugyou.lvUpFrame_[i] > 0)
                         {
-                            apdat_.resCom_.seb[MAP_LIST_W].DrawFrame(g, (float)(x + 52 + TYPE_RESIDENT_CELL_LIST + TYPE_NOURYOKU_SYUUTOKU), (float)y, apdat_.resCom_.img, 1, -1);
+                            apdat_.resCom_.seb[MAP_LIST_W].DrawFrame(g, (float)(x + 52 + 19 + 40), (float)y, apdat_.resCom_.img, 1, -1);
                         }
                         if (syugyou.lvUpFrame_[i] > 0)
                         {
                             int effectFrame = 20 - syugyou.lvUpFrame_[i];
                             if (effectFrame < apdat_.resCom_.seb[59].GetMaxFrame())
                             {
-                                apdat_.resCom_.seb[59].DrawFrame(g, (float)(x + 52 + TYPE_RESIDENT_CELL_LIST + TYPE_NOURYOKU_SYUUTOKU), (float)(y + 6), apdat_.resCom_.img, effectFrame, -1);
+                                apdat_.resCom_.seb[59].DrawFrame(g, (float)(x + 52 + 19 + 40), (float)(y + 6), apdat_.resCom_.img, effectFrame, -1);
                             }
                         }
-                        apdat_.resCom_.seb[TYPE_RESIDENT_GOUSEI].DrawFrame(g, (float)x, (float)(y + 12), apdat_.resCom_.img, 0, -1);
+                        apdat_.resCom_.seb[29].DrawFrame(g, (float)x, (float)(y + 12), apdat_.resCom_.img, 0, -1);
                         if (restExp != -1)
                         {
                             apdat_.DrawNumImage(g, 20, "", (long)restExp, "", x + 16, y + 12, 0, 1);
@@ -2671,15 +2671,15 @@ namespace form
                         {
                             apdat_.resNum_.seb[20].DrawFrame(g, (float)(x + 16), (float)(y + 12), apdat_.resNum_.img, 13, -1);
                         }
-                        int gainX = apdat_.DrawNumImage(g, TYPE_CONFIRM_CONTINUE, AppData.NUM_PLUS, (long)syugyou.exp_[i], "", infoBox[0] + infoBox[2] - 3, y + 12, 0, 4);
-                        apdat_.resCom_.seb[86].DrawFrame(g, (float)(gainX - TYPE_RESIDENT_CELL_LIST), (float)(y + 12 + 1), apdat_.resCom_.img, 0, -1);
+                        int gainX = apdat_.DrawNumImage(g, 21, AppData.NUM_PLUS, (long)syugyou.exp_[i], "", infoBox[0] + infoBox[2] - 3, y + 12, 0, 4);
+                        apdat_.resCom_.seb[86].DrawFrame(g, (float)(gainX - 19), (float)(y + 12 + 1), apdat_.resCom_.img, 0, -1);
                     }
                     int rewardStep = 44;
                     int rewardY = wnd[WNDRET_TOP] + 104;
                     for (int i = 0; i < 3; i++)
                     {
                         int rewardX = wnd[WNDRET_LEFT] + 54 + i * rewardStep;
-                        apdat_.resInterface_.seb[TYPE_ZISSEKI_GET_RESEARCH_POINT].DrawFrame(g, (float)rewardX, (float)rewardY, apdat_.resInterface_.img, 0, -1);
+                        apdat_.resInterface_.seb[72].DrawFrame(g, (float)rewardX, (float)rewardY, apdat_.resInterface_.img, 0, -1);
                         if (i >= syugyou.rewards_.Size())
                         {
                             continue;
@@ -2688,13 +2688,13 @@ namespace form
                         if (reward.type_ == 0)
                         {
                             data.Character character = apdat_.characters_[reward.value_];
-                            character.DrawPanelChara(g, rewardX + TYPE_CONFIRM_CONTINUE, rewardY + 54 - 5);
+                            character.DrawPanelChara(g, rewardX + 21, rewardY + 54 - 5);
                         }
                         else if (reward.type_ == 5)
                         {
-                            apdat_.resCom_.seb[159].DrawFrame(g, (float)(rewardX + TYPE_CONFIRM_CONTINUE), (float)(rewardY + 54 - 5), apdat_.resCom_.img, 18, -1);
+                            apdat_.resCom_.seb[159].DrawFrame(g, (float)(rewardX + 21), (float)(rewardY + 54 - 5), apdat_.resCom_.img, 18, -1);
                             g.ClipRect(0f, 0f, (float)VIEW_W, (float)(rewardY + 54 - 5 - 15), true);
-                            apdat_.resCom_.seb[162].DrawFrame(g, (float)(rewardX + TYPE_CONFIRM_CONTINUE), (float)(rewardY + 54 - 5 - 15 + 8), apdat_.resCom_.img, 0, -1);
+                            apdat_.resCom_.seb[162].DrawFrame(g, (float)(rewardX + 21), (float)(rewardY + 54 - 5 - 15 + 8), apdat_.resCom_.img, 0, -1);
                             g.PopClip();
                         }
                         else if (reward.type_ == 6)
@@ -2702,33 +2702,33 @@ namespace form
                             data.StageItemData item = apdat_.stageItemData_[reward.value_];
                             if (item.type_ == 2)
                             {
-                                apdat_.resCom_.seb[159].DrawFrame(g, (float)(rewardX + TYPE_CONFIRM_CONTINUE), (float)(rewardY + 54 - 5), apdat_.resCom_.img, TYPE_RESIDENT_CELL_LIST, -1);
+                                apdat_.resCom_.seb[159].DrawFrame(g, (float)(rewardX + 21), (float)(rewardY + 54 - 5), apdat_.resCom_.img, 19, -1);
                                 g.ClipRect(0f, 0f, (float)VIEW_W, (float)(rewardY + 54 - 5 - 15), true);
-                                item.Draw(g, rewardX + 5, rewardY + 54 - 5 - 15 + 8 - TYPE_STAMINA_KAIHUKU, 100, false);
+                                item.Draw(g, rewardX + 5, rewardY + 54 - 5 - 15 + 8 - 25, 100, false);
                                 g.PopClip();
                             }
                             else if (item.type_ == 3)
                             {
-                                apdat_.resCom_.seb[159].DrawFrame(g, (float)(rewardX + TYPE_CONFIRM_CONTINUE), (float)(rewardY + 54 - 5), apdat_.resCom_.img, 20, -1);
+                                apdat_.resCom_.seb[159].DrawFrame(g, (float)(rewardX + 21), (float)(rewardY + 54 - 5), apdat_.resCom_.img, 20, -1);
                                 g.ClipRect(0f, 0f, (float)VIEW_W, (float)(rewardY + 54 - 5 - 15), true);
-                                item.Draw(g, rewardX + 5, rewardY + 54 - 5 - 15 + 8 - TYPE_STAMINA_KAIHUKU, 100, false);
+                                item.Draw(g, rewardX + 5, rewardY + 54 - 5 - 15 + 8 - 25, 100, false);
                                 g.PopClip();
                             }
                         }
                         else if (reward.type_ == 7)
                         {
                             data.StageItemData item = apdat_.stageItemData_[reward.value_];
-                            item.Draw(g, rewardX + TYPE_CONFIRM_CONTINUE - 16 + 1, rewardY + 54 - 5 - 32, 100, true);
+                            item.Draw(g, rewardX + 21 - 16 + 1, rewardY + 54 - 5 - 32, 100, true);
                         }
                     }
-                    int[] button = this.AddCommandButton(g, wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 120) / 2, wnd[WNDRET_BOTTOM] - TYPE_HONBU_LEVEL_UP, "閉じる", 0, 131072, null, syugyou.IsResultFinish());
+                    int[] button = this.AddCommandButton(g, wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 120) / 2, wnd[WNDRET_BOTTOM] - 35, "閉じる", 0, 131072, null, syugyou.IsResultFinish());
                     // The repeat button appears only when the same party's fee can be paid again.
                     int againCost = syugyou.residents_.Size() * syugyou.mapgroup_.syugyouMoney_;
                     if (apdat_.GetMoney() >= againCost)
                     {
                         button = this.AddCommandButton(g, wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 120) / 2, wnd[WNDRET_BOTTOM] + 4, "", 0, 131073, null, syugyou.IsResultFinish());
                         AppData.DrawStringBold(g, "もう一度", (float)(button[0] + 5), (float)(button[1] + button[3] / 2), Graphics.GetColorOfRGB(132, 50, 0), Graphics.GetColorOfRGB(255, 255, 255), 33, 10);
-                        apdat_.DrawNumMoneyImage(g, TYPE_CONFIRM_CONTINUE, "", againCost, "", button[0] + button[2] - 5, button[1] + button[3] / 2, 0, 36);
+                        apdat_.DrawNumMoneyImage(g, 21, "", againCost, "", button[0] + button[2] - 5, button[1] + button[3] / 2, 0, 36);
                     }
                 }
             }
@@ -2737,7 +2737,7 @@ namespace form
                 data.HeyaData heyaData = apdat_.heyaData_[this.value1_];
                 string title = StringUtil.Replace("<0>マスの部屋を選んでください", java.lang.JString.ValueOf(heyaData.size_));
                 this.DrawFullScreenTitle(g, title);
-                apdat_.DrawNumResearchPointImage(g, TYPE_CONFIRM_CONTINUE, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
+                apdat_.DrawNumResearchPointImage(g, 21, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
                 int listTop = 67;
                 int listX = 6;
                 int spacing = 4;
@@ -2750,7 +2750,7 @@ namespace form
                 int tabStep = 88;
                 for (int tab = 0; tab < tabs.Length; tab++)
                 {
-                    int tabX = (VIEW_W - (tabStep * (tabs.Length - 1) + TYPE_FRIEND_OWAKARE_LIST)) / 2 + tabStep * tab;
+                    int tabX = (VIEW_W - (tabStep * (tabs.Length - 1) + 58)) / 2 + tabStep * tab;
                     int tabY = listTop - 28 - 5;
                     int backDark = 1;
                     int col = AppData.COLOR_BLACK;
@@ -2761,8 +2761,8 @@ namespace form
                         col = Graphics.GetColorOfRGB(255, 255, 255);
                         colBold = Graphics.GetColorOfRGB(132, 50, 0);
                     }
-                    apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
-                    AppData.DrawStringBold(g, tabs[tab], (float)(tabX + TYPE_RESIDENT_GOUSEI), (float)(tabY + 14), colBold, col, 34, 10);
+                    apdat_.resInterface_.seb[45].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
+                    AppData.DrawStringBold(g, tabs[tab], (float)(tabX + 29), (float)(tabY + 14), colBold, col, 34, 10);
                     bool hasNew = false;
                     Vector rooms = (Vector)this.ary2_.ElementAt(tab);
                     for (int k = 0; k < rooms.Size(); k++)
@@ -2778,11 +2778,11 @@ namespace form
                     {
                         apdat_.resCom_.seb[85].DrawFrame(g, (float)(tabX - 1), (float)(tabY + 1), apdat_.resCom_.img, 0, -1);
                     }
-                    apdat_.DrawNumImage(g, 8, "", (long)rooms.Size(), "", tabX + TYPE_FRIEND_OWAKARE_LIST - 1, tabY + 1, 0, 4);
-                    surface.GameView.AddTouch(g, 33, tabX, tabY, TYPE_FRIEND_OWAKARE_LIST, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
+                    apdat_.DrawNumImage(g, 8, "", (long)rooms.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
+                    surface.GameView.AddTouch(g, 33, tabX, tabY, 58, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
                 }
-                apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
-                apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[TYPE_NEW_GAME], 0, 240, -1);
+                apdat_.resInterface_.seb[45].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
+                apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[55], 0, 240, -1);
                 int extra = 0;
                 int viewH = this.listViewH_;
                 int linesNum = this.GetLinesNum();
@@ -2811,7 +2811,7 @@ namespace form
                         continue;
                     }
                     data.HeyaData room = (data.HeyaData)this.ary1_.ElementAt(i);
-                    int tag = TYPE_CONFIRM_CONTINUE;
+                    int tag = 21;
                     this.AddScrollListTouch(g, x, y, cellW, cellH, listTop, viewH, i, tag, 131072);
                     AppData.FillRect2(g, x, y, 62f, 62f, Graphics.GetColorOfRGB(102, 164, 193), Graphics.GetColorOfRGB(239, 250, 255));
                     int roomX = x + 1;
@@ -2828,27 +2828,27 @@ namespace form
                         g.SetRenderMode(0, 255, 0);
                     }
                     int[] nameBox = AppData.FillRect2(g, x + 62 - 1, y, 155f, 21f, Graphics.GetColorOfRGB(102, 164, 193), Graphics.GetColorOfRGB(239, 250, 255));
-                    int[] explainBox = AppData.FillRect2(g, x + 62 - 1, y + TYPE_CONFIRM_CONTINUE - 1, 155f, 42f, Graphics.GetColorOfRGB(102, 164, 193), Graphics.GetColorOfRGB(239, 250, 255));
+                    int[] explainBox = AppData.FillRect2(g, x + 62 - 1, y + 21 - 1, 155f, 42f, Graphics.GetColorOfRGB(102, 164, 193), Graphics.GetColorOfRGB(239, 250, 255));
                     g.PushFont(10);
                     g.SetColor(AppData.COLOR_BLACK);
                     g.DrawString(room.name_, (float)(nameBox[0] + 4), (float)(nameBox[1] + nameBox[3] / 2), 32);
-                    int pointColor = TYPE_CONFIRM_CONTINUE;
+                    int pointColor = 21;
                     if (apdat_.GetResearchPoint() < apdat_.gakkou_.GetHeyaPrice(room.id_))
                     {
-                        pointColor = TYPE_CONTINUE;
+                        pointColor = 22;
                     }
                     apdat_.DrawNumResearchPointImage(g, pointColor, "", apdat_.gakkou_.GetHeyaPrice(room.id_), "", nameBox[0] + nameBox[2] - 4, nameBox[1] + nameBox[3] / 2, 0, 36);
                     TextLayout.Draw(g, room.explain_, (float)(explainBox[0] + 4), (float)(explainBox[1] + 4), (float)(explainBox[2] - 8), (float)(explainBox[3] - 8), AppData.COLOR_BLACK, 2, 1);
                     string count = StringUtil.Replace("設置数:<0>ｺ", java.lang.JString.ValueOf(apdat_.gakkou_.GetHeyaCount(room.id_)));
                     g.SetColor(AppData.COLOR_BLUE);
-                    g.DrawString(count, (float)(explainBox[0] + 4), (float)(explainBox[1] + explainBox[3] - 4), TYPE_SYUGYOU_CONFIRM);
+                    g.DrawString(count, (float)(explainBox[0] + 4), (float)(explainBox[1] + explainBox[3] - 4), 65);
                     g.DrawString("/h", (float)(explainBox[0] + explainBox[2] - 4), (float)(explainBox[1] + explainBox[3] - 4), 68);
-                    int feeX = apdat_.DrawNumMoneyImage(g, TYPE_CONFIRM_CONTINUE, "", room.GetJugyouryou(), "", explainBox[0] + explainBox[2] - 4 - 10, explainBox[1] + explainBox[3] - 4, 0, 68);
+                    int feeX = apdat_.DrawNumMoneyImage(g, 21, "", room.GetJugyouryou(), "", explainBox[0] + explainBox[2] - 4 - 10, explainBox[1] + explainBox[3] - 4, 0, 68);
                     g.DrawString("授業料", (float)(feeX - 4), (float)(explainBox[1] + explainBox[3] - 4), 68);
                     g.PopFont();
                     if (apdat_.gakkou_.GetHeyaCount(room.id_) == 0 && this.update_ / 10 % 2 == 0)
                     {
-                        apdat_.resCom_.seb[TYPE_ITEM_SHOP].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
+                        apdat_.resCom_.seb[45].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
                     }
                 }
                 g.PopClip();
@@ -2860,16 +2860,16 @@ namespace form
             else if (this.type_ == TYPE_HEYA_LEVEL_UP)
             {
                 int[] wnd = this.DrawWindow6(g, "確認", 0, 0, 0);
-                apdat_.DrawNumResearchPointImage(g, TYPE_CONFIRM_CONTINUE, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
+                apdat_.DrawNumResearchPointImage(g, 21, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
                 data.HeyaData heyaData = apdat_.heyaData_[this.value1_];
                 g.PushFont(10);
                 g.SetColor(AppData.COLOR_WHITE);
                 g.DrawString(heyaData.name_, (float)(wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] / 2), (float)(wnd[WNDRET_TOP] + 9), 2);
                 g.PopFont();
-                int roomX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - TYPE_FRIEND_INFO) / 2;
-                int roomY = wnd[WNDRET_TOP] + TYPE_RESIDENT_GOUSEI + (TYPE_FRIEND_INFO - 30 * heyaData.size_) / 2;
+                int roomX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 60) / 2;
+                int roomY = wnd[WNDRET_TOP] + 29 + (60 - 30 * heyaData.size_) / 2;
                 apdat_.resGakkou_.seb[heyaData.seb_].DrawFrame(g, (float)roomX, (float)roomY, apdat_.resGakkou_.img, 1, -1);
-                int starX = roomX + (TYPE_FRIEND_INFO - (9 + heyaData.levelMax_ * 9)) / 2;
+                int starX = roomX + (60 - (9 + heyaData.levelMax_ * 9)) / 2;
                 if (this.page_ == 0)
                 {
                     apdat_.DrawHeyaStar(g, heyaData, starX, wnd[WNDRET_TOP] + 91);
@@ -2879,7 +2879,7 @@ namespace form
                     int starLevel = heyaData.level_;
                     // After the effect starts, the star for the new level blinks on every other 5
                     // frames.
-                    if (this.frame_ >= TYPE_STAMINA_KAIHUKU && this.frame_ / 5 % 2 == 0)
+                    if (this.frame_ >= 25 && this.frame_ / 5 % 2 == 0)
                     {
                         starLevel++;
                     }
@@ -2887,12 +2887,12 @@ namespace form
                 }
                 if (this.page_ == 1)
                 {
-                    int effectFrame = this.frame_ - TYPE_STAMINA_KAIHUKU;
+                    int effectFrame = this.frame_ - 25;
                     if (effectFrame >= 0)
                     {
-                        int labelY = kairo.unity.graph.Graph.Easing(roomY + 30 * heyaData.size_ / 2, wnd[WNDRET_TOP] - 14, 10, effectFrame, TYPE_RESIDENT_RECYCLE_LIST);
+                        int labelY = kairo.unity.graph.Graph.Easing(roomY + 30 * heyaData.size_ / 2, wnd[WNDRET_TOP] - 14, 10, effectFrame, 80);
                         int scale = kairo.unity.graph.Graph.Easing(100, 200, 10, effectFrame, 0);
-                        int alpha = kairo.unity.graph.Graph.Easing(0, 255, 0, effectFrame, TYPE_RESIDENT_RECYCLE_LIST);
+                        int alpha = kairo.unity.graph.Graph.Easing(0, 255, 0, effectFrame, 80);
                         if (alpha != 255)
                         {
                             g.SetRenderMode(1, alpha, 255 - alpha);
@@ -2974,9 +2974,9 @@ namespace form
                 {
                     clipY = box[1];
                     clipH = box[3];
-                    if (this.frame_ >= TYPE_STAMINA_KAIHUKU)
+                    if (this.frame_ >= 25)
                     {
-                        int openFrame = this.frame_ - TYPE_STAMINA_KAIHUKU;
+                        int openFrame = this.frame_ - 25;
                         clipH = kairo.unity.graph.Graph.Easing(0, box[3], 15, openFrame, 0);
                         clipY += (box[3] - clipH) / 2;
                         if (clipY != box[1] || clipH != box[3])
@@ -3034,10 +3034,10 @@ namespace form
                 g.PushFont(10);
                 g.SetColor(AppData.COLOR_BLUE);
                 g.DrawString("/h", (float)(box[0] + box[2]), (float)(box[1] - 2), 68);
-                apdat_.DrawNumMoneyImage(g, TYPE_CONFIRM_CONTINUE, "", heyaData.GetJugyouryou(), "", box[0] + box[2] - 10, box[1] - 2, 0, 68);
+                apdat_.DrawNumMoneyImage(g, 21, "", heyaData.GetJugyouryou(), "", box[0] + box[2] - 10, box[1] - 2, 0, 68);
                 g.DrawString("授業料", (float)(box[0] + box[2]), (float)(box[1] - 2 - 14), 68);
                 g.PopFont();
-                int[] button = this.AddCommandButton(g, VIEW_X + (VIEW_W - 120) / 2, wnd[WNDRET_BOTTOM] - TYPE_SKILL_LIST, (string)null, 0, 131072, null, this.page_ == 0);
+                int[] button = this.AddCommandButton(g, VIEW_X + (VIEW_W - 120) / 2, wnd[WNDRET_BOTTOM] - 37, (string)null, 0, 131072, null, this.page_ == 0);
                 if (this.page_ != 0)
                 {
                     g.SetRenderMode(0, 128, 127);
@@ -3046,10 +3046,10 @@ namespace form
                 g.SetColor(255, 255, 255);
                 if (heyaData.level_ < heyaData.levelMax_)
                 {
-                    int pointColor = TYPE_CONFIRM_CONTINUE;
+                    int pointColor = 21;
                     if (apdat_.GetResearchPoint() < apdat_.gakkou_.GetHeyaPrice(heyaData.id_))
                     {
-                        pointColor = TYPE_CONTINUE;
+                        pointColor = 22;
                     }
                     apdat_.DrawNumResearchPointImage(g, pointColor, "", apdat_.gakkou_.GetHeyaPrice(heyaData.id_), "", button[0] + 10, button[1] + button[3] / 2, 0, 33);
                     AppData.DrawStringBold(g, "ﾚﾍﾞﾙｱｯﾌﾟ", (float)(button[0] + button[2] - 10), (float)(button[1] + button[3] / 2), Graphics.GetColorOfRGB(132, 50, 0), Graphics.GetColorOfRGB(255, 255, 255), 36, 10);
@@ -3069,16 +3069,16 @@ namespace form
                 // The button labels are reset every frame from the yes/no string.
                 this.selectButtons_ = StringUtil.Split(BUTTONSTR_HAI_IIE, "\t");
                 int[] wnd = this.DrawWindow6(g, "設置しますか？", 0, this.page_, this.ary1_.Size());
-                apdat_.DrawNumResearchPointImage(g, TYPE_CONFIRM_CONTINUE, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
+                apdat_.DrawNumResearchPointImage(g, 21, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
                 data.HeyaData heyaData = (data.HeyaData)this.ary1_.ElementAt(this.page_);
                 g.PushFont(10);
                 g.SetColor(AppData.COLOR_WHITE);
                 g.DrawString(heyaData.name_, (float)(wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] / 2), (float)(wnd[WNDRET_TOP] + 9), 2);
                 g.PopFont();
-                int roomX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - TYPE_FRIEND_INFO) / 2;
-                int roomY = wnd[WNDRET_TOP] + TYPE_RESIDENT_GOUSEI + (TYPE_FRIEND_INFO - 30 * heyaData.size_) / 2;
+                int roomX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 60) / 2;
+                int roomY = wnd[WNDRET_TOP] + 29 + (60 - 30 * heyaData.size_) / 2;
                 apdat_.resGakkou_.seb[heyaData.seb_].DrawFrame(g, (float)roomX, (float)roomY, apdat_.resGakkou_.img, 1, -1);
-                int starX = roomX + (TYPE_FRIEND_INFO - (9 + heyaData.levelMax_ * 9)) / 2;
+                int starX = roomX + (60 - (9 + heyaData.levelMax_ * 9)) / 2;
                 apdat_.DrawHeyaStar(g, heyaData, starX, wnd[WNDRET_TOP] + 91);
                 int[] box = AppData.FillRect2(g, wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 200) / 2, wnd[WNDRET_TOP] + 101, 200f, 58f, Graphics.GetColorOfRGB(102, 164, 193), Graphics.GetColorOfRGB(239, 250, 255));
                 int clipY = box[1];
@@ -3097,10 +3097,10 @@ namespace form
                     g.SetColor(AppData.COLOR_BLACK);
                     g.PushFont(10);
                     g.DrawString("費用", (float)(box[0] + box[2] / 3), (float)(box[1] + 4 + 2), 2);
-                    int pointColor = TYPE_CONFIRM_CONTINUE;
+                    int pointColor = 21;
                     if (apdat_.GetResearchPoint() < apdat_.gakkou_.GetHeyaPrice(heyaData.id_))
                     {
-                        pointColor = TYPE_CONTINUE;
+                        pointColor = 22;
                     }
                     apdat_.DrawNumResearchPointImage(g, pointColor, "", apdat_.gakkou_.GetHeyaPrice(heyaData.id_), "", box[0] + box[2] / 3 * 2, box[1] + 4 + 2, 0, 2);
                     TextLayout.Draw(g, heyaData.explain_, (float)(box[0] + 2), (float)(box[1] + 4 + 18), (float)(box[2] - 4), (float)(box[3] - 8 - 18 - 2), AppData.COLOR_BLACK, 2, 34);
@@ -3113,11 +3113,11 @@ namespace form
                 g.PushFont(10);
                 g.SetColor(AppData.COLOR_BLUE);
                 g.DrawString("/h", (float)(box[0] + box[2]), (float)(box[1] - 2), 68);
-                apdat_.DrawNumMoneyImage(g, TYPE_CONFIRM_CONTINUE, "", heyaData.GetJugyouryou(), "", box[0] + box[2] - 10, box[1] - 2, 0, 68);
+                apdat_.DrawNumMoneyImage(g, 21, "", heyaData.GetJugyouryou(), "", box[0] + box[2] - 10, box[1] - 2, 0, 68);
                 g.DrawString("授業料", (float)(box[0] + box[2]), (float)(box[1] - 2 - 14), 68);
                 g.PopFont();
-                int buttonStep = TYPE_RESIDENT_RECYCLE_LIST;
-                int buttonY = wnd[WNDRET_BOTTOM] - TYPE_SKILL_LIST;
+                int buttonStep = 80;
+                int buttonY = wnd[WNDRET_BOTTOM] - 37;
                 for (int i = 0; i < this.selectButtons_.Length; i++)
                 {
                     int cx = VIEW_W / 2 - (this.selectButtons_.Length - 1) * buttonStep / 2 + i * buttonStep;
@@ -3128,16 +3128,16 @@ namespace form
             {
                 this.selectButtons_ = StringUtil.Split(BUTTONSTR_HAI_IIE, "\t");
                 int[] wnd = this.DrawWindow6(g, "解放しますか？", 0, 0, 0);
-                apdat_.DrawNumResearchPointImage(g, TYPE_CONFIRM_CONTINUE, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
+                apdat_.DrawNumResearchPointImage(g, 21, "", apdat_.GetResearchPoint(), "", VIEW_W - 2, 17, 0, 4);
                 data.HeyaData heyaData = apdat_.heyaData_[this.value1_];
                 g.PushFont(10);
                 g.SetColor(AppData.COLOR_WHITE);
                 g.DrawString(heyaData.name_, (float)(wnd[WNDRET_LEFT] + wnd[WNDRET_WIDTH] / 2), (float)(wnd[WNDRET_TOP] + 9), 2);
                 g.PopFont();
-                int roomX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - TYPE_FRIEND_INFO) / 2;
-                int roomY = wnd[WNDRET_TOP] + TYPE_RESIDENT_GOUSEI + (TYPE_FRIEND_INFO - 30 * heyaData.size_) / 2;
+                int roomX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 60) / 2;
+                int roomY = wnd[WNDRET_TOP] + 29 + (60 - 30 * heyaData.size_) / 2;
                 apdat_.resGakkou_.seb[heyaData.seb_].DrawFrame(g, (float)roomX, (float)roomY, apdat_.resGakkou_.img, 1, -1);
-                int starX = roomX + (TYPE_FRIEND_INFO - (9 + heyaData.levelMax_ * 9)) / 2;
+                int starX = roomX + (60 - (9 + heyaData.levelMax_ * 9)) / 2;
                 apdat_.DrawHeyaStar(g, heyaData, starX, wnd[WNDRET_TOP] + 91);
                 int[] box = AppData.FillRect2(g, wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - 200) / 2, wnd[WNDRET_TOP] + 101, 200f, 58f, Graphics.GetColorOfRGB(102, 164, 193), Graphics.GetColorOfRGB(239, 250, 255));
                 int clipY = box[1];
@@ -3156,10 +3156,10 @@ namespace form
                     g.SetColor(AppData.COLOR_BLACK);
                     g.PushFont(10);
                     g.DrawString("費用", (float)(box[0] + box[2] / 3), (float)(box[1] + 4 + 2), 2);
-                    int pointColor = TYPE_CONFIRM_CONTINUE;
+                    int pointColor = 21;
                     if (apdat_.GetResearchPoint() < apdat_.gakkou_.GetHeyaPrice(heyaData.id_))
                     {
-                        pointColor = TYPE_CONTINUE;
+                        pointColor = 22;
                     }
                     apdat_.DrawNumResearchPointImage(g, pointColor, "", apdat_.gakkou_.GetHeyaPrice(heyaData.id_), "", box[0] + box[2] / 3 * 2, box[1] + 4 + 2, 0, 2);
                     TextLayout.Draw(g, heyaData.explain_, (float)(box[0] + 2), (float)(box[1] + 4 + 18), (float)(box[2] - 4), (float)(box[3] - 8 - 18 - 2), AppData.COLOR_BLACK, 2, 34);
@@ -3172,11 +3172,11 @@ namespace form
                 g.PushFont(10);
                 g.SetColor(AppData.COLOR_BLUE);
                 g.DrawString("/h", (float)(box[0] + box[2]), (float)(box[1] - 2), 68);
-                apdat_.DrawNumMoneyImage(g, TYPE_CONFIRM_CONTINUE, "", heyaData.GetJugyouryou(), "", box[0] + box[2] - 10, box[1] - 2, 0, 68);
+                apdat_.DrawNumMoneyImage(g, 21, "", heyaData.GetJugyouryou(), "", box[0] + box[2] - 10, box[1] - 2, 0, 68);
                 g.DrawString("授業料", (float)(box[0] + box[2]), (float)(box[1] - 2 - 14), 68);
                 g.PopFont();
-                int buttonStep = TYPE_RESIDENT_RECYCLE_LIST;
-                int buttonY = wnd[WNDRET_BOTTOM] - TYPE_SKILL_LIST;
+                int buttonStep = 80;
+                int buttonY = wnd[WNDRET_BOTTOM] - 37;
                 for (int i = 0; i < this.selectButtons_.Length; i++)
                 {
                     int cx = VIEW_W / 2 - (this.selectButtons_.Length - 1) * buttonStep / 2 + i * buttonStep;
@@ -3187,7 +3187,7 @@ namespace form
             {
                 this.DrawFullScreenTitle(g, "リサイクルショップ");
                 int boxW = 105;
-                int boxH = TYPE_SYUGYOU_RESULT;
+                int boxH = 64;
                 int stepX = boxW + 5;
                 int stepY = boxH + 5;
                 int startX = (VIEW_W - (stepX * 2 - (stepX - boxW))) / 2;
@@ -3201,10 +3201,10 @@ namespace form
                 };
                 int[] eventIds = new int[]
                 {
-                    TYPE_FRIEND_LIST,
-                    TYPE_FRIEND_OWAKARE_LIST,
+                    57,
+                    58,
                     59,
-                    TYPE_FRIEND_INFO
+                    60
                 };
                 for (int i = 0; i < 4; i++)
                 {
@@ -3224,13 +3224,13 @@ namespace form
                         g.SetColor(AppData.COLOR_WHITE);
                         int rank = apdat_.eventData_[eventIds[i]].termsScript_[0][2];
                         string s = StringUtil.Replace("ランク<0>で解放", java.lang.JString.ValueOf(rank));
-                        AppData.DrawStringBold(g, s, (float)(box[0] + box[2] / 2), (float)(box[1] + TYPE_NOURYOKU_SYUUTOKU_LIST), col, colBold, 2, 10);
+                        AppData.DrawStringBold(g, s, (float)(box[0] + box[2] / 2), (float)(box[1] + 41), col, colBold, 2, 10);
                     }
                     else
                     {
-                        AppData.DrawStringBold(g, "ショップ", (float)(box[0] + box[2] / 2), (float)(box[1] + TYPE_NOURYOKU_SYUUTOKU_LIST), col, colBold, 2);
-                        apdat_.DrawSebScale2(g, (float)(box[0] + TYPE_TICKET_TARINAI), (float)(box[1] + 13), apdat_.resCom_.seb[32], rankFrames[i], 200, null, null);
-                        apdat_.DrawSebScale2(g, (float)(box[0] + TYPE_TICKET_TARINAI + 20), (float)(box[1] + 13 + 2), apdat_.resCom_.seb[38], 0, 200, null, null);
+                        AppData.DrawStringBold(g, "ショップ", (float)(box[0] + box[2] / 2), (float)(box[1] + 41), col, colBold, 2);
+                        apdat_.DrawSebScale2(g, (float)(box[0] + 23), (float)(box[1] + 13), apdat_.resCom_.seb[32], rankFrames[i], 200, null, null);
+                        apdat_.DrawSebScale2(g, (float)(box[0] + 23 + 20), (float)(box[1] + 13 + 2), apdat_.resCom_.seb[38], 0, 200, null, null);
                     }
                     if (opened)
                     {
@@ -3251,10 +3251,10 @@ namespace form
                     "スキル",
                     "能力"
                 };
-                int tabStep = TYPE_RECYCLE_SHOP;
+                int tabStep = 79;
                 for (int tab = 0; tab < tabs.Length; tab++)
                 {
-                    int tabX = (VIEW_W - (tabStep * (tabs.Length - 1) + TYPE_FRIEND_OWAKARE_LIST)) / 2 + tabStep * tab;
+                    int tabX = (VIEW_W - (tabStep * (tabs.Length - 1) + 58)) / 2 + tabStep * tab;
                     int tabY = listTop - 28 - 5;
                     int backDark = 1;
                     int col = AppData.COLOR_BLACK;
@@ -3265,17 +3265,17 @@ namespace form
                         col = Graphics.GetColorOfRGB(255, 255, 255);
                         colBold = Graphics.GetColorOfRGB(132, 50, 0);
                     }
-                    apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
+                    apdat_.resInterface_.seb[45].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
                     g.PushFont(10);
                     g.SetColor(col);
-                    g.DrawStringBold(tabs[tab], (float)(tabX + TYPE_RESIDENT_GOUSEI), (float)(tabY + 14), colBold, 34);
+                    g.DrawStringBold(tabs[tab], (float)(tabX + 29), (float)(tabY + 14), colBold, 34);
                     g.PopFont();
                     Vector entries = (Vector)this.ary2_.ElementAt(tab);
-                    apdat_.DrawNumImage(g, 8, "", (long)entries.Size(), "", tabX + TYPE_FRIEND_OWAKARE_LIST - 1, tabY + 1, 0, 4);
-                    surface.GameView.AddTouch(g, 33, tabX, tabY, TYPE_FRIEND_OWAKARE_LIST, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
+                    apdat_.DrawNumImage(g, 8, "", (long)entries.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
+                    surface.GameView.AddTouch(g, 33, tabX, tabY, 58, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
                 }
-                apdat_.resInterface_.seb[TYPE_ITEM_SHOP].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
-                apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[TYPE_NEW_GAME], 0, 240, -1);
+                apdat_.resInterface_.seb[45].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
+                apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[55], 0, 240, -1);
                 int extra = 0;
                 int viewH = this.listViewH_;
                 int linesNum = this.GetLinesNum();
@@ -3338,14 +3338,14 @@ namespace form
                         TextLayout.Draw(g, nouryokuData.GetExcplain(), (float)(box[0] + 6), (float)(box[1] + 4 + 12 + 1), (float)(box[2] - 12), (float)(box[3] - 4 - 12 - 4), AppData.COLOR_BLACK, 3, 1);
                         g.PopFont();
                     }
-                    this.AddScrollListTouch(g, x, y, 200, 44, listTop, viewH, i, TYPE_CONFIRM_CONTINUE);
+                    this.AddScrollListTouch(g, x, y, 200, 44, listTop, viewH, i, 21);
                 }
                 g.PopClip();
-                int termW = apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].GetBoundingRect(1)[2];
-                int termH = apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].GetBoundingRect(1)[3];
-                int termX = TYPE_ITEM_SHOP;
+                int termW = apdat_.resInterface_.seb[70].GetBoundingRect(1)[2];
+                int termH = apdat_.resInterface_.seb[70].GetBoundingRect(1)[3];
+                int termX = 45;
                 int termY = VIEW_H - 46 + (46 - termH) / 2;
-                apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].DrawFrame(g, (float)termX, (float)termY, apdat_.resInterface_.img, 1, -1);
+                apdat_.resInterface_.seb[70].DrawFrame(g, (float)termX, (float)termY, apdat_.resInterface_.img, 1, -1);
                 g.SetColor(AppData.COLOR_WHITE);
                 g.PushFont(9);
                 // The exchange rule text depends on the tab. The count comes from value1_.
@@ -3398,23 +3398,23 @@ namespace form
                     g.PushFont(10);
                     g.SetColor(AppData.COLOR_BLACK);
                     g.DrawString(item.name_, (float)(infoBox[0] + 4), (float)(infoBox[1] + infoBox[3] / 2), 32);
-                    apdat_.resNum_.seb[20].DrawFrame(g, (float)(infoBox[0] + 115), (float)(infoBox[1] + 13), apdat_.resNum_.img, TYPE_TICKET_TARINAI, -1);
-                    apdat_.DrawNumImage(g, TYPE_CONFIRM_CONTINUE, "", (long)this.list1_[i], "", infoBox[0] + 115 - 2, infoBox[1] + 13, 0, 4);
+                    apdat_.resNum_.seb[20].DrawFrame(g, (float)(infoBox[0] + 115), (float)(infoBox[1] + 13), apdat_.resNum_.img, 23, -1);
+                    apdat_.DrawNumImage(g, 21, "", (long)this.list1_[i], "", infoBox[0] + 115 - 2, infoBox[1] + 13, 0, 4);
                     apdat_.DrawNumImage(g, 20, "", (long)item.GetStock(), "", infoBox[0] + 115 + 10, infoBox[1] + 13, 0, 1);
                     if (this.select_ == i)
                     {
                         // For the selected row, touch areas are added for the minus and plus
                         // controls beside the count.
-                        surface.GameView.AddTouch(g, TYPE_CONFIRM_CONTINUE, infoBox[0] + 115 - TYPE_STAMINA_KAIHUKU - TYPE_NEW_RESIDENT, infoBox[1], 36, 36, 131072 | i, kairo.unity.surface.TouchOption.Create().ExtendValues(65552));
-                        surface.GameView.AddTouch(g, 20, infoBox[0] + 115 - TYPE_STAMINA_KAIHUKU + 10 + TYPE_NEW_RESIDENT - 2, infoBox[1], 36, 36, 131072 | i, kairo.unity.surface.TouchOption.Create().ExtendValues(65554));
+                        surface.GameView.AddTouch(g, 21, infoBox[0] + 115 - 25 - 48, infoBox[1], 36, 36, 131072 | i, kairo.unity.surface.TouchOption.Create().ExtendValues(65552));
+                        surface.GameView.AddTouch(g, 20, infoBox[0] + 115 - 25 + 10 + 48 - 2, infoBox[1], 36, 36, 131072 | i, kairo.unity.surface.TouchOption.Create().ExtendValues(65554));
                     }
                     g.PopFont();
                     this.AddScrollListTouch(g, x, y, 200, 36, listTop, viewH, i, 5, 131072);
                 }
                 g.PopClip();
                 int frameX = 18;
-                int frameY = VIEW_H - 46 - TYPE_RESIDENT_GOUSEI + 3;
-                apdat_.resInterface_.seb[TYPE_HEYA_CONFIRM].DrawFrame(g, (float)frameX, (float)frameY, apdat_.resInterface_.img, 0, -1);
+                int frameY = VIEW_H - 46 - 29 + 3;
+                apdat_.resInterface_.seb[70].DrawFrame(g, (float)frameX, (float)frameY, apdat_.resInterface_.img, 0, -1);
                 int selectedCount = 0;
                 for (int i = 0; i < this.list1_.Length; i++)
                 {
@@ -3428,9 +3428,9 @@ namespace form
                 {
                     message = StringUtil.Replace("あと<0>個選んでください", java.lang.JString.ValueOf(remaining));
                 }
-                AppData.DrawString(g, message, (float)(frameX + 12), (float)(VIEW_H - 46 - TYPE_STAMINA_KAIHUKU + 6), AppData.COLOR_WHITE, 1, 10);
-                this.AddCommandButton(g, VIEW_W / 2 + 33, VIEW_H - 46 - TYPE_RESIDENT_GOUSEI, "決定", 1, 786434, null, remaining == 0);
-                int descX = TYPE_ITEM_SHOP;
+                AppData.DrawString(g, message, (float)(frameX + 12), (float)(VIEW_H - 46 - 25 + 6), AppData.COLOR_WHITE, 1, 10);
+                this.AddCommandButton(g, VIEW_W / 2 + 33, VIEW_H - 46 - 29, "決定", 1, 786434, null, remaining == 0);
+                int descX = 45;
                 int descY = VIEW_H - 46 + 1;
                 int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
@@ -3498,7 +3498,7 @@ namespace form
                 string features = StringUtil.Replace("バトルの長押し早送り機能\n広告の表示カット\nﾚｱﾌｧｲﾀｰ「<0>」ﾌﾟﾚｾﾞﾝﾄ", present.name_);
                 TextLayout.Draw(g, features, (float)(wnd[WNDRET_BOX_LEFT] + 4), (float)(wnd[WNDRET_BOX_TOP] + 44), (float)(wnd[WNDRET_BOX_WIDTH] - 8), 56f, Graphics.GetColorOfRGB(0, 150, 255), 8, 2);
                 TextLayout.Draw(g, "一度の購入でずっと使えるよ", (float)(wnd[WNDRET_BOX_LEFT] + 4), (float)(wnd[WNDRET_BOX_TOP] + 117), (float)(wnd[WNDRET_BOX_WIDTH] - 8), 12f, AppData.COLOR_BLACK, 0, 2);
-                this.AddCommandButton(g, VIEW_X + (VIEW_W - 120) / 2, wnd[WNDRET_BOTTOM] - TYPE_HONBU_LEVEL_UP, "購入する", 0, 131072);
+                this.AddCommandButton(g, VIEW_X + (VIEW_W - 120) / 2, wnd[WNDRET_BOTTOM] - 35, "購入する", 0, 131072);
                 if (fading)
                 {
                     g.SetRenderMode(0, 255, 0);
