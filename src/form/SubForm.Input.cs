@@ -517,9 +517,9 @@ namespace form
 								int[] cellCenter = apdat_.stageMap_.GetCellCenter(cellLocation[0], cellLocation[1]);
 								resident.x_ = cellCenter[0] - StageMap.CHARA_POS[j][0] - (view_.GetGameWidth() - 240) / 2 - resident.GetCharacter().GetBodyWidth();
 								resident.y_ = cellCenter[1];
-								resident.AddCommandFlagOn(1024);
+								resident.AddCommandFlagOn(Human.FLAG_APPEAR_STAGE);
 								resident.AddCommandMove2(cellCenter[0], cellCenter[1], 0);
-								resident.AddCommandState(16);
+								resident.AddCommandState(Human.STATE_ENTER);
 								resident.UpdateAttackMotion(false, false, false, -1);
 							}
 						}
@@ -532,7 +532,7 @@ namespace form
 							{
 								enemy.frame_ = 0;
 								enemy.ClearScript();
-								enemy.ChangeState(16);
+								enemy.ChangeState(Human.STATE_ENTER);
 							}
 						}
 						for (int l = 0; l < apdat_.battleHumans_.Size(); l++)

@@ -10,7 +10,7 @@ namespace game {
 /// effects (stage items) on it.
 /// </summary>
 public partial class Human {
-	// The continue screen sets 1024 on members walking back in; they cannot be targeted until they
+	// The continue screen sets this on members walking back in; they cannot be targeted until they
 	// think again.
 	public const int FLAG_APPEAR_STAGE = 0x400;
 	public const int FLAG_CHECK_ONHUMAN = 0x80;

@@ -9,7 +9,7 @@ using data;
 namespace game {
 public partial class Human {
 	/// <summary>
-	/// True when another live, visible unit in state 2, STATE_WAIT_ATTACK or 11 shares this unit's
+	/// True when another live, visible unit in state 2, STATE_WAIT_ATTACK or STATE_ATTACK shares this unit's
 	/// cell or overlaps its body cells. A moveCount_ of 2 or more always gives false, whatever the
 	/// neighbours are.
 	/// </summary>
@@ -36,7 +36,7 @@ public partial class Human {
 			if (h.type_ == 1 && h.stageIndex_ != apdat_.stageMap_.stageIndex_) {
 				continue;
 			}
-			if (h.state_ != 2 && h.state_ != STATE_WAIT_ATTACK && h.state_ != 11) {
+			if (h.state_ != 2 && h.state_ != STATE_WAIT_ATTACK && h.state_ != STATE_ATTACK) {
 				continue;
 			}
 			int[] l2 = apdat_.stageMap_.GetCellLocation(h.x_, h.y_);
@@ -208,7 +208,7 @@ public partial class Human {
 		if (GetHp() <= 0 || !Visible()) {
 			return false;
 		}
-		if (state_ == 8 || state_ == 11) {
+		if (state_ == STATE_DAMAGE || state_ == STATE_ATTACK) {
 			return false;
 		}
 		return true;
@@ -794,7 +794,7 @@ public partial class Human {
 			return -1;
 		}
 		if (type_ == 0) {
-			if (apdat_.save_.ints[STATE_ESCAPE] == 3) {
+			if (apdat_.save_.ints[27] == 3) {
 				int index = apdat_.GetBattleResidentIndex(this);
 				if (index != -1) {
 					return apdat_.save_.ints[29 + index];
@@ -818,7 +818,7 @@ public partial class Human {
 			return 1;
 		}
 		if (type_ == 0) {
-			if (apdat_.save_.ints[STATE_ESCAPE] == 3) {
+			if (apdat_.save_.ints[27] == 3) {
 				int index = apdat_.GetBattleResidentIndex(this);
 				if (index != -1) {
 					return apdat_.save_.ints[33 + index];

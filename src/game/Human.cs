@@ -29,9 +29,9 @@ namespace game
         public bool Action()
         {
             trace_line_ = 0;
-            // Bits in 0x90 are cleared at the start of every think step, so they only last for one
-            // decision.
-            flag_ = kairo.unity.util.BitUtil.Off(flag_, 0x90);
+            // The dash and on-human bits are cleared at the start of every think step, so they only
+            // last for one decision.
+            flag_ = kairo.unity.util.BitUtil.Off(flag_, FLAG_CHECK_ONHUMAN | FLAG_DASH);
 
             notMoveAttackCount_ = 0;
             moveCount_++;
@@ -337,11 +337,11 @@ namespace game
                     // 目標地点まで移動指示
                     //****************************************************
                     bool ballet = false;
-                    // Command flag 16 is set around the move when the target is far, when an
-                    // encircle wait is active, or when a projectile attacker's target is in state
-                    // 11. The flag applies only to the commands queued between On and Off.
+                    // FLAG_DASH is set around the move when the target is far, when an
+                    // encircle wait is active, or when a projectile attacker's target is in
+                    // STATE_ATTACK. The flag applies only to the commands queued between On and Off.
                     if ((IsAttackBallet(attackId_) &&
-                         target_.state_ == 11) ||
+                         target_.state_ == STATE_ATTACK) ||
                         (vx_over || ebwait))
                     {
                         ballet = true;
@@ -358,7 +358,7 @@ namespace game
                         trace_line_ = 1241;
                         if (ballet)
                         {
-                            AddCommandFlagOn(16);
+                            AddCommandFlagOn(FLAG_DASH);
                         }
 
                         // The last argument is passed as true during a correction wait or a skill.
@@ -368,7 +368,7 @@ namespace game
                         );
                         if (ballet)
                         {
-                            AddCommandFlagOff(16);
+                            AddCommandFlagOff(FLAG_DASH);
                         }
                         trace_line_ = 1242;
                     }
@@ -404,12 +404,12 @@ namespace game
                         {
                             if (ballet)
                             {
-                                AddCommandFlagOn(16);
+                                AddCommandFlagOn(FLAG_DASH);
                             }
                             mvresult = MoveStart(tgc2[0], tgc2[1], 0, false, 0, true);
                             if (ballet)
                             {
-                                AddCommandFlagOff(16);
+                                AddCommandFlagOff(FLAG_DASH);
                             }
                         }
 
@@ -448,11 +448,11 @@ namespace game
                                     trace_line_ = 1330;
                                     tgc2 = apdat_.stageMap_.GetCellCenter(tcell[0], tcell[1]);
                                     ChangeState(0);
-                                    AddCommandFlagOn(16);
+                                    AddCommandFlagOn(FLAG_DASH);
                                     trace_line_ = 1340;
                                     mvresult = MoveStart(tgc2[0], tgc2[1], 0, false, 0, true);
                                     trace_line_ = 1350;
-                                    AddCommandFlagOff(16);
+                                    AddCommandFlagOff(FLAG_DASH);
                                     AddCommandState(STATE_WAIT_ATTACK);
                                     AddCommandWait(20, false);
                                     trace_line_ = 1360;
@@ -651,7 +651,7 @@ namespace game
             }
             else
             {
-                atk_loc = AppData.ATK_LOCATION[3];
+                atk_loc = AppData.ATK_LOCATION[Character.BODY_SIZE_VERY_LARGE];
             }
             for (int i1 = 0; i1 < atk_loc.Length; i1++)
             {
@@ -752,7 +752,7 @@ namespace game
 
             int[] center = apdat_.stageMap_.GetCellLocation(target.x_, target.y_);
             Character tg_cha = target.GetCharacter();
-            int[][] atk_loc = AppData.ATK_LOCATION[0];
+            int[][] atk_loc = AppData.ATK_LOCATION[Character.BODY_SIZE_SMALL];
             for (int j = 0; j < atk_loc.Length; j++)
             {
                 int xi = center[0] + atk_loc[j][0];

@@ -69,7 +69,7 @@ public class StageMap {
 			int[] c = GetCellCenter(row[1] * SECTION_CELLS + row[4], row[5]);
 			h.x_ = c[0];
 			h.y_ = c[1];
-			h.ChangeState(16);
+			h.ChangeState(Human.STATE_ENTER);
 			stageEnemies_.ElementAt(row[1]).AddElement(h);
 		}
 		onHumans_ = new int[ROWS][];

@@ -46,7 +46,7 @@ public partial class AppData {
 	/// </summary>
 	public SakusenData GetSakusen()
 	{
-		return sakusenData_[save_.ints[Human.STATE_ESCAPE]];
+		return sakusenData_[save_.ints[27]];
 	}
 }
 }
