@@ -18,50 +18,50 @@ public partial class AppData {
 		return (anchor & 4) != 0 ? x - w : (anchor & 2) != 0 ? x - w / 2 : x;
 	}
 
-	public int[] DrawBox(Graphics g, int descX, int descY, int p3, int p4, int p5) {
-		return FillRect2(g, descX, descY, p3, p4, COLOR_BLACK, p5);
+	public int[] DrawBox(Graphics g, int descX, int descY, int w, int h, int fillColor) {
+		return FillRect2(g, descX, descY, w, h, COLOR_BLACK, fillColor);
 	}
 
-	public void DrawCommonCharacter(Graphics g, int x, int p2, int p3, int talk) {
-		resCom_.seb[p3].DrawFrame(g, x, p2, resCom_.img, talk, -1);
+	public void DrawCommonCharacter(Graphics g, int x, int y, int seb, int talk) {
+		resCom_.seb[seb].DrawFrame(g, x, y, resCom_.img, talk, -1);
 	}
 
-	public void DrawFukidashi(Graphics g, int teacherCx, int p2, int p3) {
-		resInterface_.seb[100 + p3].DrawFrame(g, teacherCx, p2, resInterface_.img, 0, -1);
+	public void DrawFukidashi(Graphics g, int teacherCx, int y, int type) {
+		resInterface_.seb[100 + type].DrawFrame(g, teacherCx, y, resInterface_.img, 0, -1);
 	}
 
-	public void DrawGauge02(Graphics g, int p1, int p2, int typeResidentRecycleList, int exp, int nextExp, int p6) {
-		FillRect(g, p1, p2, typeResidentRecycleList, 4, COLOR_GRAY);
-		FillRect(g, p1, p2, nextExp <= 0 ? 0 : Clamp(typeResidentRecycleList * (float)exp / nextExp, 0, typeResidentRecycleList), 4, COLOR_AQUA);
+	public void DrawGauge02(Graphics g, int x, int y, int typeResidentRecycleList, int exp, int nextExp, int p6) {
+		FillRect(g, x, y, typeResidentRecycleList, 4, COLOR_GRAY);
+		FillRect(g, x, y, nextExp <= 0 ? 0 : Clamp(typeResidentRecycleList * (float)exp / nextExp, 0, typeResidentRecycleList), 4, COLOR_AQUA);
 	}
 
-	public void DrawHeyaStar(Graphics g, HeyaData heyaData, int starX, int p3) {
-		DrawHeyaStar(g, heyaData.level_, heyaData.levelMax_, starX, p3);
+	public void DrawHeyaStar(Graphics g, HeyaData heyaData, int starX, int starY) {
+		DrawHeyaStar(g, heyaData.level_, heyaData.levelMax_, starX, starY);
 	}
 
-	public void DrawHeyaStar(Graphics g, int starLevel, int levelMax, int starX, int p4) {
-		DrawString(g, new string('★', starLevel) + new string('☆', System.Math.Max(0, levelMax - starLevel)), starX, p4, COLOR_BLACK, 1, 8);
+	public void DrawHeyaStar(Graphics g, int starLevel, int levelMax, int starX, int starY) {
+		DrawString(g, new string('★', starLevel) + new string('☆', System.Math.Max(0, levelMax - starLevel)), starX, starY, COLOR_BLACK, 1, 8);
 	}
 
-	public void DrawIconReward(Graphics g, int p1, int p2, int p3) {
-		resInterface_.seb[110].DrawFrame(g, p1, p2, resInterface_.img, p3, -1);
+	public void DrawIconReward(Graphics g, int x, int y, int frame) {
+		resInterface_.seb[110].DrawFrame(g, x, y, resInterface_.img, frame, -1);
 	}
 
-	public static int[] DrawListBox(Graphics g, int x, int y, int p3, int p4, bool p5, bool p6) {
-		return FillRect2(g, x, y, p3, p4, COLOR_BLACK, p6 ? COLOR_GRAY : p5 ? COLOR_AQUA : COLOR_WHITE);
+	public static int[] DrawListBox(Graphics g, int x, int y, int w, int h, bool selected, bool disabled) {
+		return FillRect2(g, x, y, w, h, COLOR_BLACK, disabled ? COLOR_GRAY : selected ? COLOR_AQUA : COLOR_WHITE);
 	}
 
-	public static int[] DrawMenuBox(Graphics g, int x, int y, int p3, int p4, bool p5, bool p6) {
-		return DrawListBox(g, x, y, p3, p4, p5, p6);
+	public static int[] DrawMenuBox(Graphics g, int x, int y, int w, int h, bool selected, bool disabled) {
+		return DrawListBox(g, x, y, w, h, selected, disabled);
 	}
 
-	public int DrawNumConnmaImage(Graphics g, int p1, string p2, int gainExp, string p4, int p5, int p6, int p7, int p8) {
-		return DrawNum(g, p2 + gainExp.ToString("N0"), p4, p5, p6, p8);
+	public int DrawNumConnmaImage(Graphics g, int color, string prefix, int gainExp, string suffix, int x, int y, int p7, int anchor) {
+		return DrawNum(g, prefix + gainExp.ToString("N0"), suffix, x, y, anchor);
 	}
 
 	// Draws prefix, value and suffix; answers the left x of what was drawn.
-	public int DrawNumImage(Graphics g, int p1, string p2, long p3, string p4, int p5, int p6, int p7, int p8) {
-		return DrawNum(g, p2 + p3, p4, p5, p6, p8);
+	public int DrawNumImage(Graphics g, int color, string prefix, long value, string suffix, int x, int y, int p7, int anchor) {
+		return DrawNum(g, prefix + value, suffix, x, y, anchor);
 	}
 
 	private static int DrawNum(Graphics g, string s, string suffix, int x, int y, int anchor) {
@@ -71,108 +71,108 @@ public partial class AppData {
 		return left;
 	}
 
-	public int DrawNumMoneyImage(Graphics g, int typeConfirmContinue, string p2, int p3, string p4, int p5, int p6, int p7, int p8) {
-		return DrawNum(g, p2 + p3 + "G", p4, p5, p6, p8);
+	public int DrawNumMoneyImage(Graphics g, int typeConfirmContinue, string prefix, int value, string suffix, int x, int y, int p7, int anchor) {
+		return DrawNum(g, prefix + value + "G", suffix, x, y, anchor);
 	}
 
-	public void DrawNumResearchPointImage(Graphics g, int typeConfirmContinue, string p2, long p3, string p4, int p5, int p6, int p7, int p8) {
-		DrawNum(g, p2 + "ファイターメダル" + p3, p4, p5, p6, p8);
+	public void DrawNumResearchPointImage(Graphics g, int typeConfirmContinue, string prefix, long value, string suffix, int x, int y, int p7, int anchor) {
+		DrawNum(g, prefix + "ファイターメダル" + value, suffix, x, y, anchor);
 	}
 
-	public void DrawNumTicketImage(Graphics g, int p1, string p2, int p3, string p4, int p5, int p6, int p7, int p8) {
-		DrawNum(g, p2 + "チケット" + p3, p4, p5, p6, p8);
+	public void DrawNumTicketImage(Graphics g, int color, string prefix, int value, string suffix, int x, int y, int p7, int anchor) {
+		DrawNum(g, prefix + "チケット" + value, suffix, x, y, anchor);
 	}
 
-	public static int[] DrawRect(Graphics g, int p1, int p2, int p3, int p4, int p5) {
-		g.SetColor(p5);
-		g.DrawRect2(p1, p2, p3, p4);
-		return new int[] { p1, p2, p3, p4 };
+	public static int[] DrawRect(Graphics g, int x, int y, int w, int h, int color) {
+		g.SetColor(color);
+		g.DrawRect2(x, y, w, h);
+		return new int[] { x, y, w, h };
 	}
 
-	public void DrawSebScale(Graphics g, int p1, int p2, Seb p3, int p4, int p5, int p6) {
-		p3.DrawFrame(g, p1, p2, p3.GetManager().img, p4, -1);
+	public void DrawSebScale(Graphics g, int x, int y, Seb seb, int frame, int p5, int p6) {
+		seb.DrawFrame(g, x, y, seb.GetManager().img, frame, -1);
 	}
 
-	public void DrawSebScale2(Graphics g, float p1, float p2, Seb p3, int p4, int p5, object p6, object p7) {
-		p3.DrawFrame(g, p1, p2, p3.GetManager().img, p4, -1);
+	public void DrawSebScale2(Graphics g, float x, float y, Seb seb, int frame, int scale, object p6, object p7) {
+		seb.DrawFrame(g, x, y, seb.GetManager().img, frame, -1);
 	}
 
-	public void DrawSkillStar(Graphics g, AttackMotionData p1, int p2, int p3) {
-		DrawString(g, new string('★', p1.star_), p2, p3, COLOR_BLACK, 1, 8);
+	public void DrawSkillStar(Graphics g, AttackMotionData attackMotionData, int starX, int starY) {
+		DrawString(g, new string('★', attackMotionData.star_), starX, starY, COLOR_BLACK, 1, 8);
 	}
 
-	public static void DrawString(Graphics g, string p1, float p2, float p3, int colorBlack, int p5, int p6) {
-		g.PushFont(p6);
+	public static void DrawString(Graphics g, string text, float x, float y, int colorBlack, int anchor, int fontSize) {
+		g.PushFont(fontSize);
 		g.SetColor(colorBlack);
-		g.DrawString(p1, p2, p3, p5);
+		g.DrawString(text, x, y, anchor);
 		g.PopFont();
 	}
 
-	public static void DrawStringBold(Graphics g, string p1, float p2, float p3, int p4, int p5, int p6, int p7 = default) {
-		DrawString(g, p1, p2, p3, p5, p6, p7 == 0 ? 10 : p7);
+	public static void DrawStringBold(Graphics g, string text, float x, float y, int colBold, int color, int anchor, int fontSize = default) {
+		DrawString(g, text, x, y, color, anchor, fontSize == 0 ? 10 : fontSize);
 	}
 
-	public static void DrawStringShadow(Graphics g, string p1, float p2, float p3, int colorWhite, int colorWhite5, int p6, int p7 = default) {
-		DrawString(g, p1, p2, p3, colorWhite, p6, p7 == 0 ? 10 : p7);
+	public static void DrawStringShadow(Graphics g, string text, float x, float y, int colorWhite, int colorWhite5, int anchor, int fontSize = default) {
+		DrawString(g, text, x, y, colorWhite, anchor, fontSize == 0 ? 10 : fontSize);
 	}
 
-	public int DrawTimeImage(Graphics g, long second, int p2, int p3, int p4, int typeEditItem) {
-		return DrawNum(g, (second / 3600) + ":" + (second / 60 % 60).ToString("00") + ":" + (second % 60).ToString("00"), "", p2, p3, p4);
+	public int DrawTimeImage(Graphics g, long second, int x, int y, int anchor, int typeEditItem) {
+		return DrawNum(g, (second / 3600) + ":" + (second / 60 % 60).ToString("00") + ":" + (second % 60).ToString("00"), "", x, y, anchor);
 	}
 
-	public void DrawTitleBar01(Graphics g, int p1, int p2, string p3) {
-		DrawString(g, p3, p1, p2 + 4, COLOR_BLACK, 2, 10);
+	public void DrawTitleBar01(Graphics g, int x, int y, string title) {
+		DrawString(g, title, x, y + 4, COLOR_BLACK, 2, 10);
 	}
 
-	public void DrawTitleBar02(Graphics g, int p1, int p2, string title) {
-		DrawTitleBar01(g, p1, p2, title);
+	public void DrawTitleBar02(Graphics g, int x, int y, string title) {
+		DrawTitleBar01(g, x, y, title);
 	}
 
-	public void DrawVerticalScroll00(Graphics g, int p1, int listTop, int p3, int p4, int p5, int contentH, int viewH) {
-		FillRect(g, p1, listTop, p3, p4, COLOR_GRAY);
-		FillRect(g, p1, listTop + (contentH <= 0 ? 0 : p5 * p4 / contentH), p3, contentH <= viewH ? p4 : p4 * viewH / contentH, COLOR_BLUE);
+	public void DrawVerticalScroll00(Graphics g, int x, int listTop, int w, int h, int scroll, int contentH, int viewH) {
+		FillRect(g, x, listTop, w, h, COLOR_GRAY);
+		FillRect(g, x, listTop + (contentH <= 0 ? 0 : scroll * h / contentH), w, contentH <= viewH ? h : h * viewH / contentH, COLOR_BLUE);
 	}
 
-	public static int[] FillRect(Graphics g, float p1, int p2, int viewW, int textH, int colorWhite) {
+	public static int[] FillRect(Graphics g, float x, int y, int viewW, int textH, int colorWhite) {
 		g.SetColor(colorWhite);
-		g.FillRect(p1, p2, viewW, textH);
-		return new int[] { (int)p1, p2, viewW, textH };
+		g.FillRect(x, y, viewW, textH);
+		return new int[] { (int)x, y, viewW, textH };
 	}
 
 	// A filled box with a 1-pixel border; answers the box.
-	public static int[] FillRect2(Graphics g, int p1, int rowY, float p3, float p4, int p5, int p6) {
-		g.SetColor(p5);
-		g.DrawRect2(p1, rowY, p3, p4);
-		return FillRect(g, p1 + 1, rowY + 1, (int)p3 - 2, (int)p4 - 2, p6);
+	public static int[] FillRect2(Graphics g, int x, int rowY, float w, float h, int borderColor, int fillColor) {
+		g.SetColor(borderColor);
+		g.DrawRect2(x, rowY, w, h);
+		return FillRect(g, x + 1, rowY + 1, (int)w - 2, (int)h - 2, fillColor);
 	}
 
-	public static int[] FillRect3(Graphics g, float p1, int p2, float p3, float p4, int p5, int colorAqua, int p7) {
-		return FillRect2(g, (int)p1, p2, p3, p4, p5, colorAqua);
+	public static int[] FillRect3(Graphics g, float x, int y, float w, float h, int borderColor, int colorAqua, int p7) {
+		return FillRect2(g, (int)x, y, w, h, borderColor, colorAqua);
 	}
 
-	public string GetTimeString(long p0) {
-		if (p0 >= 3600) {
-			return (p0 / 3600) + "時間" + (p0 / 60 % 60) + "分";
+	public string GetTimeString(long second) {
+		if (second >= 3600) {
+			return (second / 3600) + "時間" + (second / 60 % 60) + "分";
 		}
-		return p0 >= 60 ? (p0 / 60) + "分" + (p0 % 60) + "秒" : p0 + "秒";
+		return second >= 60 ? (second / 60) + "分" + (second % 60) + "秒" : second + "秒";
 	}
 
-	// Soft label id is shown on a soft key pressed this frame, or the key p1 is pressed.
-	public bool IsPushSoftLabel(int p0, int p1 = default) {
+	// Soft label id is shown on a soft key pressed this frame, or key is pressed.
+	public bool IsPushSoftLabel(int id, int key = default) {
 		Canvas canvas = MyFormBase.sCanvas_;
-		string label = softLabels_[p0];
-		if (p1 != 0 && canvas.CheckKeyPulse(p1)) {
+		string label = softLabels_[id];
+		if (key != 0 && canvas.CheckKeyPulse(key)) {
 			return true;
 		}
 		return label.Length > 0 && (canvas.CheckKeyPulse(Canvas.KEY_SOFT1) && label == canvas.softLabels_[0] || canvas.CheckKeyPulse(Canvas.KEY_SOFT2) && label == canvas.softLabels_[1]);
 	}
 
-	public bool IsTopForm(SubForm p0) {
-		return MyFormBase.sFormMan_.Top() == p0;
+	public bool IsTopForm(SubForm form) {
+		return MyFormBase.sFormMan_.Top() == form;
 	}
 
-	public void PlaySe(int p0) {
-		lastSe_ = p0;
+	public void PlaySe(int se) {
+		lastSe_ = se;
 	}
 }
 }

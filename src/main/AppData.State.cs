@@ -41,14 +41,14 @@ public partial class AppData {
 	public void SubMoney(int cost) { SetInt(SLOT_MONEY, GetMoney() - cost); }
 	public int GetMedal() { return GetInt(SLOT_MEDAL); }
 	public void AddMedal(int point, int p1) { SetInt(SLOT_MEDAL, GetMedal() + point); }
-	public void SubMedal(int p0) { SetInt(SLOT_MEDAL, GetMedal() - p0); }
+	public void SubMedal(int point) { SetInt(SLOT_MEDAL, GetMedal() - point); }
 	public long GetResearchPoint() { return GetInt(SLOT_RESEARCH_POINT); }
-	public void AddResearchPoint(int p0) { SetInt(SLOT_RESEARCH_POINT, (int)GetResearchPoint() + p0); }
-	public void SubResearchPoint(long p0) { SetInt(SLOT_RESEARCH_POINT, (int)(GetResearchPoint() - p0)); }
+	public void AddResearchPoint(int point) { SetInt(SLOT_RESEARCH_POINT, (int)GetResearchPoint() + point); }
+	public void SubResearchPoint(long point) { SetInt(SLOT_RESEARCH_POINT, (int)(GetResearchPoint() - point)); }
 
 	public int GetRank() { return GetInt(SLOT_RANK); }
 	public int GetExp() { return GetInt(SLOT_EXP); }
-	public int GetNextExpHonbu(int p0) { return 100 * p0; }
+	public int GetNextExpHonbu(int rank) { return 100 * rank; }
 	// The rank rises here, inside the call: the stage-clear tally compares the rank before and after.
 	public void AddExpHonbu(int expGain)
 	{
@@ -82,11 +82,11 @@ public partial class AppData {
 		}
 	}
 	public int GetStamina() { UpdateStamina(); return GetInt(SLOT_STAMINA); }
-	public void AddStamina(int p0) { SetInt(SLOT_STAMINA, Math.Min(GetStamina() + p0, GetStaminaMax())); UpdateStamina(); }
-	public void SubStamina(int p0) { SetInt(SLOT_STAMINA, GetStamina() - p0); UpdateStamina(); }
+	public void AddStamina(int stamina) { SetInt(SLOT_STAMINA, Math.Min(GetStamina() + stamina, GetStaminaMax())); UpdateStamina(); }
+	public void SubStamina(int stamina) { SetInt(SLOT_STAMINA, GetStamina() - stamina); UpdateStamina(); }
 
 	public int GetResidentLimitNum() { return RESIDENT_NUM_BASE + GetInt(SLOT_RESIDENT_BOX) + HeyaBonus(h => h.bonusResidentNum_); }
-	public void AddResidentBox(int p0) { SetInt(SLOT_RESIDENT_BOX, GetInt(SLOT_RESIDENT_BOX) + p0); }
+	public void AddResidentBox(int count) { SetInt(SLOT_RESIDENT_BOX, GetInt(SLOT_RESIDENT_BOX) + count); }
 	public int GetItemShopLevel() { return HeyaBonus(h => h.type_ == 6 ? 1 : 0); }
 	// Weekends are the chests' bonus days.
 	public bool IsBonusDayTakarabakoRank()
@@ -149,7 +149,7 @@ public partial class AppData {
 		return items;
 	}
 
-	public bool CheckAlreadyEvent(int p0) { return eventDone_.Contains(p0); }
+	public bool CheckAlreadyEvent(int id) { return eventDone_.Contains(id); }
 	// What the home checks when it is back on top: on a new day (slot SLOT_DAY) the daily achievements can be
 	// claimed again; the events checked at home (type 1: the welcome and other tutorials the called ones wait
 	// for, the recycle shops by HQ rank) run in id order once their terms hold, until one shows its talk.
@@ -169,23 +169,23 @@ public partial class AppData {
 			if (term && ExecEvent(e.id_) != null) return;
 		}
 	}
-	// Runs the exec script of event p0 once; its talk is pushed as a dialog and returned (null when silent).
-	// p2 fills <0>.. of the talk (a fighter id is shown as that fighter's name).
-	public SubForm ExecEvent(int p0, object p1 = default, int[] p2 = default)
+	// Runs the exec script of event id once; its talk is pushed as a dialog and returned (null when silent).
+	// args fill <0>.. of the talk (a fighter id is shown as that fighter's name).
+	public SubForm ExecEvent(int id, object p1 = default, int[] args = default)
 	{
-		if (CheckAlreadyEvent(p0)) return null;
-		eventDone_.AddElement(p0);
+		if (CheckAlreadyEvent(id)) return null;
+		eventDone_.AddElement(id);
 		// The table sits at the index of each id (absent ids are null).
-		if (p0 >= eventData_.Length || eventData_[p0] == null) return null;
+		if (id >= eventData_.Length || eventData_[id] == null) return null;
 		string talk = "";
-		foreach (int[] cmd in eventData_[p0].execsScript_) {
+		foreach (int[] cmd in eventData_[id].execsScript_) {
 			string line = RunScript(cmd);
 			if (line != null) talk += (talk.Length > 0 ? "\n" : "") + line;
 		}
 		if (talk.Length == 0) return null;
-		if (p2 != null && p2.Length > 0) {
-			Human h = GetHuman(p2[0]);
-			talk = StringUtil.Replace(talk, h != null ? h.GetName() : JString.ValueOf(p2[0]));
+		if (args != null && args.Length > 0) {
+			Human h = GetHuman(args[0]);
+			talk = StringUtil.Replace(talk, h != null ? h.GetName() : JString.ValueOf(args[0]));
 		}
 		return ShowTalk(talk);
 	}

@@ -60,10 +60,10 @@ public partial class AppData {
 	private static AppData instance_;
 	private static readonly System.Random random_ = new System.Random();
 	private static readonly System.Random random4battle_ = new System.Random();
-	public static int Clamp(float p0, int p1, int p2) { return (int)System.Math.Min(System.Math.Max(p0, p1), p2); }
-	public static int ClampMax(int p0, int maxValue) { return System.Math.Min(p0, maxValue); }
-	public static int ClampMin(int p0, int p1) { return System.Math.Max(p0, p1); }
-	public static int GetDate(long p0) { return DateTimeOffset.FromUnixTimeMilliseconds(p0).LocalDateTime.Day; }
+	public static int Clamp(float value, int minValue, int maxValue) { return (int)System.Math.Min(System.Math.Max(value, minValue), maxValue); }
+	public static int ClampMax(int value, int maxValue) { return System.Math.Min(value, maxValue); }
+	public static int ClampMin(int value, int minValue) { return System.Math.Max(value, minValue); }
+	public static int GetDate(long millis) { return DateTimeOffset.FromUnixTimeMilliseconds(millis).LocalDateTime.Day; }
 	/// <summary>
 	/// The instance is published before the tables load, because loading rows (Character.Load...) asks for it.
 	/// </summary>
@@ -78,24 +78,24 @@ public partial class AppData {
 	/// <summary>
 	/// "a,b,c&amp;d,e,f" gives {{a,b,c},{d,e,f}}; an empty cell gives no rows.
 	/// </summary>
-	public static int[][] GetInt2Array(string p0)
+	public static int[][] GetInt2Array(string cell)
 	{
-		if (p0.Length == 0) {
+		if (cell.Length == 0) {
 			return new int[0][];
 		}
-		string[] rows = StringUtil.Split(p0, "&");
+		string[] rows = StringUtil.Split(cell, "&");
 		int[][] ary = new int[rows.Length][];
 		for (int i = 0; i < rows.Length; i++) {
 			ary[i] = GetIntArray(rows[i]);
 		}
 		return ary;
 	}
-	public static int[] GetIntArray(string p0)
+	public static int[] GetIntArray(string cell)
 	{
-		if (p0.Length == 0) {
+		if (cell.Length == 0) {
 			return new int[0];
 		}
-		string[] s = StringUtil.Split(p0, ",");
+		string[] s = StringUtil.Split(cell, ",");
 		int[] ary = new int[s.Length];
 		for (int i = 0; i < s.Length; i++) {
 			ary[i] = JInteger.ParseInt(s[i]);
@@ -103,34 +103,34 @@ public partial class AppData {
 		return ary;
 	}
 	public Human GetLeader() { return leader_; }
-	public static int GetMonth(long p0) { return DateTimeOffset.FromUnixTimeMilliseconds(p0).LocalDateTime.Month; }
+	public static int GetMonth(long millis) { return DateTimeOffset.FromUnixTimeMilliseconds(millis).LocalDateTime.Month; }
 	/// <summary>
 	/// A bounce: 0 at frame 0 and at total, height half-way.
 	/// </summary>
-	public static float GetParabolaValue(float p0, int p1, int p2)
+	public static float GetParabolaValue(float height, int total, int frame)
 	{
-		if (p1 <= 0) {
+		if (total <= 0) {
 			return 0;
 		}
-		return 4f * p0 * p2 * (p1 - p2) / ((float)p1 * p1);
+		return 4f * height * frame * (total - frame) / ((float)total * total);
 	}
 	public static long GetTimeMillis() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
-	public static int Random(int p0) { return p0 <= 0 ? 0 : random_.Next(p0); }
+	public static int Random(int n) { return n <= 0 ? 0 : random_.Next(n); }
 	// Target and escape-cell picks call this on lists that may be empty.
-	public static int Random4battle(int p0, Human p1 = default) { return p0 <= 0 ? 0 : random4battle_.Next(p0); }
+	public static int Random4battle(int n, Human human = default) { return n <= 0 ? 0 : random4battle_.Next(n); }
 	public Vector<Human> humans_;
-	public Human GetHuman(int p0)
+	public Human GetHuman(int id)
 	{
-		if (p0 == -1) {
+		if (id == -1) {
 			return null;
 		}
 		foreach (Human h in residents_) {
-			if (h.id_ == p0) {
+			if (h.id_ == id) {
 				return h;
 			}
 		}
 		foreach (Human h in humans_) {
-			if (h.id_ == p0) {
+			if (h.id_ == id) {
 				return h;
 			}
 		}

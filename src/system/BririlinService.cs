@@ -15,7 +15,7 @@ public class BririlinService {
 	public const string SAVE_FILE = "save.dat";
 	private static BririlinService instance_;
 	private static AppData apdat_;
-	public void AccessCounter(int p0, string p1, int p2, bool p3) { PublisherService.AccessCounter(p0, p1, p2, p3); }
+	public void AccessCounter(int id, string name, int value, bool flag) { PublisherService.AccessCounter(id, name, value, flag); }
 	public static BririlinService GetInstance()
 	{
 		if (instance_ == null) {
@@ -27,10 +27,10 @@ public class BririlinService {
 	public bool IsIllegalPackage() { return PublisherService.IsIllegalPackage(); }
 	public bool IsStart() { return PublisherService.IsStart(); }
 	/// <summary>
-	/// Resets the core data to a new game with a leader fighter, then the state and friend parts; p0 also saves
+	/// Resets the core data to a new game with a leader fighter, then the state and friend parts; saveNow also saves
 	/// the fresh game at once.
 	/// </summary>
-	public void NewGame(bool p0)
+	public void NewGame(bool saveNow)
 	{
 		apdat_.save_.Clear();
 		foreach (Character c in apdat_.characters_) {
@@ -63,7 +63,7 @@ public class BririlinService {
 		apdat_.leader_ = leader;
 		apdat_.NewGameState();
 		apdat_.NewGameFriends();
-		if (p0) {
+		if (saveNow) {
 			SaveAll();
 		}
 	}

@@ -26,9 +26,9 @@ public class FriendForm : MyFormBase {
 	// 0 idle, 1 the request runs, 2 answered, 3 failed (written by the thread).
 	private volatile int threadState_;
 
-	public FriendForm(int p0)
+	public FriendForm(int mode)
 	{
-		mode_ = p0;
+		mode_ = mode;
 	}
 
 	public override void Update()
