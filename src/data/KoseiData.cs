@@ -27,10 +27,10 @@ public class KoseiData : BaseData {
 	/// The learn level of an ability this kosei teaches; one it does not teach (learnt from an item) is
 	/// never locked, so 0.
 	/// </summary>
-	public int GetSyuutokuLevel(NouryokuData p0)
+	public int GetSyuutokuLevel(NouryokuData nouryoku)
 	{
 		for (int i = 0; i < nouryoku_.Length; i++) {
-			if (nouryoku_[i][1] == p0.id_) {
+			if (nouryoku_[i][1] == nouryoku.id_) {
 				return nouryoku_[i][0];
 			}
 		}

@@ -56,8 +56,8 @@ public class MapData : BaseData {
 		clear_ = clearHard_ = clearVeryHard_ = false;
 		waitSecond_ = -1;
 	}
-	public void ChangeState(int p0) { state_ = p0; }
-	public int GetExp(int p0) { return exp_[AppData.Clamp(p0, 0, exp_.Length - 1)]; }
+	public void ChangeState(int state) { state_ = state; }
+	public int GetExp(int difficulty) { return exp_[AppData.Clamp(difficulty, 0, exp_.Length - 1)]; }
 	public MapGroupData GetMapGroupData() { return apdat_.mapgroupData_[group_]; }
 	public int GetStamina() { return stamina_; }
 	public void Serialize(OutputStream os)

@@ -56,7 +56,7 @@ public class StageItemData : BaseData {
 		stock_ = stockInit_;
 		purchaseNew_ = purchaseNewInit_;
 	}
-	public void AddStock(int p0) { stock_ += p0; }
+	public void AddStock(int count) { stock_ += count; }
 	/// <summary>
 	/// The shop has already taken the payment: one more in stock, and no form to show.
 	/// </summary>
@@ -65,17 +65,17 @@ public class StageItemData : BaseData {
 		AddStock(1);
 		return null;
 	}
-	public bool CheckItemKouka(int p0)
+	public bool CheckItemKouka(int kouka)
 	{
 		for (int i = 0; i < kouka_.Length; i++) {
-			if (kouka_[i][KOUKA_KOUKA] == p0) {
+			if (kouka_[i][KOUKA_KOUKA] == kouka) {
 				return true;
 			}
 		}
 		return false;
 	}
 	// The item art is missing: nothing to draw beyond the blank placeholder.
-	public void Draw(Graphics g, float p1, float p2, int p3, bool p4) { }
+	public void Draw(Graphics g, float x, float y, int p3, bool p4) { }
 	public int GetStock() { return stock_; }
 	public bool IsItemUseCharaType(int type)
 	{
@@ -89,7 +89,7 @@ public class StageItemData : BaseData {
 		}
 		return false;
 	}
-	public void SubStock(int p0) { stock_ -= p0; }
+	public void SubStock(int count) { stock_ -= count; }
 	public void Serialize(OutputStream os)
 	{
 		StreamUtil.WriteInt(os, stock_);

@@ -81,9 +81,9 @@ public class MyFormBase : Form {
 		return true;
 	}
 
-	public bool Push(SubForm p0) { return Push((Form)p0); }
-	public bool Push(BillingForm p0) { return Push((Form)p0); }
-	public bool Push(FriendForm p0) { return Push((Form)p0); }
+	public bool Push(SubForm f) { return Push((Form)f); }
+	public bool Push(BillingForm f) { return Push((Form)f); }
+	public bool Push(FriendForm f) { return Push((Form)f); }
 
 	// Closes this form wherever it is in the stack; a second call finds nothing to remove.
 	public bool Pop() {
@@ -104,26 +104,26 @@ public class MyFormBase : Form {
 		}
 	}
 
-	public static string LT(string p0) { return system.BririlinText.LT(p0); }
+	public static string LT(string text) { return system.BririlinText.LT(text); }
 
 	// A message (no buttons) or a choice among the tab-separated buttons; result_ is the button index, -1 on back.
-	public SubForm MakeDialog(string p0, string buttonstrHaiIie = default, int p2 = default) {
+	public SubForm MakeDialog(string message, string buttonstrHaiIie = default, int select = default) {
 		SubForm dialog = new SubForm(1);
-		dialog.text_ = p0;
+		dialog.text_ = message;
 		dialog.selectButtons_ = buttonstrHaiIie == null ? null : StringUtil.Split(buttonstrHaiIie, "\t");
-		dialog.select_ = p2;
+		dialog.select_ = select;
 		return dialog;
 	}
 
-	public static SubForm MakeErrorDialog(string p0, object p1) {
+	public static SubForm MakeErrorDialog(string message, object p1) {
 		SubForm dialog = new SubForm(2);
-		dialog.text_ = p0;
+		dialog.text_ = message;
 		return dialog;
 	}
 
-	public void SetSoftLabel(string p0, string p1, string p2, string p3) {
-		canvas_.SetSoftLabel(0, p0);
-		canvas_.SetSoftLabel(1, p1);
+	public void SetSoftLabel(string leftLabel, string rightLabel, string p2, string p3) {
+		canvas_.SetSoftLabel(0, leftLabel);
+		canvas_.SetSoftLabel(1, rightLabel);
 	}
 
 	// Turns this frame's taps on the regions drawn last frame into selections and keys (DESIGN 4).
@@ -156,16 +156,16 @@ public class MyFormBase : Form {
 	// kind 0: select_ = n, 1: select2_ = n, 2: tab n. Answers whether the touch also stands for ok.
 	protected virtual bool Touched(int kind, int n, bool selectFirst) { return kind != 2; }
 
-	public int[] DrawFillWindow(Graphics g, string p1, int p2, int p3, int p4) {
-		return DrawWindow(g, 0, 20, VIEW_W, VIEW_H - 46 - 60, p1, 4, 24, 4, 0, WNDFLAG_BOX, 0, 0);
+	public int[] DrawFillWindow(Graphics g, string title, int p2, int p3, int p4) {
+		return DrawWindow(g, 0, 20, VIEW_W, VIEW_H - 46 - 60, title, 4, 24, 4, 0, WNDFLAG_BOX, 0, 0);
 	}
 
-	public int[] DrawFillWindow(Graphics g, int p1, int p2, int p3, int p4, string p5, int p6) {
-		return DrawWindow(g, p1, p2, p3, p4, p5, 4, p5 == null ? 4 : 24, 4, 0, WNDFLAG_BOX, 0, 0);
+	public int[] DrawFillWindow(Graphics g, int x, int y, int w, int h, string title, int p6) {
+		return DrawWindow(g, x, y, w, h, title, 4, title == null ? 4 : 24, 4, 0, WNDFLAG_BOX, 0, 0);
 	}
 
-	public int[] DrawWindow(Graphics g, int p1, int p2, string p3, int p4, int p5, int p6, int p7, int flags) {
-		return DrawWindow(g, (VIEW_W - p1) / 2, (VIEW_H - 46 - p2) / 2, p1, p2, p3, p4, p5, p6, p7, flags, 0, 0);
+	public int[] DrawWindow(Graphics g, int w, int h, string title, int marginX, int boxTop, int boxBottom, int p7, int flags) {
+		return DrawWindow(g, (VIEW_W - w) / 2, (VIEW_H - 46 - h) / 2, w, h, title, marginX, boxTop, boxBottom, p7, flags, 0, 0);
 	}
 
 	// A window at x, y of w by h with an inner box marginX in from the sides, boxTop below the top and boxBottom above the bottom.
@@ -179,9 +179,9 @@ public class MyFormBase : Form {
 	}
 
 	// A window with ← → arrows when there is more than one page.
-	public int[] DrawWindow6(Graphics g, string p1, int p2, int p3, int p4) {
-		int[] wnd = DrawFillWindow(g, p1, 0, 0, 0);
-		if (p4 > 1) {
+	public int[] DrawWindow6(Graphics g, string title, int p2, int page, int pages) {
+		int[] wnd = DrawFillWindow(g, title, 0, 0, 0);
+		if (pages > 1) {
 			AppData.DrawString(g, "←", 8, wnd[WNDRET_TOP] + 6, AppData.COLOR_BLACK, 1, 10);
 			AppData.DrawString(g, "→", VIEW_W - 8, wnd[WNDRET_TOP] + 6, AppData.COLOR_BLACK, 4, 10);
 			GameView.AddTouch(g, 1, 0, wnd[WNDRET_TOP], 30, 24, 16);

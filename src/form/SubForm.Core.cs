@@ -123,25 +123,25 @@ public partial class SubForm {
 	public int value3_;
 	public int value4_;
 
-	public SubForm(int p0) {
-		type_ = p0;
-		select2_ = (p0 == 15 || p0 == 16) ? -1 : 0;
-		select3_ = p0 == TYPE_FRIEND_LIST ? -1 : 0;
+	public SubForm(int type) {
+		type_ = type;
+		select2_ = (type == 15 || type == 16) ? -1 : 0;
+		select3_ = type == TYPE_FRIEND_LIST ? -1 : 0;
 		string[] buttons = null;
-		if (p0 == 14 || p0 == 20 || p0 == 24 || p0 == 26 || p0 == 59 || p0 == TYPE_HEYA_CONFIRM || p0 == TYPE_HEYA_KAIHOU_CONFIRM) {
+		if (type == 14 || type == 20 || type == 24 || type == 26 || type == 59 || type == TYPE_HEYA_CONFIRM || type == TYPE_HEYA_KAIHOU_CONFIRM) {
 			buttons = new string[] { "はい", "いいえ" };
 		}
-		else if (p0 == TYPE_CONFIRM_CONTINUE) {
+		else if (type == TYPE_CONFIRM_CONTINUE) {
 			buttons = new string[] { "コンティニュー", "ギブアップ" };
 		}
-		else if (p0 == TYPE_TICKET_TARINAI) {
+		else if (type == TYPE_TICKET_TARINAI) {
 			buttons = new string[] { "チケット購入", "キャンセル", "無料でGET" };
 		}
-		else if (p0 == 28) {
+		else if (type == 28) {
 			buttons = new string[] { "BOX拡張", "強化", "売却" };
 		}
 		selectButtons_ = buttons;
-		if (p0 == TYPE_EDIT_ITEM || p0 == 46 || p0 == TYPE_TAKARABAKO_LIST) {
+		if (type == TYPE_EDIT_ITEM || type == 46 || type == TYPE_TAKARABAKO_LIST) {
 			numMaxViewW_ = 4;
 		}
 	}
@@ -563,8 +563,8 @@ public partial class SubForm {
 	}
 
 	// The list between ListTop() and the bottom bar scrolls a row per ↑/↓ while it takes a drag (as it did last frame).
-	public void ScrollList(int p0, int spacing, bool p2, bool p3) {
-		Scroll(GetLinesNum(), p0 + spacing, ListTop());
+	public void ScrollList(int rowH, int spacing, bool p2, bool p3) {
+		Scroll(GetLinesNum(), rowH + spacing, ListTop());
 	}
 
 	private void Scroll(int lines, int pitch, int top) {
@@ -582,32 +582,32 @@ public partial class SubForm {
 		scrollValue_ = -touchScroll_ / pitch;
 	}
 
-	// A row touch inside the list area; p8 is the touch kind (5 when left out), p9 the id base (0x20000 when left out).
-	public void AddScrollListTouch(Graphics g, int x, int y, int p3, int p4, int listTop, int viewH, int i, int p8 = default, int p9 = default) {
+	// A row touch inside the list area; kind is the touch kind (5 when left out), idBase the id base (0x20000 when left out).
+	public void AddScrollListTouch(Graphics g, int x, int y, int w, int h, int listTop, int viewH, int i, int kind = default, int idBase = default) {
 		g.PushClip(0, listTop, VIEW_W, viewH);
-		GameView.AddTouch(g, p8 == 0 ? 5 : p8, x, y, p3, p4, (p9 == 0 ? 0x20000 : p9) | i);
+		GameView.AddTouch(g, kind == 0 ? 5 : kind, x, y, w, h, (idBase == 0 ? 0x20000 : idBase) | i);
 		g.PopClip();
 	}
 
 	// A 120 by 30 button (style 1: 64 wide); a disabled one takes no touch.
-	public int[] AddCommandButton(Graphics g, int p1, int p2, string p3, int p4, int p5, object p6 = default, bool p7 = true) {
-		int w = p4 == 1 ? 64 : 120;
-		int[] box = AppData.FillRect2(g, p1, p2, w, 30, AppData.COLOR_BLACK, p7 ? AppData.COLOR_AQUA : AppData.COLOR_GRAY);
-		if (!string.IsNullOrEmpty(p3)) {
-			AppData.DrawString(g, p3, p1 + w / 2, p2 + 15, AppData.COLOR_BLACK, 34, 10);
+	public int[] AddCommandButton(Graphics g, int x, int y, string label, int style, int id, object p6 = default, bool enabled = true) {
+		int w = style == 1 ? 64 : 120;
+		int[] box = AppData.FillRect2(g, x, y, w, 30, AppData.COLOR_BLACK, enabled ? AppData.COLOR_AQUA : AppData.COLOR_GRAY);
+		if (!string.IsNullOrEmpty(label)) {
+			AppData.DrawString(g, label, x + w / 2, y + 15, AppData.COLOR_BLACK, 34, 10);
 		}
-		if (p7) {
-			GameView.AddTouch(g, 32, p1, p2, w, 30, p5);
+		if (enabled) {
+			GameView.AddTouch(g, 32, x, y, w, 30, id);
 		}
 		return box;
 	}
 
-	public void AddCommandButtonOK(Graphics g, int p1, int p2, bool p3, int p4) {
-		AddCommandButton(g, p1, p2, "OK", 0, p4, null, p3);
+	public void AddCommandButtonOK(Graphics g, int x, int y, bool enabled, int id) {
+		AddCommandButton(g, x, y, "OK", 0, id, null, enabled);
 	}
 
-	public void AddCommandButtonSmallCenter(Graphics g, int p1, int p2, string label, int p4, bool p5, int p6) {
-		AddCommandButton(g, p1 - 32, p2, label, 1, p4, null, p5);
+	public void AddCommandButtonSmallCenter(Graphics g, int cx, int y, string label, int id, bool enabled, int p6) {
+		AddCommandButton(g, cx - 32, y, label, 1, id, null, enabled);
 	}
 
 	// A 42 by 44 fighter box.
@@ -623,18 +623,18 @@ public partial class SubForm {
 		character.DrawPanelChara(g, x + 21, y + 40);
 	}
 
-	public void DrawCharacterInfo(Graphics g, Character character, int p2, int p3, int p4, int p5) {
-		AppData.DrawString(g, character.GetName(), p2, p3, AppData.COLOR_BLACK, 1, 10);
-		AppData.DrawString(g, "★" + character.star_, p2, p3 + 14, AppData.COLOR_BLACK, 1, 9);
+	public void DrawCharacterInfo(Graphics g, Character character, int x, int y, int w, int h) {
+		AppData.DrawString(g, character.GetName(), x, y, AppData.COLOR_BLACK, 1, 10);
+		AppData.DrawString(g, "★" + character.star_, x, y + 14, AppData.COLOR_BLACK, 1, 9);
 	}
 
-	public void DrawResidentInfo(Graphics g, Human human, int p2, int p3, int p4, int p5) {
-		AppData.DrawString(g, human.GetName(), p2, p3, AppData.COLOR_BLACK, 1, 10);
-		AppData.DrawString(g, "Lv" + human.GetLevel(), p2, p3 + 14, AppData.COLOR_BLACK, 1, 9);
+	public void DrawResidentInfo(Graphics g, Human human, int x, int y, int w, int h) {
+		AppData.DrawString(g, human.GetName(), x, y, AppData.COLOR_BLACK, 1, 10);
+		AppData.DrawString(g, "Lv" + human.GetLevel(), x, y + 14, AppData.COLOR_BLACK, 1, 9);
 	}
 
-	public void DrawFullScreenTitle(Graphics g, string p1) {
-		apdat_.DrawTitleBar01(g, VIEW_W / 2, 4, p1);
+	public void DrawFullScreenTitle(Graphics g, string title) {
+		apdat_.DrawTitleBar01(g, VIEW_W / 2, 4, title);
 	}
 
 	// The menu of 54 (and of 32, 33, 34): a row per item.

@@ -3,7 +3,7 @@ using kairo.unity.util;
 namespace game {
 public partial class Human {
 	// exp_ is the exp gained inside the current level; GetNextExp(lv) is what level lv needs to rise.
-	public int GetNextExp(int p0) { return 10 * p0 * (GetCharacter().lvTableIndex_ + 1); }
+	public int GetNextExp(int level) { return 10 * level * (GetCharacter().lvTableIndex_ + 1); }
 	// Exp past the level cap is dropped.
 	public void AddExp(int expGain)
 	{
@@ -36,7 +36,7 @@ public partial class Human {
 		}
 		return cost;
 	}
-	// With p1 the cost cap at the given level, else at the fighter's own.
-	public int GetCostMax(int level = default, bool p1 = default) { return GetCharacter().GetCostMax(p1 ? level : GetLevel()); }
+	// With useLevel the cost cap at the given level, else at the fighter's own.
+	public int GetCostMax(int level = default, bool useLevel = default) { return GetCharacter().GetCostMax(useLevel ? level : GetLevel()); }
 }
 }

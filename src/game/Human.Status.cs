@@ -21,15 +21,15 @@ public partial class Human {
 	// Own fighters are numbered from 1; a loaded save moves the next number past the ids it holds.
 	private static int nextId_ = 1;
 	public Character GetCharacter() { return apdat_.characters_[characterIndex_]; }
-	// With p1 set the stat is read at the given level (the level-up screens); otherwise at the fighter's own.
-	public int GetChiryoku(int level = default, bool p1 = default) { return GetCharacter().GetChiryoku(p1 ? level : GetLevel()); }
-	public int GetDefence(int level = default, bool p1 = default) { return GetCharacter().GetDefence(p1 ? level : GetLevel()); }
+	// With useLevel set the stat is read at the given level (the level-up screens); otherwise at the fighter's own.
+	public int GetChiryoku(int level = default, bool useLevel = default) { return GetCharacter().GetChiryoku(useLevel ? level : GetLevel()); }
+	public int GetDefence(int level = default, bool useLevel = default) { return GetCharacter().GetDefence(useLevel ? level : GetLevel()); }
 	public int GetElement() { return GetCharacter().element_; }
-	public int GetHpMax(int level = default, bool p1 = default) { return GetCharacter().GetHpMax(p1 ? level : GetLevel()); }
-	public int GetMpMax(int level = default, bool p1 = default) { return GetCharacter().GetMpMax(p1 ? level : GetLevel()); }
+	public int GetHpMax(int level = default, bool useLevel = default) { return GetCharacter().GetHpMax(useLevel ? level : GetLevel()); }
+	public int GetMpMax(int level = default, bool useLevel = default) { return GetCharacter().GetMpMax(useLevel ? level : GetLevel()); }
 	public string GetName() { return GetCharacter().name_; }
-	public int GetPower(int level = default, bool p1 = default) { return GetCharacter().GetPower(p1 ? level : GetLevel()); }
-	public int GetSpeed(int level = default, bool p1 = default) { return GetCharacter().GetSpeed(p1 ? level : GetLevel()); }
+	public int GetPower(int level = default, bool useLevel = default) { return GetCharacter().GetPower(useLevel ? level : GetLevel()); }
+	public int GetSpeed(int level = default, bool useLevel = default) { return GetCharacter().GetSpeed(useLevel ? level : GetLevel()); }
 	/// <summary>
 	/// A fresh fighter of characterIndex_ with a new id: the table's first level, full hp, the character's special motions as
 	/// skills (the first one selected) and the abilities of its kosei.

@@ -27,9 +27,9 @@ public class Syugyou {
 		apdat_ = AppData.GetInstance();
 		Reset();
 	}
-	public void Draw(Graphics g, int x, int y, int p3, int p4, bool p5)
+	public void Draw(Graphics g, int x, int y, int w, int h, bool p5)
 	{
-		AppData.DrawMenuBox(g, x, y, p3, p4, false, false);
+		AppData.DrawMenuBox(g, x, y, w, h, false, false);
 		g.SetColor(AppData.COLOR_WHITE);
 		g.DrawString(mapgroup_.name_, x + 8, y + 8);
 		g.DrawString(IsFinish() ? "修行完了" : "残り" + apdat_.GetTimeString(GetEnd() - AppData.GetSecond()), x + 8, y + 30);
@@ -49,9 +49,9 @@ public class Syugyou {
 		Setup(null, new Vector());
 	}
 	// Each fighter earns 50 exp per hour and brings back one reward: a fighter chest, an item chest or an item.
-	public void Setup(MapGroupData p0, Vector ary1)
+	public void Setup(MapGroupData mapgroup, Vector ary1)
 	{
-		mapgroup_ = p0;
+		mapgroup_ = mapgroup;
 		start_ = AppData.GetSecond();
 		residents_ = new Vector<Human>();
 		residentData_ = new Vector<int[]>();
@@ -62,7 +62,7 @@ public class Syugyou {
 		for (int i = 0; i < ary1.Size(); i++) {
 			residents_.AddElement((Human)ary1.ElementAt(i));
 			residentData_.AddElement(new int[] { 0 });
-			exp_[i] = (int)p0.syugyouHour_ * 50;
+			exp_[i] = (int)mapgroup.syugyouHour_ * 50;
 			int type = Reward.TYPE_TAKARABAKO_CHARA + AppData.Random(3);
 			int value = type == Reward.TYPE_TAKARABAKO_CHARA ? apdat_.PickCharacter(false).id_ : apdat_.PickItem(-1).id_;
 			rewards_.AddElement(new Reward(type, 0, 0, 0, 0, value));

@@ -15,8 +15,8 @@ public class Takarabako {
 	// Seconds left.
 	public long second_ { get { return Math.Max(0L, end_ - AppData.GetSecond()); } }
 	public Takarabako() { apdat_ = AppData.GetInstance(); }
-	public Takarabako(Character p0, long p1) : this(0, p0.id_, p1) { }
-	public Takarabako(StageItemData p0, long p1) : this(1, p0.id_, p1) { }
+	public Takarabako(Character character, long second) : this(0, character.id_, second) { }
+	public Takarabako(StageItemData item, long second) : this(1, item.id_, second) { }
 	private Takarabako(int type, int id, long second) : this()
 	{
 		type_ = type;

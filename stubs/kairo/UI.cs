@@ -63,7 +63,7 @@ namespace kairo.unity.ui
             color_ = (g == 0 && b == 0) ? rgb : GetColorOfRGB(rgb, g, b);
         }
 
-        public void SetRenderMode(int mode, int p1, int p2) { renderMode_ = new[] { mode, p1, p2 }; }
+        public void SetRenderMode(int mode, int src, int dst) { renderMode_ = new[] { mode, src, dst }; }
         public void SetFlipMode(int mode) { flipMode_ = mode; }
         public void PushFont(int size) { fonts_.Push(size); }
 

@@ -85,7 +85,7 @@ namespace system.panel
         public static InputPanel open_;
         private Action<string> callback_;
 
-        public InputPanel(string title, string text, int max, int mode, string p4) { }
+        public InputPanel(string title, string text, int max, int mode, string label) { }
 
         public void SetItemName(string name) { }
 
