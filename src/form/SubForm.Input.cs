@@ -306,26 +306,26 @@ namespace form
 					// stock (type 7).
 					for (int k = 0; k < ary1_.Size(); k++)
 					{
-						Reward reward2 = (Reward)ary1_.ElementAt(k);
-						if (reward2.type_ == 5)
+						Reward reward = (Reward)ary1_.ElementAt(k);
+						if (reward.type_ == 5)
 						{
-							Takarabako value = new Takarabako(apdat_.characters_[reward2.value_], 7200L);
+							Takarabako value = new Takarabako(apdat_.characters_[reward.value_], 7200L);
 							apdat_.takarabako_.AddElement(value);
 						}
-						if (reward2.type_ == 6)
+						if (reward.type_ == 6)
 						{
-							Takarabako value2 = new Takarabako(apdat_.stageItemData_[reward2.value_], 7200L);
-							apdat_.takarabako_.AddElement(value2);
+							Takarabako takarabako = new Takarabako(apdat_.stageItemData_[reward.value_], 7200L);
+							apdat_.takarabako_.AddElement(takarabako);
 						}
-						if (reward2.type_ == 7)
+						if (reward.type_ == 7)
 						{
-							apdat_.stageItemData_[reward2.value_].AddStock(1);
-							if (reward2.IsRare())
+							apdat_.stageItemData_[reward.value_].AddStock(1);
+							if (reward.IsRare())
 							{
-								SubForm subForm2 = new SubForm(49);
-								subForm2.value1_ = reward2.value_;
-								subForm2.value2_ = 1;
-								Push(subForm2);
+								SubForm subForm = new SubForm(49);
+								subForm.value1_ = reward.value_;
+								subForm.value2_ = 1;
+								Push(subForm);
 							}
 						}
 					}
@@ -395,9 +395,9 @@ namespace form
 						}
 						// After the friend picker closes, with or without a pick, the sortie
 						// confirmation opens for the current map.
-						MapData mapData2 = (MapData)ary1_.ElementAt(select_);
+						MapData mapData = (MapData)ary1_.ElementAt(select_);
 						dialog_ = new SubForm(16);
-						dialog_.value1_ = mapData2.id_;
+						dialog_.value1_ = mapData.id_;
 						return Push(dialog_);
 					}
 					dialog_ = null;
@@ -922,8 +922,8 @@ namespace form
 				if (friendForm_ != null)
 				{
 					friendForm_ = null;
-					MapData mapData3 = apdat_.mapData_[value1_];
-					apdat_.SubStamina(mapData3.GetStamina());
+					MapData mapData = apdat_.mapData_[value1_];
+					apdat_.SubStamina(mapData.GetStamina());
 					result_ = 0;
 					return Pop();
 				}
@@ -946,9 +946,9 @@ namespace form
 								stageItemData.AddStock(1);
 								apdat_.editStageItem_.RemoveElementAt(select3_);
 							}
-							StageItemData stageItemData2 = apdat_.stageItemData_[dialog_.result_];
-							apdat_.editStageItem_.AddElement(stageItemData2);
-							stageItemData2.SubStock(1);
+							StageItemData selected = apdat_.stageItemData_[dialog_.result_];
+							apdat_.editStageItem_.AddElement(selected);
+							selected.SubStock(1);
 						}
 					}
 					else if (dialog_.type_ == 56 && dialog_.result_ != -1)
@@ -1866,18 +1866,18 @@ namespace form
 					{
 						if (dialogType == 67 && dialogResult != -1)
 						{
-							Human human17 = apdat_.residents_.ElementAt(dialogResult);
-							SubForm subForm4 = new SubForm(TYPE_RESIDENT_GOUSEI);
-							subForm4.human_ = human17;
-							return Push(subForm4);
+							Human human = apdat_.residents_.ElementAt(dialogResult);
+							SubForm subForm = new SubForm(TYPE_RESIDENT_GOUSEI);
+							subForm.human_ = human;
+							return Push(subForm);
 						}
 					}
 					else if (select2_ == 1 && dialogType == 17 && dialogResult != -1)
 					{
-						Human human18 = apdat_.residents_.ElementAt(dialogResult);
-						SubForm subForm5 = new SubForm(TYPE_NOURYOKU_SYUUTOKU);
-						subForm5.human_ = human18;
-						return Push(subForm5);
+						Human human = apdat_.residents_.ElementAt(dialogResult);
+						SubForm subForm = new SubForm(TYPE_NOURYOKU_SYUUTOKU);
+						subForm.human_ = human;
+						return Push(subForm);
 					}
 				}
 				// Menu picks act after a 10-frame delay, which gives the selection feedback time
@@ -1916,14 +1916,14 @@ namespace form
 						}
 						if (menu == 4)
 						{
-							SubForm subForm6 = new SubForm(17);
-							subForm6.value2_ = 1;
-							return Push(subForm6);
+							SubForm subForm = new SubForm(17);
+							subForm.value2_ = 1;
+							return Push(subForm);
 						}
 						if (menu == 5)
 						{
-							SubForm subForm7 = new SubForm(TYPE_FRIEND_LIST);
-							return Push(subForm7);
+							SubForm subForm = new SubForm(TYPE_FRIEND_LIST);
+							return Push(subForm);
 						}
 					}
 				}
@@ -2202,8 +2202,8 @@ namespace form
 								returnedCount++;
 							}
 							resident.skillIndex_ = 0;
-							string message3 = StringUtil.Replace("<0>個のスキルを\nアイテムに戻しました", JString.ValueOf(returnedCount));
-							Push(MakeDialog(message3));
+							string message = StringUtil.Replace("<0>個のスキルを\nアイテムに戻しました", JString.ValueOf(returnedCount));
+							Push(MakeDialog(message));
 							apdat_.PlaySe(14);
 							ary1_ = (Vector)apdat_.GetResidentItemList();
 							touchScroll_ = 0;
@@ -2251,8 +2251,8 @@ namespace form
 									returnedCount++;
 								}
 							}
-							string message4 = StringUtil.Replace("<0>個の能力を\nアイテムに戻しました", JString.ValueOf(returnedCount));
-							Push(MakeDialog(message4));
+							string message = StringUtil.Replace("<0>個の能力を\nアイテムに戻しました", JString.ValueOf(returnedCount));
+							Push(MakeDialog(message));
 							apdat_.PlaySe(14);
 							ary1_ = (Vector)apdat_.GetResidentItemList();
 							touchScroll_ = 0;
@@ -2390,10 +2390,10 @@ namespace form
 								bool found = false;
 								for (int j = 0; j < human_.nouryoku_.Size(); j++)
 								{
-									Nouryoku nouryoku2 = human_.nouryoku_.ElementAt(j);
-									if (nouryoku2.GetData() == nouryokuData)
+									Nouryoku nouryoku = human_.nouryoku_.ElementAt(j);
+									if (nouryoku.GetData() == nouryokuData)
 									{
-										nouryoku2.enable_ = true;
+										nouryoku.enable_ = true;
 										found = true;
 										break;
 									}
@@ -2474,8 +2474,8 @@ namespace form
 						{
 							for (int k = 0; k < ary1_.Size(); k++)
 							{
-								NouryokuData nouryokuData2 = (NouryokuData)ary1_.ElementAt(k);
-								totalMoney += nouryokuData2.money_;
+								NouryokuData nouryokuData = (NouryokuData)ary1_.ElementAt(k);
+								totalMoney += nouryokuData.money_;
 							}
 							if (apdat_.GetMoney() < totalMoney)
 							{
@@ -2584,10 +2584,10 @@ namespace form
 						}
 						else if (takarabako.type_ == 1)
 						{
-							SubForm subForm2 = new SubForm(49);
-							subForm2.value1_ = takarabako.id_;
-							subForm2.value2_ = 1;
-							Push(subForm2);
+							SubForm subForm = new SubForm(49);
+							subForm.value1_ = takarabako.id_;
+							subForm.value2_ = 1;
+							Push(subForm);
 							takarabako.GetStageItemData().AddStock(1);
 							if (takarabako.GetStageItemData().type_ == 2)
 							{
@@ -2770,8 +2770,8 @@ namespace form
 					}
 					else
 					{
-						StageItemData stageItemData18 = apdat_.stageItemData_[value1_];
-						Skill learnedSkill = new Skill(apdat_.attackMotionData_[stageItemData18.skill_]);
+						StageItemData stageItemData = apdat_.stageItemData_[value1_];
+						Skill learnedSkill = new Skill(apdat_.attackMotionData_[stageItemData.skill_]);
 						human_.skill_.AddElement(learnedSkill);
 						if (!apdat_.CheckAlreadyEvent(25))
 						{
@@ -2793,22 +2793,22 @@ namespace form
 					}
 					else
 					{
-						StageItemData stageItemData19 = apdat_.stageItemData_[value1_];
-						NouryokuData nouryokuData5 = apdat_.nouryokuData_[stageItemData19.nouryoku_];
+						StageItemData stageItemData = apdat_.stageItemData_[value1_];
+						NouryokuData nouryokuData = apdat_.nouryokuData_[stageItemData.nouryoku_];
 						bool found = false;
 						for (int n = 0; n < human_.nouryoku_.Size(); n++)
 						{
-							Nouryoku nouryoku3 = human_.nouryoku_.ElementAt(n);
-							if (nouryoku3.GetData() == nouryokuData5)
+							Nouryoku nouryoku = human_.nouryoku_.ElementAt(n);
+							if (nouryoku.GetData() == nouryokuData)
 							{
-								nouryoku3.enable_ = true;
+								nouryoku.enable_ = true;
 								found = true;
 								break;
 							}
 						}
 						if (!found)
 						{
-							Nouryoku learned = new Nouryoku(nouryokuData5, true);
+							Nouryoku learned = new Nouryoku(nouryokuData, true);
 							human_.nouryoku_.AddElement(learned);
 						}
 						if (!apdat_.CheckAlreadyEvent(27))
@@ -2834,9 +2834,9 @@ namespace form
 						if (zissekiData.pointType_ == 0)
 						{
 							apdat_.AddMedal(zissekiData.point_, 0);
-							SubForm pushForm2 = new SubForm(TYPE_ZISSEKI_GET);
-							pushForm2.value1_ = zissekiData.point_;
-							Push(pushForm2);
+							SubForm pushForm = new SubForm(TYPE_ZISSEKI_GET);
+							pushForm.value1_ = zissekiData.point_;
+							Push(pushForm);
 							try
 							{
 								system.BririlinService.GetInstance().SaveAll();
@@ -2852,9 +2852,9 @@ namespace form
 						else if (zissekiData.pointType_ == 1)
 						{
 							apdat_.AddResearchPoint(zissekiData.point_);
-							SubForm pushForm3 = new SubForm(TYPE_ZISSEKI_GET_RESEARCH_POINT);
-							pushForm3.value1_ = zissekiData.point_;
-							Push(pushForm3);
+							SubForm pushForm = new SubForm(TYPE_ZISSEKI_GET_RESEARCH_POINT);
+							pushForm.value1_ = zissekiData.point_;
+							Push(pushForm);
 							try
 							{
 								system.BririlinService.GetInstance().SaveAll();
@@ -2996,9 +2996,9 @@ namespace form
 					if (select_ == 100)
 					{
 						text_ = text2_;
-						InputPanel inputPanel2 = new InputPanel(BririlinText.LT("名前(全角8文字)"), text_, 16, 2, null);
-						inputPanel2.SetItemName(BririlinText.LT("名前(全角8文字)").Trim());
-						inputPanel2.Show(canvas_, delegate(string ret)
+						InputPanel inputPanel = new InputPanel(BririlinText.LT("名前(全角8文字)"), text_, 16, 2, null);
+						inputPanel.SetItemName(BririlinText.LT("名前(全角8文字)").Trim());
+						inputPanel.Show(canvas_, delegate(string ret)
 						{
 							try
 							{
@@ -3150,8 +3150,8 @@ namespace form
 						select2_ = 0;
 						canvas_.UpdateSoftLabel();
 						text_ = string.Empty;
-						InputPanel inputPanel3 = new InputPanel(BririlinText.LT("フレンドのID"), text_, 12, 0, BririlinText.LT("フレンドのID ").Trim());
-						inputPanel3.Show(canvas_, delegate(string ret)
+						InputPanel inputPanel = new InputPanel(BririlinText.LT("フレンドのID"), text_, 12, 0, BririlinText.LT("フレンドのID ").Trim());
+						inputPanel.Show(canvas_, delegate(string ret)
 						{
 							try
 							{
@@ -3338,8 +3338,8 @@ namespace form
 						}
 						canvas_.UpdateSoftLabel();
 						text_ = string.Empty;
-						InputPanel inputPanel4 = new InputPanel(BririlinText.LT("フレンドのID"), text_, 12, 0, BririlinText.LT("フレンドのID ").Trim());
-						inputPanel4.Show(canvas_, delegate(string ret)
+						InputPanel inputPanel = new InputPanel(BririlinText.LT("フレンドのID"), text_, 12, 0, BririlinText.LT("フレンドのID ").Trim());
+						inputPanel.Show(canvas_, delegate(string ret)
 						{
 							try
 							{
@@ -3518,10 +3518,10 @@ namespace form
 					{
 						dialog_ = null;
 						Human selected = (Human)ary3_.ElementAt(select_);
-						SubForm pushForm4 = new SubForm(59);
-						pushForm4.human_ = selected;
-						pushForm4.mode_ = 1;
-						return Push(pushForm4);
+						SubForm pushForm = new SubForm(59);
+						pushForm.human_ = selected;
+						pushForm.mode_ = 1;
+						return Push(pushForm);
 					}
 					dialog_ = null;
 				}
@@ -3562,15 +3562,15 @@ namespace form
 					{
 						if (dialog_.result_ != -1)
 						{
-							Syugyou syugyou2 = (Syugyou)ary1_.ElementAt(select_);
-							syugyou2.Setup(apdat_.mapgroupData_[dialog_.value1_], dialog_.ary1_);
+							Syugyou syugyou = (Syugyou)ary1_.ElementAt(select_);
+							syugyou.Setup(apdat_.mapgroupData_[dialog_.value1_], dialog_.ary1_);
 						}
 					}
 					else if (dialog_.result_ == 0)
 					{
-						Syugyou syugyou3 = (Syugyou)ary1_.ElementAt(select_);
-						apdat_.SubMedal(syugyou3.GetOpenCost());
-						syugyou3.enable_ = true;
+						Syugyou syugyou = (Syugyou)ary1_.ElementAt(select_);
+						apdat_.SubMedal(syugyou.GetOpenCost());
+						syugyou.enable_ = true;
 						apdat_.ExecEvent(48, null, null);
 						system.BririlinService.GetInstance().SaveAll();
 						bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
@@ -3584,29 +3584,29 @@ namespace form
 				// Any finished training shows its result before other input is handled.
 				for (int i = 0; i < apdat_.syugyouList_.Size(); i++)
 				{
-					Syugyou syugyou4 = apdat_.syugyouList_.ElementAt(i);
-					if (syugyou4.IsFinish())
+					Syugyou syugyou = apdat_.syugyouList_.ElementAt(i);
+					if (syugyou.IsFinish())
 					{
-						SubForm pushForm5 = new SubForm(TYPE_SYUGYOU_RESULT);
-						pushForm5.value1_ = i;
-						return Push(pushForm5);
+						SubForm pushForm = new SubForm(TYPE_SYUGYOU_RESULT);
+						pushForm.value1_ = i;
+						return Push(pushForm);
 					}
 				}
 				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
-					Syugyou syugyou5 = (Syugyou)ary1_.ElementAt(select_);
-					if (!syugyou5.enable_)
+					Syugyou syugyou = (Syugyou)ary1_.ElementAt(select_);
+					if (!syugyou.enable_)
 					{
-						if (apdat_.GetMedal() < syugyou5.GetOpenCost())
+						if (apdat_.GetMedal() < syugyou.GetOpenCost())
 						{
-							SubForm pushForm6 = new SubForm(TYPE_TICKET_TARINAI);
-							return Push(pushForm6);
+							SubForm pushForm = new SubForm(TYPE_TICKET_TARINAI);
+							return Push(pushForm);
 						}
-						string message8 = StringUtil.Replace("チケットを<0>枚使って\n修行BOXを増やしますか？", JString.ValueOf(syugyou5.GetOpenCost()));
-						dialog_ = MakeDialog(message8, BUTTONSTR_HAI_IIE);
+						string message = StringUtil.Replace("チケットを<0>枚使って\n修行BOXを増やしますか？", JString.ValueOf(syugyou.GetOpenCost()));
+						dialog_ = MakeDialog(message, BUTTONSTR_HAI_IIE);
 						return Push(dialog_);
 					}
-					if (syugyou5.mapgroup_ == null)
+					if (syugyou.mapgroup_ == null)
 					{
 						dialog_ = new SubForm(TYPE_SYUGYOU_CONFIRM);
 						return Push(dialog_);
@@ -3617,8 +3617,8 @@ namespace form
 			{
 				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
-					MapGroupData mapGroupData3 = (MapGroupData)ary1_.ElementAt(select_);
-					result_ = mapGroupData3.id_;
+					MapGroupData mapGroupData = (MapGroupData)ary1_.ElementAt(select_);
+					result_ = mapGroupData.id_;
 					return Pop();
 				}
 			}
@@ -3677,7 +3677,7 @@ namespace form
 			{
 				frame_ = (frame_ + 1) % int.MaxValue;
 				apdat_.resCom_.seb[8].Frame();
-				Syugyou syugyou6 = (Syugyou)apdat_.syugyouList_.ElementAt(value1_);
+				Syugyou syugyou = (Syugyou)apdat_.syugyouList_.ElementAt(value1_);
 				if (page_ == 0)
 				{
 					if (canvas_.CheckKeyPulse(KEY_OK))
@@ -3688,44 +3688,44 @@ namespace form
 				}
 				else if (frame_ >= 20)
 				{
-					syugyou6.ResultUpdate();
-					if (syugyou6.IsResultFinish() && canvas_.CheckKeyPulse(KEY_OK))
+					syugyou.ResultUpdate();
+					if (syugyou.IsResultFinish() && canvas_.CheckKeyPulse(KEY_OK))
 					{
-						for (int i = 0; i < syugyou6.rewards_.Size(); i++)
+						for (int i = 0; i < syugyou.rewards_.Size(); i++)
 						{
-							Reward reward2 = syugyou6.rewards_.ElementAt(i);
-							if (reward2.type_ == 5)
+							Reward reward = syugyou.rewards_.ElementAt(i);
+							if (reward.type_ == 5)
 							{
-								Takarabako value9 = new Takarabako(apdat_.characters_[reward2.value_], 7200L);
-								apdat_.takarabako_.AddElement(value9);
+								Takarabako takarabako = new Takarabako(apdat_.characters_[reward.value_], 7200L);
+								apdat_.takarabako_.AddElement(takarabako);
 							}
-							if (reward2.type_ == 6)
+							if (reward.type_ == 6)
 							{
-								Takarabako value10 = new Takarabako(apdat_.stageItemData_[reward2.value_], 7200L);
-								apdat_.takarabako_.AddElement(value10);
+								Takarabako takarabako = new Takarabako(apdat_.stageItemData_[reward.value_], 7200L);
+								apdat_.takarabako_.AddElement(takarabako);
 							}
-							if (reward2.type_ == 7)
+							if (reward.type_ == 7)
 							{
-								apdat_.stageItemData_[reward2.value_].AddStock(1);
+								apdat_.stageItemData_[reward.value_].AddStock(1);
 							}
 						}
 						// Choice 0 ends the training. Otherwise it restarts with the same group
 						// and fighters, charged again.
 						if (select_ == 0)
 						{
-							syugyou6.Reset();
+							syugyou.Reset();
 							return Pop();
 						}
-						int cost = syugyou6.residents_.Size() * syugyou6.mapgroup_.syugyouMoney_;
+						int cost = syugyou.residents_.Size() * syugyou.mapgroup_.syugyouMoney_;
 						apdat_.SubMoney(cost);
-						MapGroupData mapgroup = syugyou6.mapgroup_;
+						MapGroupData mapgroup = syugyou.mapgroup_;
 						ary1_ = new Vector();
-						for (int i = 0; i < syugyou6.residents_.Size(); i++)
+						for (int i = 0; i < syugyou.residents_.Size(); i++)
 						{
-							ary1_.AddElement(syugyou6.residents_.ElementAt(i));
+							ary1_.AddElement(syugyou.residents_.ElementAt(i));
 						}
-						syugyou6.Reset();
-						syugyou6.Setup(mapgroup, ary1_);
+						syugyou.Reset();
+						syugyou.Setup(mapgroup, ary1_);
 						return Pop();
 					}
 				}
@@ -3736,20 +3736,20 @@ namespace form
 				{
 					if (dialog_.type_ == TYPE_HEYA_CONFIRM && dialog_.result_ != -1)
 					{
-						HeyaData heyaData3 = (HeyaData)ary1_.ElementAt(dialog_.result_);
-						result_ = heyaData3.id_;
+						HeyaData heyaData = (HeyaData)ary1_.ElementAt(dialog_.result_);
+						result_ = heyaData.id_;
 						return Pop();
 					}
 					dialog_ = null;
 				}
 				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
-					HeyaData heyaData4 = apdat_.heyaData_[value1_];
-					HeyaData heyaData5 = (HeyaData)ary1_.ElementAt(select_);
-					if (heyaData4.size_ != heyaData5.size_)
+					HeyaData heyaData = apdat_.heyaData_[value1_];
+					HeyaData selected = (HeyaData)ary1_.ElementAt(select_);
+					if (heyaData.size_ != selected.size_)
 					{
-						string message9 = StringUtil.Replace("<0>マスの部屋を選んでください", JString.ValueOf(heyaData4.size_));
-						return Push(MakeDialog(message9));
+						string message = StringUtil.Replace("<0>マスの部屋を選んでください", JString.ValueOf(heyaData.size_));
+						return Push(MakeDialog(message));
 					}
 					dialog_ = new SubForm(TYPE_HEYA_CONFIRM);
 					dialog_.ary1_ = ary1_;
@@ -3780,16 +3780,16 @@ namespace form
 							result_ = -1;
 							return Pop();
 						}
-						HeyaData heyaData2 = apdat_.heyaData_[value1_];
-						if (heyaData2.level_ >= heyaData2.levelMax_)
+						HeyaData heyaData = apdat_.heyaData_[value1_];
+						if (heyaData.level_ >= heyaData.levelMax_)
 						{
 							return Pop();
 						}
-						if (apdat_.GetResearchPoint() < apdat_.gakkou_.GetHeyaPrice(heyaData2.id_))
+						if (apdat_.GetResearchPoint() < apdat_.gakkou_.GetHeyaPrice(heyaData.id_))
 						{
 							return Push(MakeDialog("ファイターメダル\nが足りません"));
 						}
-						apdat_.SubResearchPoint(apdat_.gakkou_.GetHeyaPrice(heyaData2.id_));
+						apdat_.SubResearchPoint(apdat_.gakkou_.GetHeyaPrice(heyaData.id_));
 						jingle_ = 7;
 						page_ = 1;
 						frame_ = 0;
@@ -3807,9 +3807,9 @@ namespace form
 					}
 					else
 					{
-						HeyaData heyaData6 = apdat_.heyaData_[value1_];
+						HeyaData heyaData = apdat_.heyaData_[value1_];
 						// The room level is capped at levelMax_.
-						heyaData6.level_ = AppData.ClampMax(heyaData6.level_ + 1, heyaData6.levelMax_);
+						heyaData.level_ = AppData.ClampMax(heyaData.level_ + 1, heyaData.levelMax_);
 						page_ = 0;
 					}
 				}
@@ -3835,12 +3835,12 @@ namespace form
 						result_ = -1;
 						return Pop();
 					}
-					HeyaData heyaData7 = (HeyaData)ary1_.ElementAt(page_);
-					if (apdat_.GetResearchPoint() < apdat_.gakkou_.GetHeyaPrice(heyaData7.id_))
+					HeyaData heyaData = (HeyaData)ary1_.ElementAt(page_);
+					if (apdat_.GetResearchPoint() < apdat_.gakkou_.GetHeyaPrice(heyaData.id_))
 					{
 						return Push(MakeDialog("ファイターメダル\nが足りません"));
 					}
-					apdat_.SubResearchPoint(apdat_.gakkou_.GetHeyaPrice(heyaData7.id_));
+					apdat_.SubResearchPoint(apdat_.gakkou_.GetHeyaPrice(heyaData.id_));
 					result_ = page_;
 					try
 					{
@@ -3878,9 +3878,9 @@ namespace form
 			{
 				if (canvas_.CheckKeyPulse(KEY_OK))
 				{
-					SubForm pushForm7 = new SubForm(TYPE_RECYCLE_SHOP);
-					pushForm7.value1_ = select_;
-					return Push(pushForm7);
+					SubForm pushForm = new SubForm(TYPE_RECYCLE_SHOP);
+					pushForm.value1_ = select_;
+					return Push(pushForm);
 				}
 			}
 			else if (type_ == TYPE_RECYCLE_SHOP)
@@ -3896,12 +3896,12 @@ namespace form
 								Human traded = (Human)dialog_.ary2_.ElementAt(i);
 								apdat_.RemoveHuman(traded);
 							}
-							StageItemData stageItemData20 = (StageItemData)ary1_.ElementAt(select_);
-							stageItemData20.AddStock(1);
-							SubForm pushForm8 = new SubForm(49);
-							pushForm8.value1_ = stageItemData20.id_;
-							pushForm8.value2_ = 1;
-							Push(pushForm8);
+							StageItemData stageItemData = (StageItemData)ary1_.ElementAt(select_);
+							stageItemData.AddStock(1);
+							SubForm pushForm = new SubForm(49);
+							pushForm.value1_ = stageItemData.id_;
+							pushForm.value2_ = 1;
+							Push(pushForm);
 							try
 							{
 								system.BririlinService.GetInstance().SaveAll();
@@ -3920,15 +3920,15 @@ namespace form
 							{
 								if (dialog_.list1_[i] > 0)
 								{
-									StageItemData stageItemData21 = (StageItemData)dialog_.ary1_.ElementAt(i);
-									stageItemData21.SubStock(dialog_.list1_[i]);
+									StageItemData stageItemData = (StageItemData)dialog_.ary1_.ElementAt(i);
+									stageItemData.SubStock(dialog_.list1_[i]);
 								}
 							}
-							Character character2 = (Character)ary1_.ElementAt(select_);
-							Human newResident = apdat_.AddResident(character2.id_);
-							SubForm pushForm9 = new SubForm(TYPE_NEW_RESIDENT);
-							pushForm9.human_ = newResident;
-							Push(pushForm9);
+							Character character = (Character)ary1_.ElementAt(select_);
+							Human newResident = apdat_.AddResident(character.id_);
+							SubForm pushForm = new SubForm(TYPE_NEW_RESIDENT);
+							pushForm.human_ = newResident;
+							Push(pushForm);
 							try
 							{
 								system.BririlinService.GetInstance().SaveAll();
@@ -3947,16 +3947,16 @@ namespace form
 							{
 								if (dialog_.list1_[i] > 0)
 								{
-									StageItemData stageItemData22 = (StageItemData)dialog_.ary1_.ElementAt(i);
-									stageItemData22.SubStock(dialog_.list1_[i]);
+									StageItemData stageItemData = (StageItemData)dialog_.ary1_.ElementAt(i);
+									stageItemData.SubStock(dialog_.list1_[i]);
 								}
 							}
-							StageItemData stageItemData23 = (StageItemData)ary1_.ElementAt(select_);
-							stageItemData23.AddStock(1);
-							SubForm pushForm10 = new SubForm(49);
-							pushForm10.value1_ = stageItemData23.id_;
-							pushForm10.value2_ = 1;
-							Push(pushForm10);
+							StageItemData selected = (StageItemData)ary1_.ElementAt(select_);
+							selected.AddStock(1);
+							SubForm pushForm = new SubForm(49);
+							pushForm.value1_ = selected.id_;
+							pushForm.value2_ = 1;
+							Push(pushForm);
 							try
 							{
 								system.BririlinService.GetInstance().SaveAll();
@@ -4010,8 +4010,8 @@ namespace form
 				}
 				if (canvas_.CheckKeyRepeat(KEY_LEFT))
 				{
-					StageItemData stageItemData24 = (StageItemData)ary1_.ElementAt(select_);
-					list1_[select_] = main.AppData.Clamp(list1_[select_] - 1, 0, stageItemData24.GetStock());
+					StageItemData stageItemData = (StageItemData)ary1_.ElementAt(select_);
+					list1_[select_] = main.AppData.Clamp(list1_[select_] - 1, 0, stageItemData.GetStock());
 				}
 				else if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 				{
@@ -4025,8 +4025,8 @@ namespace form
 					int remaining = main.AppData.RECYCLE_KOUKAN_TERM_VALUE[value1_] - total;
 					if (remaining > 0)
 					{
-						StageItemData stageItemData25 = (StageItemData)ary1_.ElementAt(select_);
-						list1_[select_] = main.AppData.Clamp(list1_[select_] + 1, 0, stageItemData25.GetStock());
+						StageItemData stageItemData = (StageItemData)ary1_.ElementAt(select_);
+						list1_[select_] = main.AppData.Clamp(list1_[select_] + 1, 0, stageItemData.GetStock());
 					}
 				}
 				if (canvas_.CheckKeyPulse(KEY_OK) && select2_ != 0)
