@@ -2,6 +2,6 @@ namespace data {
 public class BaseData {
 	public int flag_;
 	public int id_;
-	public bool Check(int flagInitFind) { return (flag_ & flagInitFind) != 0; }
+	public bool Check(int flag) { return (flag_ & flag) != 0; }
 }
 }

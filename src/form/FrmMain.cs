@@ -39,10 +39,10 @@ public class FrmMain : MyFormBase {
 		}
 		Vector<GakkouFloor.Heya> slots = Slots();
 		int n = ENTRY_TYPES.Length + slots.Size();
-		if (canvas_.CheckKeyRepeat(KEY_RIGHT | (1 << 19))) {
+		if (canvas_.CheckKeyRepeat(KEY_RIGHT | KEY_DOWN)) {
 			select_ = (select_ + 1) % n;
 		}
-		else if (canvas_.CheckKeyRepeat(KEY_LEFT | (1 << 17))) {
+		else if (canvas_.CheckKeyRepeat(KEY_LEFT | KEY_UP)) {
 			select_ = (select_ - 1 + n) % n;
 		}
 		else if (canvas_.CheckKeyPulse(KEY_OK) && select_ < ENTRY_TYPES.Length) {

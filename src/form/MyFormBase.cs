@@ -22,7 +22,7 @@ public class MyFormBase : Form {
 	public const int WNDRET_LEFT = 0;
 	public const int WNDRET_TOP = 1;
 	public const int WNDRET_WIDTH = 2;
-	public const int KEY_LEFT = 1 << 16, KEY_RIGHT = 1 << 18, KEY_OK = 1 << 20;
+	public const int KEY_LEFT = 1 << 16, KEY_UP = 1 << 17, KEY_RIGHT = 1 << 18, KEY_DOWN = 1 << 19, KEY_OK = 1 << 20;
 	// The framework objects the start (GameMain) made; every form takes them when it is made.
 	public static Canvas sCanvas_;
 	public static GameView sView_;
@@ -107,10 +107,10 @@ public class MyFormBase : Form {
 	public static string LT(string text) { return system.BririlinText.LT(text); }
 
 	// A message (no buttons) or a choice among the tab-separated buttons; result_ is the button index, -1 on back.
-	public SubForm MakeDialog(string message, string buttonstrHaiIie = default, int select = default) {
+	public SubForm MakeDialog(string message, string buttons = default, int select = default) {
 		SubForm dialog = new SubForm(1);
 		dialog.text_ = message;
-		dialog.selectButtons_ = buttonstrHaiIie == null ? null : StringUtil.Split(buttonstrHaiIie, "\t");
+		dialog.selectButtons_ = buttons == null ? null : StringUtil.Split(buttons, "\t");
 		dialog.select_ = select;
 		return dialog;
 	}
@@ -169,7 +169,7 @@ public class MyFormBase : Form {
 	}
 
 	// A window at x, y of w by h with an inner box marginX in from the sides, boxTop below the top and boxBottom above the bottom.
-	public int[] DrawWindow(Graphics g, int x, int y, int w, int h, string title, int marginX, int boxTop, int boxBottom, int p9, int wndflagBox, int p11, int p12) {
+	public int[] DrawWindow(Graphics g, int x, int y, int w, int h, string title, int marginX, int boxTop, int boxBottom, int p9, int flags, int p11, int p12) {
 		AppData.FillRect2(g, x, y, w, h, AppData.COLOR_BLACK, AppData.COLOR_WHITE);
 		// The title sits on a bar above the window, clear of what the screen draws at its top.
 		if (title != null) {

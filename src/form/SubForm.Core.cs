@@ -520,10 +520,10 @@ public partial class SubForm {
 		}
 		int[] ids = MenuIds();
 		int at = System.Math.Max(0, Array.IndexOf(ids, select_));
-		if (canvas_.CheckKeyRepeat(KEY_RIGHT | (1 << 19))) {
+		if (canvas_.CheckKeyRepeat(KEY_RIGHT | KEY_DOWN)) {
 			select_ = ids[(at + 1) % ids.Length];
 		}
-		else if (canvas_.CheckKeyRepeat(KEY_LEFT | (1 << 17))) {
+		else if (canvas_.CheckKeyRepeat(KEY_LEFT | KEY_UP)) {
 			select_ = ids[(at - 1 + ids.Length) % ids.Length];
 		}
 		else if (canvas_.CheckKeyPulse(KEY_OK) && Array.IndexOf(ids, select_) != -1) {
@@ -534,10 +534,10 @@ public partial class SubForm {
 
 	// Type 31: ↑/↓ move select_ over length rows.
 	public void ScrollControl(int length, int length1) {
-		if (canvas_.CheckKeyRepeat(1 << 19)) {
+		if (canvas_.CheckKeyRepeat(KEY_DOWN)) {
 			select_ = (select_ + 1) % length;
 		}
-		else if (canvas_.CheckKeyRepeat(1 << 17)) {
+		else if (canvas_.CheckKeyRepeat(KEY_UP)) {
 			select_ = (select_ - 1 + length) % length;
 		}
 	}
@@ -571,10 +571,10 @@ public partial class SubForm {
 		listViewH_ = VIEW_H - 46 - top;
 		numMaxViewH_ = System.Math.Max(1, listViewH_ / pitch);
 		if (apdat_.IsTopForm(this) && view_.regions_.Exists(r => r.kind_ == 17)) {
-			if (canvas_.CheckKeyRepeat(1 << 17)) {
+			if (canvas_.CheckKeyRepeat(KEY_UP)) {
 				touchScroll_ += pitch;
 			}
-			else if (canvas_.CheckKeyRepeat(1 << 19)) {
+			else if (canvas_.CheckKeyRepeat(KEY_DOWN)) {
 				touchScroll_ -= pitch;
 			}
 		}

@@ -49,18 +49,18 @@ public class Syugyou {
 		Setup(null, new Vector());
 	}
 	// Each fighter earns 50 exp per hour and brings back one reward: a fighter chest, an item chest or an item.
-	public void Setup(MapGroupData mapgroup, Vector ary1)
+	public void Setup(MapGroupData mapgroup, Vector residents)
 	{
 		mapgroup_ = mapgroup;
 		start_ = AppData.GetSecond();
 		residents_ = new Vector<Human>();
 		residentData_ = new Vector<int[]>();
 		rewards_ = new Vector<Reward>();
-		exp_ = new int[ary1.Size()];
-		paid_ = new int[ary1.Size()];
-		lvUpFrame_ = new int[ary1.Size()];
-		for (int i = 0; i < ary1.Size(); i++) {
-			residents_.AddElement((Human)ary1.ElementAt(i));
+		exp_ = new int[residents.Size()];
+		paid_ = new int[residents.Size()];
+		lvUpFrame_ = new int[residents.Size()];
+		for (int i = 0; i < residents.Size(); i++) {
+			residents_.AddElement((Human)residents.ElementAt(i));
 			residentData_.AddElement(new int[] { 0 });
 			exp_[i] = (int)mapgroup.syugyouHour_ * 50;
 			int type = Reward.TYPE_TAKARABAKO_CHARA + AppData.Random(3);

@@ -18,21 +18,21 @@ public partial class AppData {
 		return (anchor & 4) != 0 ? x - w : (anchor & 2) != 0 ? x - w / 2 : x;
 	}
 
-	public int[] DrawBox(Graphics g, int descX, int descY, int w, int h, int fillColor) {
-		return FillRect2(g, descX, descY, w, h, COLOR_BLACK, fillColor);
+	public int[] DrawBox(Graphics g, int x, int y, int w, int h, int fillColor) {
+		return FillRect2(g, x, y, w, h, COLOR_BLACK, fillColor);
 	}
 
 	public void DrawCommonCharacter(Graphics g, int x, int y, int seb, int talk) {
 		resCom_.seb[seb].DrawFrame(g, x, y, resCom_.img, talk, -1);
 	}
 
-	public void DrawFukidashi(Graphics g, int teacherCx, int y, int type) {
-		resInterface_.seb[100 + type].DrawFrame(g, teacherCx, y, resInterface_.img, 0, -1);
+	public void DrawFukidashi(Graphics g, int x, int y, int type) {
+		resInterface_.seb[100 + type].DrawFrame(g, x, y, resInterface_.img, 0, -1);
 	}
 
-	public void DrawGauge02(Graphics g, int x, int y, int typeResidentRecycleList, int exp, int nextExp, int p6) {
-		FillRect(g, x, y, typeResidentRecycleList, 4, COLOR_GRAY);
-		FillRect(g, x, y, nextExp <= 0 ? 0 : Clamp(typeResidentRecycleList * (float)exp / nextExp, 0, typeResidentRecycleList), 4, COLOR_AQUA);
+	public void DrawGauge02(Graphics g, int x, int y, int w, int exp, int nextExp, int p6) {
+		FillRect(g, x, y, w, 4, COLOR_GRAY);
+		FillRect(g, x, y, nextExp <= 0 ? 0 : Clamp(w * (float)exp / nextExp, 0, w), 4, COLOR_AQUA);
 	}
 
 	public void DrawHeyaStar(Graphics g, HeyaData heyaData, int starX, int starY) {
@@ -55,8 +55,8 @@ public partial class AppData {
 		return DrawListBox(g, x, y, w, h, selected, disabled);
 	}
 
-	public int DrawNumConnmaImage(Graphics g, int color, string prefix, int gainExp, string suffix, int x, int y, int p7, int anchor) {
-		return DrawNum(g, prefix + gainExp.ToString("N0"), suffix, x, y, anchor);
+	public int DrawNumConnmaImage(Graphics g, int color, string prefix, int value, string suffix, int x, int y, int p7, int anchor) {
+		return DrawNum(g, prefix + value.ToString("N0"), suffix, x, y, anchor);
 	}
 
 	// Draws prefix, value and suffix; answers the left x of what was drawn.
@@ -71,11 +71,11 @@ public partial class AppData {
 		return left;
 	}
 
-	public int DrawNumMoneyImage(Graphics g, int typeConfirmContinue, string prefix, int value, string suffix, int x, int y, int p7, int anchor) {
+	public int DrawNumMoneyImage(Graphics g, int color, string prefix, int value, string suffix, int x, int y, int p7, int anchor) {
 		return DrawNum(g, prefix + value + "G", suffix, x, y, anchor);
 	}
 
-	public void DrawNumResearchPointImage(Graphics g, int typeConfirmContinue, string prefix, long value, string suffix, int x, int y, int p7, int anchor) {
+	public void DrawNumResearchPointImage(Graphics g, int color, string prefix, long value, string suffix, int x, int y, int p7, int anchor) {
 		DrawNum(g, prefix + "ファイターメダル" + value, suffix, x, y, anchor);
 	}
 
@@ -101,9 +101,9 @@ public partial class AppData {
 		DrawString(g, new string('★', attackMotionData.star_), starX, starY, COLOR_BLACK, 1, 8);
 	}
 
-	public static void DrawString(Graphics g, string text, float x, float y, int colorBlack, int anchor, int fontSize) {
+	public static void DrawString(Graphics g, string text, float x, float y, int color, int anchor, int fontSize) {
 		g.PushFont(fontSize);
-		g.SetColor(colorBlack);
+		g.SetColor(color);
 		g.DrawString(text, x, y, anchor);
 		g.PopFont();
 	}
@@ -112,11 +112,11 @@ public partial class AppData {
 		DrawString(g, text, x, y, color, anchor, fontSize == 0 ? 10 : fontSize);
 	}
 
-	public static void DrawStringShadow(Graphics g, string text, float x, float y, int colorWhite, int colorWhite5, int anchor, int fontSize = default) {
-		DrawString(g, text, x, y, colorWhite, anchor, fontSize == 0 ? 10 : fontSize);
+	public static void DrawStringShadow(Graphics g, string text, float x, float y, int color, int shadowColor, int anchor, int fontSize = default) {
+		DrawString(g, text, x, y, color, anchor, fontSize == 0 ? 10 : fontSize);
 	}
 
-	public int DrawTimeImage(Graphics g, long second, int x, int y, int anchor, int typeEditItem) {
+	public int DrawTimeImage(Graphics g, long second, int x, int y, int anchor, int color) {
 		return DrawNum(g, (second / 3600) + ":" + (second / 60 % 60).ToString("00") + ":" + (second % 60).ToString("00"), "", x, y, anchor);
 	}
 
@@ -133,21 +133,21 @@ public partial class AppData {
 		FillRect(g, x, listTop + (contentH <= 0 ? 0 : scroll * h / contentH), w, contentH <= viewH ? h : h * viewH / contentH, COLOR_BLUE);
 	}
 
-	public static int[] FillRect(Graphics g, float x, int y, int viewW, int textH, int colorWhite) {
-		g.SetColor(colorWhite);
-		g.FillRect(x, y, viewW, textH);
-		return new int[] { (int)x, y, viewW, textH };
+	public static int[] FillRect(Graphics g, float x, int y, int w, int h, int color) {
+		g.SetColor(color);
+		g.FillRect(x, y, w, h);
+		return new int[] { (int)x, y, w, h };
 	}
 
 	// A filled box with a 1-pixel border; answers the box.
-	public static int[] FillRect2(Graphics g, int x, int rowY, float w, float h, int borderColor, int fillColor) {
+	public static int[] FillRect2(Graphics g, int x, int y, float w, float h, int borderColor, int fillColor) {
 		g.SetColor(borderColor);
-		g.DrawRect2(x, rowY, w, h);
-		return FillRect(g, x + 1, rowY + 1, (int)w - 2, (int)h - 2, fillColor);
+		g.DrawRect2(x, y, w, h);
+		return FillRect(g, x + 1, y + 1, (int)w - 2, (int)h - 2, fillColor);
 	}
 
-	public static int[] FillRect3(Graphics g, float x, int y, float w, float h, int borderColor, int colorAqua, int p7) {
-		return FillRect2(g, (int)x, y, w, h, borderColor, colorAqua);
+	public static int[] FillRect3(Graphics g, float x, int y, float w, float h, int borderColor, int fillColor, int p7) {
+		return FillRect2(g, (int)x, y, w, h, borderColor, fillColor);
 	}
 
 	public string GetTimeString(long second) {

@@ -130,12 +130,12 @@ public partial class AppData {
 		return false;
 	}
 	// Sort keys: 0 order of arrival, 1 level, 2 rarity, 3 element; ties keep the order of arrival.
-	public Vector SortResidentList(Vector ary3, int value1)
+	public Vector SortResidentList(Vector residents, int sortKey)
 	{
 		System.Collections.Generic.List<Human> list = new System.Collections.Generic.List<Human>();
-		foreach (object o in ary3) list.Add((Human)o);
+		foreach (object o in residents) list.Add((Human)o);
 		Vector sorted = new Vector();
-		foreach (Human h in System.Linq.Enumerable.ThenBy(System.Linq.Enumerable.OrderBy(list, h => value1 == 1 ? -h.GetLevel() : value1 == 2 ? -h.GetCharacter().star_ : value1 == 3 ? h.GetElement() : 0), h => residents_.IndexOf(h))) {
+		foreach (Human h in System.Linq.Enumerable.ThenBy(System.Linq.Enumerable.OrderBy(list, h => sortKey == 1 ? -h.GetLevel() : sortKey == 2 ? -h.GetCharacter().star_ : sortKey == 3 ? h.GetElement() : 0), h => residents_.IndexOf(h))) {
 			sorted.AddElement(h);
 		}
 		return sorted;

@@ -94,11 +94,11 @@ public class FriendForm : MyFormBase {
 
 	private void UpdateMenu()
 	{
-		if (canvas_.CheckKeyRepeat(1 << 19))
+		if (canvas_.CheckKeyRepeat(KEY_DOWN))
 		{
 			select_ = (select_ + 1) % MENU_NAMES.Length;
 		}
-		else if (canvas_.CheckKeyRepeat(1 << 17))
+		else if (canvas_.CheckKeyRepeat(KEY_UP))
 		{
 			select_ = (select_ - 1 + MENU_NAMES.Length) % MENU_NAMES.Length;
 		}
