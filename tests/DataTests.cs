@@ -17,13 +17,13 @@ namespace tests
 		public void FighterStatsFollowTheLevelLineToFiveHundred()
 		{
 			Character c = apdat_.characters_[0];	// hp 100 at lv 1 .. 1099 at lv 500
-			Assert.Equal(100, c.GetParam(Character.PARAM_0, 0));
-			Assert.Equal(100, c.GetParam(Character.PARAM_0, 1));
+			Assert.Equal(100, c.GetParam(Character.PARAM_HP, 0));
+			Assert.Equal(100, c.GetParam(Character.PARAM_HP, 1));
 			// 100 + 999/499*10 = 120.02, truncated.
 			Assert.Equal(120, c.GetHpMax(11));
 			Assert.Equal(1099, c.GetHpMax(500));
 			Assert.Equal(1099, c.GetHpMax(900));
-			Assert.Equal(c.costMax_, c.GetParam(Character.PARAM_6, 500));
+			Assert.Equal(c.costMax_, c.GetParam(Character.PARAM_COST, 500));
 			Assert.Equal(42, apdat_.characters_[2].GetGouseiExp(3));	// 30 * 140 / 100
 			Assert.True(apdat_.characters_[6].IsRare());
 			Assert.False(apdat_.characters_[5].IsRare());

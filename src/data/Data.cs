@@ -40,13 +40,13 @@ namespace data
 		public const int				BODY_SIZE_LARGE				= 2;
 		public const int				BODY_SIZE_VERY_LARGE		= 3;
 		
-		public const int				PARAM_0						= 0;
-		public const int				PARAM_1						= 1;
-		public const int				PARAM_2						= 2;
-		public const int				PARAM_3						= 3;
-		public const int				PARAM_4						= 4;
-		public const int				PARAM_5						= 5;
-		public const int				PARAM_6						= 6;
+		public const int				PARAM_HP					= 0;
+		public const int				PARAM_MP					= 1;
+		public const int				PARAM_POWER					= 2;
+		public const int				PARAM_DEFENCE				= 3;
+		public const int				PARAM_CHIRYOKU				= 4;
+		public const int				PARAM_SPEED					= 5;
+		public const int				PARAM_COST					= 6;
 		public const int				PARAM_END					= 7;
 
 		public static readonly string[] PARAM_NAME = { "HP", "MP", "攻撃", "防御", "知性", "素早さ", "装備ｺｽﾄ" };
@@ -936,31 +936,31 @@ namespace data
 
 		public int GetParam(int p, int lv = 1)
 		{
-			if (p == PARAM_0)
+			if (p == PARAM_HP)
 			{
 				return GetHpMax(lv);
 			}
-			if (p == PARAM_1)
+			if (p == PARAM_MP)
 			{
 				return GetMpMax(lv);
 			}
-			if (p == PARAM_2)
+			if (p == PARAM_POWER)
 			{
 				return GetPower(lv);
 			}
-			if (p == PARAM_3)
+			if (p == PARAM_DEFENCE)
 			{
 				return GetDefence(lv);
 			}
-			if (p == PARAM_4)
+			if (p == PARAM_CHIRYOKU)
 			{
 				return GetChiryoku(lv);
 			}
-			if (p == PARAM_5)
+			if (p == PARAM_SPEED)
 			{
 				return GetSpeed(lv);
 			}
-			if (p == PARAM_6)
+			if (p == PARAM_COST)
 			{
 				return GetCostMax(lv);
 			}

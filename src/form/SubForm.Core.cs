@@ -12,14 +12,11 @@ using system.friend.ui;
 namespace form {
 public partial class SubForm {
 	public const string BUTTONSTR_HAI_IIE = "はい\tいいえ";
-	public const int CHARA_ICON02_H = 0;
 	public const int FRIEND_BONUS_LIST_TOP = 49;
 	public const int FRIEND_SENTAKU_LIST_TOP = 67;
 	public const int HEYA_LIST_STEP_X = 0;
 	public const int HEYA_LIST_W = 216;
 	public const int ITEMSHOP_LIST_TOP = 67;
-	public const int MAP_LIST_STEP_X = 0;
-	public const int MAP_LIST_W = 0;
 	public const int POWERUP_FRAME = 90;
 	public const int RECYCLE_SHOP_LIST_TOP = 67;
 	public const int SYUGYOU_LIST_TOP = 34;

@@ -205,7 +205,7 @@ namespace form
                 g.SetColor(255, 209, 25);
                 g.DrawRect2((float)stageX, (float)stageY, (float)stageW, (float)stageH);
                 g.ClipRect((float)(stageX + 1), (float)(stageY + 1), (float)(stageW - 2), (float)(stageH - 2), true);
-                apdat_.resCom_.seb[CHARA_ICON02_H].DrawFrame(g, (float)stageX, (float)stageY, apdat_.resCom_.img, 0, -1);
+                apdat_.resCom_.seb[0].DrawFrame(g, (float)stageX, (float)stageY, apdat_.resCom_.img, 0, -1);
                 // The enemy row is centred with a 30-pixel step. For example, 3 enemies give a
                 // base of centre+15-20.
                 int enemyBaseX = stageX + stageW / 2 + 15 - 10 * (this.ary1_.Size() - 1);
@@ -261,7 +261,7 @@ namespace form
                         }
                         // An enemy is hidden once its last hit's effect animation has played in
                         // full.
-                        if (j % perEnemy == perEnemy - 1 && this.frame_ >= this.list2_[j] + apdat_.resGame_.seb[MAP_LIST_STEP_X].GetMaxFrame())
+                        if (j % perEnemy == perEnemy - 1 && this.frame_ >= this.list2_[j] + apdat_.resGame_.seb[0].GetMaxFrame())
                         {
                             visible = false;
                             break;
@@ -285,7 +285,7 @@ namespace form
                     }
                     if (hitFrame != -1)
                     {
-                        apdat_.resGame_.seb[MAP_LIST_STEP_X].DrawFrame(g, (float)enemyX, (float)groundY, apdat_.resGame_.img, hitFrame, -1);
+                        apdat_.resGame_.seb[0].DrawFrame(g, (float)enemyX, (float)groundY, apdat_.resGame_.img, hitFrame, -1);
                     }
                 }
                 int frameIndex = 0;
@@ -342,10 +342,10 @@ namespace form
                 {
                     int elapsed = POWERUP_FRAME - this.frame2_;
                     int labelY = stageY + 52 - this.human_.GetCharacter().height_ - 6;
-                    int labelW = apdat_.resCom_.seb[MAP_LIST_W].GetSprite(1, 0)[4] + 1;
+                    int labelW = apdat_.resCom_.seb[0].GetSprite(1, 0)[4] + 1;
                     int clipW = kairo.unity.graph.Graph.Easing(0, labelW, 10, elapsed, 80);
                     g.SetClip(this.fvalue1_ - labelW / 2, 0f, (float)clipW, 240f);
-                    apdat_.resCom_.seb[MAP_LIST_W].DrawFrame(g, this.fvalue1_, (float)labelY, apdat_.resCom_.img, 1, -1);
+                    apdat_.resCom_.seb[0].DrawFrame(g, this.fvalue1_, (float)labelY, apdat_.resCom_.img, 1, -1);
                     g.ClearClip();
                 }
                 int level = this.human_.GetLevel();
@@ -631,7 +631,7 @@ namespace form
                 int descY = VIEW_H - 46 + 1;
                 int alpha = 153;
                 g.SetRenderMode(1, alpha, 255 - alpha);
-                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(214, 241, 255));
+                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - 90, 44, Graphics.GetColorOfRGB(214, 241, 255));
                 g.SetRenderMode(0, 255, 0);
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
                 {
@@ -727,7 +727,7 @@ namespace form
                 g.PopClip();
                 int descX = 45;
                 int descY = VIEW_H - 46 + 1;
-                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
+                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - 90, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
                 {
                     game.Nouryoku selected = (game.Nouryoku)this.ary1_.ElementAt(this.select_);
@@ -852,7 +852,7 @@ namespace form
                 this.AddCommandButton(g, VIEW_W / 2 + 37, VIEW_H - 46 - 29, "OK", 1, 786434);
                 int descX = 45;
                 int descY = VIEW_H - 46 + 1;
-                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
+                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - 90, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
                 {
                     data.NouryokuData selected = (data.NouryokuData)this.ary1_.ElementAt(this.select_);
@@ -940,7 +940,7 @@ namespace form
                 g.PopClip();
                 int descX = 45;
                 int descY = VIEW_H - 46 + 1;
-                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
+                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - 90, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
                 {
                     data.StageItemData selected = (data.StageItemData)this.ary1_.ElementAt(this.select_);
@@ -1274,7 +1274,7 @@ namespace form
                 }
                 int descX = 45;
                 int descY = VIEW_H - 46 + 1;
-                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
+                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - 90, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
                 {
                     game.Takarabako selected = (game.Takarabako)this.ary1_.ElementAt(this.select_);
@@ -1513,7 +1513,7 @@ namespace form
                 g.PopClip();
                 int descX = 45;
                 int descY = VIEW_H - 46 + 1;
-                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
+                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - 90, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
                 {
                     data.StageItemData selected = (data.StageItemData)this.ary1_.ElementAt(this.select_);
@@ -1552,7 +1552,7 @@ namespace form
                     {
                         g.SetRenderMode(1, alpha, 255 - alpha);
                     }
-                    int[] msgBox = AppData.FillRect3(g, (VIEW_W - 200) / 2, offsetY + (VIEW_H - 50) / 2, 202f, 52f, Graphics.GetColorOfRGB(MAP_LIST_W, 159, 189), Graphics.GetColorOfRGB(255, 255, 255), Graphics.GetColorOfRGB(34, 31, 100));
+                    int[] msgBox = AppData.FillRect3(g, (VIEW_W - 200) / 2, offsetY + (VIEW_H - 50) / 2, 202f, 52f, Graphics.GetColorOfRGB(0, 159, 189), Graphics.GetColorOfRGB(255, 255, 255), Graphics.GetColorOfRGB(34, 31, 100));
                     g.SetColor(AppData.COLOR_WHITE);
                     string msg = StringUtil.Replace(LT("<0>を購入しました"), bought.name_);
                     g.DrawString(msg, (float)(msgBox[0] + msgBox[2] / 2), (float)(msgBox[1] + msgBox[3] / 2), 34);
@@ -1585,7 +1585,7 @@ namespace form
                 int picW = 160;
                 int[] pic = AppData.DrawRect(g, band[0] + (band[2] - picW) / 2, band[1] + 30, picW - 1, picH - 1, Graphics.GetColorOfRGB(255, 209, 25));
                 g.ClipRect((float)(pic[0] + 1), (float)(pic[1] + 1), (float)(pic[2] - 1), (float)(pic[3] - 1), true);
-                apdat_.resCom_.seb[CHARA_ICON02_H].DrawFrame(g, (float)(band[0] + (band[2] - 240) / 2 + 10), (float)(band[1] + 30), apdat_.resCom_.img, 0, -1);
+                apdat_.resCom_.seb[0].DrawFrame(g, (float)(band[0] + (band[2] - 240) / 2 + 10), (float)(band[1] + 30), apdat_.resCom_.img, 0, -1);
                 g.PopClip();
                 apdat_.stageItemData_[this.value1_].Draw(g, band[0] + (band[2] - 32) / 2, band[1] + 40, 100, true);
                 apdat_.DrawSebScale2(g, (float)(band[0] + band[2] / 2 - 48), (float)(band[1] + 84), apdat_.resCom_.seb[64], 0, 100, null, null);
@@ -1642,10 +1642,10 @@ namespace form
                 int picH = 59;
                 int picX = wnd[WNDRET_LEFT] + (wnd[WNDRET_WIDTH] - picW) / 2;
                 int picY = wnd[WNDRET_TOP] + 20;
-                g.SetColor(93, MAP_LIST_STEP_X, 149);
+                g.SetColor(93, 0, 149);
                 g.DrawRect2((float)picX, (float)picY, (float)picW, (float)picH);
                 g.ClipRect((float)(picX + 1), (float)(picY + 1), (float)(picW - 2), (float)(picH - 2), true);
-                apdat_.resCom_.seb[CHARA_ICON02_H].DrawFrame(g, (float)picX, (float)picY, apdat_.resCom_.img, 0, -1);
+                apdat_.resCom_.seb[0].DrawFrame(g, (float)picX, (float)picY, apdat_.resCom_.img, 0, -1);
                 g.PopClip();
                 int bodySeb = 4;
                 int bodyFrame = 0;
@@ -2244,7 +2244,7 @@ namespace form
                         g.FillRect((float)(box[0] + 4), (float)(box[1] + 20), 70f, 1f);
                         g.SetColor(165, 196, 210);
                         g.FillRect((float)(box[0] + 4 + 70), (float)(box[1] + 20), 14f, 1f);
-                        g.SetColor(HEYA_LIST_W, 235, 243);
+                        g.SetColor(216, 235, 243);
                         g.FillRect((float)(box[0] + 4 + 70 + 14), (float)(box[1] + 20), 7f, 1f);
                         g.SetColor(AppData.COLOR_BLACK);
                         g.PushFont(10);
@@ -2652,7 +2652,7 @@ namespace form
                         apdat_.DrawGauge02(g, x + 52 + 19, y + 1, 80, exp, nextExp, 0);
                         if (syugyou.lvUpFrame_[i] > 0)
                         {
-                            apdat_.resCom_.seb[MAP_LIST_W].DrawFrame(g, (float)(x + 52 + 19 + 40), (float)y, apdat_.resCom_.img, 1, -1);
+                            apdat_.resCom_.seb[0].DrawFrame(g, (float)(x + 52 + 19 + 40), (float)y, apdat_.resCom_.img, 1, -1);
                         }
                         if (syugyou.lvUpFrame_[i] > 0)
                         {
@@ -2897,7 +2897,7 @@ namespace form
                         {
                             g.SetRenderMode(1, alpha, 255 - alpha);
                         }
-                        apdat_.DrawSebScale2(g, (float)(roomX + 30), (float)labelY, apdat_.resCom_.seb[MAP_LIST_W], 1, scale, null, null);
+                        apdat_.DrawSebScale2(g, (float)(roomX + 30), (float)labelY, apdat_.resCom_.seb[0], 1, scale, null, null);
                         if (alpha != 255)
                         {
                             g.SetRenderMode(0, 255, 0);
@@ -3432,7 +3432,7 @@ namespace form
                 this.AddCommandButton(g, VIEW_W / 2 + 33, VIEW_H - 46 - 29, "決定", 1, 786434, null, remaining == 0);
                 int descX = 45;
                 int descY = VIEW_H - 46 + 1;
-                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - POWERUP_FRAME, 44, Graphics.GetColorOfRGB(234, 249, 255));
+                int[] desc = apdat_.DrawBox(g, descX, descY, VIEW_W - 90, 44, Graphics.GetColorOfRGB(234, 249, 255));
                 if (this.select_ >= 0 && this.select_ < this.ary1_.Size())
                 {
                     g.PushFont(8);

@@ -663,19 +663,19 @@ public partial class Human {
 	public int GetParam(int p)
 	{
 		switch (p) {
-		case 0:
+		case Character.PARAM_HP:
 			return GetHpMax();
-		case 1:
+		case Character.PARAM_MP:
 			return GetMpMax();
-		case 2:
+		case Character.PARAM_POWER:
 			return GetPower();
-		case 3:
+		case Character.PARAM_DEFENCE:
 			return GetDefence();
-		case 4:
+		case Character.PARAM_CHIRYOKU:
 			return GetChiryoku();
-		case 5:
+		case Character.PARAM_SPEED:
 			return GetSpeed();
-		case 6:
+		case Character.PARAM_COST:
 			return GetCostMax();
 		default:
 			return 0;
