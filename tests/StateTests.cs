@@ -11,7 +11,7 @@ using Xunit;
 
 namespace tests
 {
-	// The state behind the screens (issue 6), each job driven through its screen as the program joins it: the
+	// The state behind the screens, each job driven through its screen as the program joins it: the
 	// parent's fields set, keys pressed, frames run, the state read back.
 	[Collection("game")]
 	public class StateTests

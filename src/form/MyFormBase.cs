@@ -126,7 +126,7 @@ public class MyFormBase : Form {
 		canvas_.SetSoftLabel(1, rightLabel);
 	}
 
-	// Turns this frame's taps on the regions drawn last frame into selections and keys (DESIGN 4).
+	// Turns this frame's taps on the regions drawn last frame into selections and keys.
 	public void DecodeTouches() {
 		GameView.Region r;
 		while ((r = view_.PopTap()) != null) {

@@ -10,7 +10,7 @@ using system.friend;
 
 namespace main {
 public partial class AppData {
-	// Save slots (save_.ints) of the state part; the first commit's own slots are 18, 27, 29..36, 52, 61..67.
+	// Save slots (save_.ints) of the state part; the screens read 27, 29..36, 52 and 61..67 by number.
 	public const int SLOT_MONEY = 0;
 	public const int SLOT_MEDAL = 1;
 	public const int SLOT_RESEARCH_POINT = 2;
