@@ -87,7 +87,7 @@ namespace tests
 			Assert.Equal(50, apdat_.GetMedal());
 			Assert.Equal(max - 5, apdat_.GetStamina());
 			// A point comes back per recovery time (slot 18 holds when the next point started).
-			apdat_.save_.ints[18] = new SecureInt(AppData.GetSecond() - 2 * apdat_.GetStaminaRecoverySecond() - 1);
+			apdat_.save_.ints[AppData.SLOT_STAMINA_TIME] = new SecureInt(AppData.GetSecond() - 2 * apdat_.GetStaminaRecoverySecond() - 1);
 			Assert.Equal(max - 3, apdat_.GetStamina());
 		}
 

@@ -742,11 +742,7 @@ namespace data
 		{
 			if (type_ == TYPE_DONT_MOVE) return 0;
 			
-			float kb = 2;
-			
-			kb = 200f/weight_;
-			
-			return kb;
+			return 200f/weight_;
 		}
 		
 		public int GetHpMax(int lv)

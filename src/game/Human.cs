@@ -642,7 +642,6 @@ namespace game
             if (target == null) { return points; }
 
             int[] center = apdat_.stageMap_.GetCellLocation(target.x_, target.y_);
-            Character cha = GetCharacter();
             Character tg_cha = target.GetCharacter();
             int[][] atk_loc = null;
             if (wide_length == false)
@@ -751,7 +750,6 @@ namespace game
             if (target == null) { return points; }
 
             int[] center = apdat_.stageMap_.GetCellLocation(target.x_, target.y_);
-            Character tg_cha = target.GetCharacter();
             int[][] atk_loc = AppData.ATK_LOCATION[Character.BODY_SIZE_SMALL];
             for (int j = 0; j < atk_loc.Length; j++)
             {
