@@ -145,7 +145,7 @@ public class FrmStage : MyFormBase {
 				SubForm tally = new SubForm(11);
 				tally.ary1_ = getRewards_;
 				tally.list1_ = new int[] { 0, 0, 20, 40 };
-				tally.value3_ = stageMap_.mapData_.GetExp((int)apdat_.save_.ints[67]);
+				tally.value3_ = stageMap_.mapData_.GetExp(apdat_.save_.ints[67]);
 				Open(tally);
 			}
 		}

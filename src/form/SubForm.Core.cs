@@ -295,7 +295,7 @@ public partial class SubForm {
 				}
 			}
 			SetList(maps);
-			select2_ = (int)apdat_.save_.ints[67];
+			select2_ = apdat_.save_.ints[67];
 		}
 		else if (t == 18 || FighterList(t)) {
 			ary2_ = ary2_ ?? new Vector();
@@ -318,7 +318,7 @@ public partial class SubForm {
 			select_ = -1;
 		}
 		else if (t == 36) {
-			select_ = (int)apdat_.save_.ints[27];
+			select_ = apdat_.save_.ints[27];
 			value1_ = select_;
 		}
 		else if (t == TYPE_RESIDENT_GOUSEI) {
@@ -839,12 +839,12 @@ public partial class SubForm {
 			}
 		}
 		else if (t == 36) {
-			int mode = (int)apdat_.save_.ints[27];
+			int mode = apdat_.save_.ints[27];
 			for (int i = 0; i < apdat_.sakusenData_.Length; i++) {
 				row(apdat_.sakusenData_[i].name_, 0x20000 | i);
 			}
 			for (int i = 0; mode == 3 && i < 4; i++) {
-				row((select2_ == i * 100 ? "> " : "") + "メンバー" + (i + 1) + " 狙い " + apdat_.sakusenData_[(int)apdat_.save_.ints[29 + i]].name_, 0xC0000 | (i * 100));
+				row((select2_ == i * 100 ? "> " : "") + "メンバー" + (i + 1) + " 狙い " + apdat_.sakusenData_[apdat_.save_.ints[29 + i]].name_, 0xC0000 | (i * 100));
 				row((select2_ == i * 100 + 1 ? "> " : "") + "メンバー" + (i + 1) + " 戦い方 " + (int)apdat_.save_.ints[33 + i], 0xC0000 | (i * 100 + 1));
 			}
 			if (mode == 3) {

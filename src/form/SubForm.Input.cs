@@ -208,8 +208,8 @@ namespace form
 				if (frame_ >= list1_[2] && value3_ > 0)
 				{
 					int elapsed = frame_ - list1_[2];
-					int prevExp = Graph.Easing(0, apdat_.stageMap_.mapData_.GetExp((int)apdat_.save_.ints[67]), 20, elapsed - 1, 0);
-					int curExp = Graph.Easing(0, apdat_.stageMap_.mapData_.GetExp((int)apdat_.save_.ints[67]), 20, elapsed, 0);
+					int prevExp = Graph.Easing(0, apdat_.stageMap_.mapData_.GetExp(apdat_.save_.ints[67]), 20, elapsed - 1, 0);
+					int curExp = Graph.Easing(0, apdat_.stageMap_.mapData_.GetExp(apdat_.save_.ints[67]), 20, elapsed, 0);
 					if (prevExp < 0)
 					{
 						prevExp = 0;
@@ -261,21 +261,21 @@ namespace form
 					}
 					// save int 67 holds the difficulty chosen on the stage screen, so only the
 					// matching clear flag is set.
-					if ((int)apdat_.save_.ints[67] == 0)
+					if (apdat_.save_.ints[67] == 0)
 					{
 						apdat_.stageMap_.mapData_.clear_ = true;
 					}
-					if ((int)apdat_.save_.ints[67] == 1)
+					if (apdat_.save_.ints[67] == 1)
 					{
 						apdat_.stageMap_.mapData_.clearHard_ = true;
 					}
-					if ((int)apdat_.save_.ints[67] == 2)
+					if (apdat_.save_.ints[67] == 2)
 					{
 						apdat_.stageMap_.mapData_.clearVeryHard_ = true;
 					}
 					if (apdat_.stageMap_.mapData_.GetMapGroupData().type_ == 1)
 					{
-						apdat_.save_.ints[52] = (SecureInt)((int)apdat_.save_.ints[52] + 1);
+						apdat_.save_.ints[52] = (SecureInt)(apdat_.save_.ints[52] + 1);
 					}
 					apdat_.AddMoney(apdat_.stageMap_.rewardMoney_);
 					apdat_.AddResearchPoint((int)apdat_.stageMap_.rewardResearchPoint_);
@@ -546,7 +546,7 @@ namespace form
 						}
 						apdat_.stageMap_.ballets_.RemoveAllElements();
 						apdat_.SubMedal(150);
-						apdat_.save_.ints[65] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[65] + 1, int.MaxValue);
+						apdat_.save_.ints[65] = (SecureInt)AppData.ClampMax(apdat_.save_.ints[65] + 1, int.MaxValue);
 						// Access counting runs only when the service is started, the package is
 						// not flagged and the locale country is not CN. The same rule guards every
 						// counter below.
@@ -617,7 +617,7 @@ namespace form
 						apdat_.SubMedal(100);
 						apdat_.AddStamina(apdat_.GetStaminaMax());
 						apdat_.save_.ints[AppData.SLOT_STAMINA_TIME] = new SecureInt(0);
-						apdat_.save_.ints[64] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[64] + 1, int.MaxValue);
+						apdat_.save_.ints[64] = (SecureInt)AppData.ClampMax(apdat_.save_.ints[64] + 1, int.MaxValue);
 						system.BririlinService.GetInstance().SaveAll();
 						Push(new SubForm(TYPE_STAMINA_KAIHUKU));
 						bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
@@ -667,7 +667,7 @@ namespace form
 						apdat_.SubMedal(800);
 						apdat_.AddResidentBox(6);
 						Push(new SubForm(TYPE_RESIDENT_BOX_KAKUTYOU));
-						apdat_.save_.ints[66] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[66] + 1, int.MaxValue);
+						apdat_.save_.ints[66] = (SecureInt)AppData.ClampMax(apdat_.save_.ints[66] + 1, int.MaxValue);
 						system.BririlinService.GetInstance().SaveAll();
 						bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
 						if (countAccess)
@@ -1076,7 +1076,7 @@ namespace form
 				{
 					apdat_.save_.ints[27] = (SecureInt)select_;
 				}
-				if ((int)apdat_.save_.ints[27] == 3)
+				if (apdat_.save_.ints[27] == 3)
 				{
 					// offset comes from the hundreds of select2_. An even select2_ edits the first
 					// setting block and an odd one edits the second, each cycling within 0..2. For
@@ -1086,22 +1086,22 @@ namespace form
 					{
 						if (select2_ % 2 == 0)
 						{
-							apdat_.save_.ints[29 + offset] = (SecureInt)(((int)apdat_.save_.ints[29 + offset] - 1 + 3) % 3);
+							apdat_.save_.ints[29 + offset] = (SecureInt)((apdat_.save_.ints[29 + offset] - 1 + 3) % 3);
 						}
 						else
 						{
-							apdat_.save_.ints[33 + offset] = (SecureInt)(((int)apdat_.save_.ints[33 + offset] - 1 + 3) % 3);
+							apdat_.save_.ints[33 + offset] = (SecureInt)((apdat_.save_.ints[33 + offset] - 1 + 3) % 3);
 						}
 					}
 					else if (canvas_.CheckKeyRepeat(KEY_RIGHT))
 					{
 						if (select2_ % 2 == 0)
 						{
-							apdat_.save_.ints[29 + offset] = (SecureInt)(((int)apdat_.save_.ints[29 + offset] + 1 + 3) % 3);
+							apdat_.save_.ints[29 + offset] = (SecureInt)((apdat_.save_.ints[29 + offset] + 1 + 3) % 3);
 						}
 						else
 						{
-							apdat_.save_.ints[33 + offset] = (SecureInt)(((int)apdat_.save_.ints[33 + offset] + 1 + 3) % 3);
+							apdat_.save_.ints[33 + offset] = (SecureInt)((apdat_.save_.ints[33 + offset] + 1 + 3) % 3);
 						}
 					}
 				}
@@ -1109,7 +1109,7 @@ namespace form
 				{
 					// If the setting changed, idle battle members drop their targets. Members
 					// mid-skill or mid-attack keep them.
-					if (value1_ != (int)apdat_.save_.ints[27])
+					if (value1_ != apdat_.save_.ints[27])
 					{
 						Vector<Human> battleResidentList = apdat_.GetBattleResidentList();
 						for (int i = 0; i < battleResidentList.Size(); i++)
@@ -2575,7 +2575,7 @@ namespace form
 									newResident.id_
 								});
 							}
-							apdat_.save_.ints[61] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[61] + 1, int.MaxValue);
+							apdat_.save_.ints[61] = (SecureInt)AppData.ClampMax(apdat_.save_.ints[61] + 1, int.MaxValue);
 							bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
 							if (countAccess)
 							{
@@ -2591,7 +2591,7 @@ namespace form
 							takarabako.GetStageItemData().AddStock(1);
 							if (takarabako.GetStageItemData().type_ == 2)
 							{
-								apdat_.save_.ints[62] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[62] + 1, int.MaxValue);
+								apdat_.save_.ints[62] = (SecureInt)AppData.ClampMax(apdat_.save_.ints[62] + 1, int.MaxValue);
 								bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
 								if (countAccess)
 								{
@@ -2600,7 +2600,7 @@ namespace form
 							}
 							else if (takarabako.GetStageItemData().type_ == 3)
 							{
-								apdat_.save_.ints[63] = (SecureInt)AppData.ClampMax((int)apdat_.save_.ints[63] + 1, int.MaxValue);
+								apdat_.save_.ints[63] = (SecureInt)AppData.ClampMax(apdat_.save_.ints[63] + 1, int.MaxValue);
 								bool countAccess = system.BririlinService.GetInstance().IsStart() && !system.BririlinService.GetInstance().IsIllegalPackage() && JLocale.GetDefault().GetCountry() != "CN";
 								if (countAccess)
 								{
