@@ -57,7 +57,7 @@ namespace form
                 {
                     this.human_.GetCharacter().DrawPanelChara(g, charaX + 21, charaY + 40);
                     int level = this.human_.GetLevel();
-                    numX = apdat_.DrawNumImage(g, 12, "", (long)level, "", charaX + 50 - 6 + 2, charaY + 36 + 2, 0, 4);
+                    numX = apdat_.DrawNumImage(g, 12, "", level, "", charaX + 50 - 6 + 2, charaY + 36 + 2, 0, 4);
                     apdat_.resCom_.seb[40].DrawFrame(g, (float)(numX - 2), (float)(charaY + 36 + 2), apdat_.resCom_.img, 1, -1);
                     // The max-level mark blinks: update_/10%2 is on for 10 frames and off for 10.
                     if (this.human_.GetLevel() >= this.human_.GetLevelMax() && this.update_ / 10 % 2 == 0)
@@ -73,7 +73,7 @@ namespace form
                     int col = Graphics.GetColorOfRGB(22, 91, 121);
                     AppData.DrawStringShadow(g, data.Character.PARAM_NAME[i], (float)(panel[0] + 5), (float)(panel[1] + 77 + 12 * i), col, AppData.COLOR_WHITE, 1, 9);
                     AppData.DrawStringShadow(g, ":", (float)(panel[0] + 50), (float)(panel[1] + 77 + 12 * i), col, AppData.COLOR_WHITE, 2, 9);
-                    apdat_.DrawNumImage(g, 10, "", (long)param, "", panel[0] + 70, panel[1] + 77 + 12 * i + 1, 0, 2);
+                    apdat_.DrawNumImage(g, 10, "", param, "", panel[0] + 70, panel[1] + 77 + 12 * i + 1, 0, 2);
                 }
                 int gainExp = 0;
                 int price = 0;
@@ -104,7 +104,7 @@ namespace form
                 {
                     apdat_.resCom_.seb[97].DrawFrame(g, (float)info[0], (float)(info[1] + 3), apdat_.resCom_.img, 0, -1);
                     apdat_.resCom_.seb[40].DrawFrame(g, (float)(info[0] + 22), (float)(info[1] + 3 + 2), apdat_.resCom_.img, 0, -1);
-                    apdat_.DrawNumImage(g, 21, "", (long)this.human_.GetLevelMax(), "", info[0] + 22 + 18, info[1] + 5, 0, 1);
+                    apdat_.DrawNumImage(g, 21, "", this.human_.GetLevelMax(), "", info[0] + 22 + 18, info[1] + 5, 0, 1);
                     // Exp still needed for the next level. At max level it becomes -1, which
                     // selects the sprite drawn in place of a number below.
                     int restExp = this.human_.GetNextExp(this.human_.GetLevel()) - (int)this.human_.exp_;
@@ -114,7 +114,7 @@ namespace form
                     }
                     if (restExp != -1)
                     {
-                        numX = apdat_.DrawNumImage(g, 20, "", (long)restExp, "", info[0] + info[2] - 4, info[1] + 5, 0, 4);
+                        numX = apdat_.DrawNumImage(g, 20, "", restExp, "", info[0] + info[2] - 4, info[1] + 5, 0, 4);
                     }
                     else
                     {
@@ -177,7 +177,7 @@ namespace form
                     }
                     if (material != null)
                     {
-                        numX = apdat_.DrawNumImage(g, 12, "", (long)material.GetLevel(), "", x + 50 - 6 + 2, y + 36 + 2, 0, 4);
+                        numX = apdat_.DrawNumImage(g, 12, "", material.GetLevel(), "", x + 50 - 6 + 2, y + 36 + 2, 0, 4);
                         apdat_.resCom_.seb[40].DrawFrame(g, (float)(numX - 2), (float)(y + 36 + 2), apdat_.resCom_.img, 1, -1);
                         if (material.GetLevel() >= material.GetLevelMax() && this.update_ / 10 % 2 == 0)
                         {
@@ -192,7 +192,7 @@ namespace form
             {
                 // Fusion result. Enemies are hit in turn, exp pops up, and the stats count up when
                 // a level is gained.
-                int[] wnd = this.DrawFillWindow(g, 0, (VIEW_H - 200 - 20 - 46) / 2 + 20, 240, 200, (string)null, 0);
+                int[] wnd = this.DrawFillWindow(g, 0, (VIEW_H - 200 - 20 - 46) / 2 + 20, 240, 200, null, 0);
                 apdat_.DrawTitleBar01(g, VIEW_W / 2, (VIEW_H - 200 - 20 - 46) / 2, "結果発表");
                 g.SetColor(AppData.COLOR_WHITE);
                 g.PushFont(10);
@@ -331,9 +331,9 @@ namespace form
                 {
                     int[] popup = (int[])expPopups.ElementAt(p);
                     apdat_.resCom_.seb[86].DrawFrame(g, (float)popup[1], (float)(popup[2] + 1), apdat_.resCom_.img, 0, -1);
-                    apdat_.DrawNumImage(g, 21, AppData.NUM_PLUS, (long)popup[0], "", popup[1] + 18, popup[2], 0, 1);
+                    apdat_.DrawNumImage(g, 21, AppData.NUM_PLUS, popup[0], "", popup[1] + 18, popup[2], 0, 1);
                 }
-                int totalX = apdat_.DrawNumImage(g, 21, "", (long)this.value3_, "", stageX + stageW - 3, stageY + 2, 0, 4);
+                int totalX = apdat_.DrawNumImage(g, 21, "", this.value3_, "", stageX + stageW - 3, stageY + 2, 0, 4);
                 apdat_.resCom_.seb[86].DrawFrame(g, (float)(totalX - 18), (float)(stageY + 3), apdat_.resCom_.img, 0, -1);
                 g.ClearClip();
                 // frame2_ counts down while the level-up banner is shown. The clip width eases
@@ -360,7 +360,7 @@ namespace form
                     exp = nextExp;
                 }
                 apdat_.resCom_.seb[40].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 111), (float)(wnd[WNDRET_TOP] + 13), apdat_.resCom_.img, 0, -1);
-                apdat_.DrawNumImage(g, 12, "", (long)this.human_.GetLevel(), "", wnd[WNDRET_LEFT] + 111 + 30, wnd[WNDRET_TOP] + 13, 0, 2);
+                apdat_.DrawNumImage(g, 12, "", this.human_.GetLevel(), "", wnd[WNDRET_LEFT] + 111 + 30, wnd[WNDRET_TOP] + 13, 0, 2);
                 // The max-level mark blinks only once the animation has finished (frame2_ == 1).
                 if (this.frame2_ == 1 && this.human_.GetLevel() >= this.human_.GetLevelMax() && this.update_ / 10 % 2 == 0)
                 {
@@ -368,7 +368,7 @@ namespace form
                 }
                 apdat_.resCom_.seb[97].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 162), (float)(wnd[WNDRET_TOP] + 13 - 2), apdat_.resCom_.img, 0, -1);
                 apdat_.resCom_.seb[40].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 162 + 24), (float)(wnd[WNDRET_TOP] + 13), apdat_.resCom_.img, 0, -1);
-                apdat_.DrawNumImage(g, 12, "", (long)this.human_.GetLevelMax(), "", wnd[WNDRET_LEFT] + 162 + 24 + 30, wnd[WNDRET_TOP] + 13, 0, 2);
+                apdat_.DrawNumImage(g, 12, "", this.human_.GetLevelMax(), "", wnd[WNDRET_LEFT] + 162 + 24 + 30, wnd[WNDRET_TOP] + 13, 0, 2);
                 int restExp = this.human_.GetNextExp(this.human_.GetLevel()) - (int)this.human_.exp_;
                 if (this.human_.GetLevel() >= this.human_.GetLevelMax())
                 {
@@ -390,7 +390,7 @@ namespace form
                 apdat_.resCom_.seb[29].DrawFrame(g, (float)(wnd[WNDRET_LEFT] + 163), (float)(wnd[WNDRET_TOP] + 25), apdat_.resCom_.img, 0, -1);
                 if (restExp != -1)
                 {
-                    apdat_.DrawNumImage(g, 20, "", (long)restExp, "", wnd[WNDRET_LEFT] + 180, wnd[WNDRET_TOP] + 25, 0, 1);
+                    apdat_.DrawNumImage(g, 20, "", restExp, "", wnd[WNDRET_LEFT] + 180, wnd[WNDRET_TOP] + 25, 0, 1);
                 }
                 else
                 {
@@ -555,12 +555,12 @@ namespace form
                             value = kairo.unity.graph.Graph.Easing(prev, value, 10, delay - this.frame2_, 80);
                         }
                     }
-                    apdat_.DrawNumImage(g, 4, "", (long)value, "", paramBox[0] + paramBox[2] / 2 + 43, paramBox[1] + 6 + 12 * row, 0, 4);
+                    apdat_.DrawNumImage(g, 4, "", value, "", paramBox[0] + paramBox[2] / 2 + 43, paramBox[1] + 6 + 12 * row, 0, 4);
                     if (this.frame2_ > 0 && this.frame2_ < delay && diff != 0)
                     {
                         // The "+diff" label bumps up 1 pixel for frames 6-9 after its row starts.
                         int bump = (this.frame2_ < delay - 5 && this.frame2_ > delay - 10) ? 1 : 0;
-                        apdat_.DrawNumImage(g, 20, AppData.NUM_PLUS, (long)diff, "", paramBox[0] + paramBox[2] / 2 + 43 + 2, paramBox[1] + 6 + 12 * row - bump, 0, 1);
+                        apdat_.DrawNumImage(g, 20, AppData.NUM_PLUS, diff, "", paramBox[0] + paramBox[2] / 2 + 43 + 2, paramBox[1] + 6 + 12 * row - bump, 0, 1);
                     }
                 }
                 if (this.frame2_ == 1)
@@ -621,7 +621,7 @@ namespace form
                     g.SetColor(AppData.COLOR_BLACK);
                     g.DrawString(skill.GetName(), (float)(box[0] + 12 + 18), (float)(box[1] + 14 - 1), 33);
                     g.SetColor(AppData.COLOR_BLUE);
-                    int mpX = apdat_.DrawNumImage(g, 8, "", (long)skill.GetMp(), "", box[0] + box[2] - 12, box[1] + 14 - 1, 0, 36);
+                    int mpX = apdat_.DrawNumImage(g, 8, "", skill.GetMp(), "", box[0] + box[2] - 12, box[1] + 14 - 1, 0, 36);
                     g.DrawString("MP", (float)(mpX - 1), (float)(box[1] + 14 - 1), 36);
                     g.PopFont();
                     this.AddScrollListTouch(g, x, y, 180, 28, listTop, viewH, i, 21, 131072);
@@ -661,8 +661,8 @@ namespace form
                 apdat_.resCom_.seb[99].DrawFrame(g, (float)costX, 32f, apdat_.resCom_.img, 0, -1);
                 apdat_.resCom_.seb[168].DrawFrame(g, (float)(costX + 5), 33f, apdat_.resCom_.img, 0, -1);
                 apdat_.resNum_.seb[20].DrawFrame(g, (float)(costX + 78), 34f, apdat_.resNum_.img, 23, -1);
-                apdat_.DrawNumImage(g, 20, "", (long)this.human_.GetCost(), "", costX + 77, 34, 0, 4);
-                apdat_.DrawNumImage(g, 20, "", (long)this.human_.GetCostMax(), "", costX + 86, 34, 0, 1);
+                apdat_.DrawNumImage(g, 20, "", this.human_.GetCost(), "", costX + 77, 34, 0, 4);
+                apdat_.DrawNumImage(g, 20, "", this.human_.GetCostMax(), "", costX + 86, 34, 0, 1);
                 g.ClipRect(0f, (float)listTop, (float)VIEW_W, (float)this.listViewH_, true);
                 if (this.view_.CheckFirstTouch(17))
                 {
@@ -931,7 +931,7 @@ namespace form
                     }
                     apdat_.resCom_.seb[69].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 1, -1);
                     item.Draw(g, x + 2 + 6, y + 4 + 6, 100, true);
-                    apdat_.DrawNumImage(g, 20, AppData.NUM_MUL, (long)item.GetStock(), "", x + 46, y + 46, 0, 68);
+                    apdat_.DrawNumImage(g, 20, AppData.NUM_MUL, item.GetStock(), "", x + 46, y + 46, 0, 68);
                     if (!usable)
                     {
                         g.SetRenderMode(0, 255, 0);
@@ -1429,7 +1429,7 @@ namespace form
                     {
                         surface.GameView.AddTouch(g, 33, tabX, tabY, 58, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
                     }
-                    apdat_.DrawNumImage(g, 8, "", (long)items.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 8, "", items.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
                 }
                 apdat_.resInterface_.seb[45].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
                 apdat_.DrawSebScale(g, 0, listTop - 5, apdat_.resInterface_.seb[55], 0, 240, -1);
@@ -1636,7 +1636,7 @@ namespace form
             }
             else if (this.type_ == 50)
             {
-                int[] wnd = this.DrawWindow(g, (VIEW_W - 200) / 2, (VIEW_H - 46 - 150 - 25) / 2 + 20, 200, 150, (string)null, 10, 84, 10, 0, WNDFLAG_BOX, 0, -1);
+                int[] wnd = this.DrawWindow(g, (VIEW_W - 200) / 2, (VIEW_H - 46 - 150 - 25) / 2 + 20, 200, 150, null, 10, 84, 10, 0, WNDFLAG_BOX, 0, -1);
                 apdat_.DrawTitleBar01(g, VIEW_W / 2, wnd[WNDRET_TOP] - 15, "報告");
                 int picW = 180;
                 int picH = 59;
@@ -1712,7 +1712,7 @@ namespace form
             }
             else if (this.type_ == TYPE_ITEM_NOURYOKU_OBOETA)
             {
-                int[] wnd = this.DrawWindow(g, (VIEW_W - 200) / 2, (VIEW_H - 46 - 170 - 25) / 2 + 20, 200, 170, (string)null, 10, 104, 10, 0, WNDFLAG_BOX, 0, -1);
+                int[] wnd = this.DrawWindow(g, (VIEW_W - 200) / 2, (VIEW_H - 46 - 170 - 25) / 2 + 20, 200, 170, null, 10, 104, 10, 0, WNDFLAG_BOX, 0, -1);
                 apdat_.DrawTitleBar01(g, VIEW_W / 2, wnd[WNDRET_TOP] - 15, "報告");
                 int width = apdat_.resCom_.seb[31].GetBoundingRect(0)[2];
                 int height = apdat_.resCom_.seb[31].GetBoundingRect(0)[3];
@@ -1835,7 +1835,7 @@ namespace form
                     apdat_.resInterface_.seb[45].DrawFrame(g, (float)tabX, (float)tabY, apdat_.resInterface_.img, backDark, -1);
                     AppData.DrawStringBold(g, typeNames[tab], (float)(tabX + 29), (float)(tabY + 14), colBold, col, 34, 10);
                     Vector entries = (Vector)this.ary2_.ElementAt(tab);
-                    apdat_.DrawNumImage(g, 8, "", (long)entries.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 8, "", entries.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
                     bool hasReward = false;
                     for (int k = 0; k < entries.Size(); k++)
                     {
@@ -2093,7 +2093,7 @@ namespace form
             }
             else if (this.type_ == TYPE_NEW_GAME)
             {
-                int[] wnd = this.DrawFillWindow(g, 0, (VIEW_H - 200 - 20) / 2, 240, 200, (string)null, 0);
+                int[] wnd = this.DrawFillWindow(g, 0, (VIEW_H - 200 - 20) / 2, 240, 200, null, 0);
                 apdat_.DrawTitleBar01(g, VIEW_W / 2, wnd[WNDRET_TOP] - 20, "ニューゲーム");
                 int rowW = 222;
                 int labelW = 67;
@@ -2238,7 +2238,7 @@ namespace form
                     this.DrawCharaBox01(g, x, y, human, false);
                     if (this.type_ == TYPE_FRIEND_LIST || this.type_ == TYPE_FRIEND_OWAKARE_LIST)
                     {
-                        int levelX = apdat_.DrawNumImage(g, 12, "", (long)human.GetLevel(), "", x + 42 - 6 + 2, y + 31, 0, 4);
+                        int levelX = apdat_.DrawNumImage(g, 12, "", human.GetLevel(), "", x + 42 - 6 + 2, y + 31, 0, 4);
                         apdat_.resCom_.seb[40].DrawFrame(g, (float)(levelX - 2), (float)(y + 31), apdat_.resCom_.img, 1, -1);
                         g.SetColor(102, 164, 193);
                         g.FillRect((float)(box[0] + 4), (float)(box[1] + 20), 70f, 1f);
@@ -2281,7 +2281,7 @@ namespace form
                     }
                     else
                     {
-                        int rankX = apdat_.DrawNumImage(g, 39, "", (long)human.friend_.rank_.Get(), "", x + 42 - 1, y + 44 - 1, 0, 68);
+                        int rankX = apdat_.DrawNumImage(g, 39, "", human.friend_.rank_.Get(), "", x + 42 - 1, y + 44 - 1, 0, 68);
                         apdat_.resCom_.seb[38].DrawFrame(g, (float)rankX, (float)(y + 44 - 1 - 9), apdat_.resCom_.img, 1, -1);
                         this.DrawResidentInfo(g, human, box[0] + 4, box[1] + 3, box[2] - 4, box[3]);
                     }
@@ -2398,13 +2398,13 @@ namespace form
                 int cardW = 196;
                 int cardH = 44;
                 int flags = WNDFLAG_BOX;
-                int[] wnd = this.DrawWindow(g, 0, (VIEW_H - 200 - 20) / 2, 240, 200, (string)null, (240 - cardW) / 2, 56, 42, 0, flags, 0, 0);
+                int[] wnd = this.DrawWindow(g, 0, (VIEW_H - 200 - 20) / 2, 240, 200, null, (240 - cardW) / 2, 56, 42, 0, flags, 0, 0);
                 apdat_.DrawTitleBar01(g, VIEW_W / 2, wnd[WNDRET_TOP] - 20, "確認");
                 int cardX = (VIEW_W - cardW) / 2;
                 int cardY = wnd[WNDRET_BOX_TOP] + 7;
                 int[] card = AppData.FillRect2(g, cardX + 42 - 4, cardY, cardW - 38, cardH, Graphics.GetColorOfRGB(102, 164, 193), Graphics.GetColorOfRGB(239, 250, 255));
                 this.DrawCharaBox01(g, cardX, cardY, this.human_, false);
-                int rankX = apdat_.DrawNumImage(g, 39, "", (long)this.human_.friend_.rank_.Get(), "", cardX + 42 - 1, cardY + 44 - 1, 0, 68);
+                int rankX = apdat_.DrawNumImage(g, 39, "", this.human_.friend_.rank_.Get(), "", cardX + 42 - 1, cardY + 44 - 1, 0, 68);
                 apdat_.resCom_.seb[38].DrawFrame(g, (float)rankX, (float)(cardY + 44 - 1 - 9), apdat_.resCom_.img, 1, -1);
                 this.DrawResidentInfo(g, this.human_, card[0] + 4, card[1] + 3, card[2] - 4, card[3]);
                 if (fading)
@@ -2593,10 +2593,10 @@ namespace form
                     {
                         totalExp += syugyou.exp_[i];
                     }
-                    int numX = apdat_.DrawNumImage(g, 21, "", (long)totalExp, "", box[0] + 135, box[1] + 20 + 26, 0, 1);
+                    int numX = apdat_.DrawNumImage(g, 21, "", totalExp, "", box[0] + 135, box[1] + 20 + 26, 0, 1);
                     apdat_.resCom_.seb[86].DrawFrame(g, (float)(numX - 19), (float)(box[1] + 20 + 26 + 1), apdat_.resCom_.img, 0, -1);
                     apdat_.resCom_.seb[17].DrawFrame(g, (float)(box[0] + 52), (float)(box[1] + 20 + 26 - 1), apdat_.resCom_.img, 0, -1);
-                    numX = apdat_.DrawNumImage(g, 21, AppData.NUM_MUL, (long)syugyou.rewards_.Size(), "", box[0] + 135, box[1] + 20 + 52, 0, 1);
+                    numX = apdat_.DrawNumImage(g, 21, AppData.NUM_MUL, syugyou.rewards_.Size(), "", box[0] + 135, box[1] + 20 + 52, 0, 1);
                     apdat_.DrawIconReward(g, numX - 20, box[1] + 20 + 52 - 8, 1);
                     apdat_.resCom_.seb[17].DrawFrame(g, (float)(box[0] + 52), (float)(box[1] + 20 + 52 - 1), apdat_.resCom_.img, 0, -1);
                     apdat_.resCom_.seb[8].Draw(g, (float)(box[0] + box[2] - 5), (float)(box[1] + box[3] - 5), apdat_.resCom_.img, -1);
@@ -2634,7 +2634,7 @@ namespace form
                         int x = infoBox[0] + 3;
                         int y = infoBox[1] + 3;
                         apdat_.resCom_.seb[40].DrawFrame(g, (float)x, (float)y, apdat_.resCom_.img, 0, -1);
-                        apdat_.DrawNumImage(g, 12, "", (long)resident.GetLevel(), "", x + 30, y, 0, 2);
+                        apdat_.DrawNumImage(g, 12, "", resident.GetLevel(), "", x + 30, y, 0, 2);
                         int restExp = resident.GetNextExp(resident.GetLevel()) - (int)resident.exp_;
                         if (resident.GetLevel() >= resident.GetLevelMax())
                         {
@@ -2665,13 +2665,13 @@ namespace form
                         apdat_.resCom_.seb[29].DrawFrame(g, (float)x, (float)(y + 12), apdat_.resCom_.img, 0, -1);
                         if (restExp != -1)
                         {
-                            apdat_.DrawNumImage(g, 20, "", (long)restExp, "", x + 16, y + 12, 0, 1);
+                            apdat_.DrawNumImage(g, 20, "", restExp, "", x + 16, y + 12, 0, 1);
                         }
                         else
                         {
                             apdat_.resNum_.seb[20].DrawFrame(g, (float)(x + 16), (float)(y + 12), apdat_.resNum_.img, 13, -1);
                         }
-                        int gainX = apdat_.DrawNumImage(g, 21, AppData.NUM_PLUS, (long)syugyou.exp_[i], "", infoBox[0] + infoBox[2] - 3, y + 12, 0, 4);
+                        int gainX = apdat_.DrawNumImage(g, 21, AppData.NUM_PLUS, syugyou.exp_[i], "", infoBox[0] + infoBox[2] - 3, y + 12, 0, 4);
                         apdat_.resCom_.seb[86].DrawFrame(g, (float)(gainX - 19), (float)(y + 12 + 1), apdat_.resCom_.img, 0, -1);
                     }
                     int rewardStep = 44;
@@ -2778,7 +2778,7 @@ namespace form
                     {
                         apdat_.resCom_.seb[85].DrawFrame(g, (float)(tabX - 1), (float)(tabY + 1), apdat_.resCom_.img, 0, -1);
                     }
-                    apdat_.DrawNumImage(g, 8, "", (long)rooms.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 8, "", rooms.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
                     surface.GameView.AddTouch(g, 33, tabX, tabY, 58, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
                 }
                 apdat_.resInterface_.seb[45].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
@@ -3037,7 +3037,7 @@ namespace form
                 apdat_.DrawNumMoneyImage(g, 21, "", heyaData.GetJugyouryou(), "", box[0] + box[2] - 10, box[1] - 2, 0, 68);
                 g.DrawString("授業料", (float)(box[0] + box[2]), (float)(box[1] - 2 - 14), 68);
                 g.PopFont();
-                int[] button = this.AddCommandButton(g, VIEW_X + (VIEW_W - 120) / 2, wnd[WNDRET_BOTTOM] - 37, (string)null, 0, 131072, null, this.page_ == 0);
+                int[] button = this.AddCommandButton(g, VIEW_X + (VIEW_W - 120) / 2, wnd[WNDRET_BOTTOM] - 37, null, 0, 131072, null, this.page_ == 0);
                 if (this.page_ != 0)
                 {
                     g.SetRenderMode(0, 128, 127);
@@ -3271,7 +3271,7 @@ namespace form
                     g.DrawStringBold(tabs[tab], (float)(tabX + 29), (float)(tabY + 14), colBold, 34);
                     g.PopFont();
                     Vector entries = (Vector)this.ary2_.ElementAt(tab);
-                    apdat_.DrawNumImage(g, 8, "", (long)entries.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 8, "", entries.Size(), "", tabX + 58 - 1, tabY + 1, 0, 4);
                     surface.GameView.AddTouch(g, 33, tabX, tabY, 58, 28, 1114112 | tab, kairo.unity.surface.TouchOption.Create().Margin(10, 10, 20, 10));
                 }
                 apdat_.resInterface_.seb[45].DrawFrame(g, 0f, (float)(listTop - 5 - 4), apdat_.resInterface_.img, 2, -1);
@@ -3399,8 +3399,8 @@ namespace form
                     g.SetColor(AppData.COLOR_BLACK);
                     g.DrawString(item.name_, (float)(infoBox[0] + 4), (float)(infoBox[1] + infoBox[3] / 2), 32);
                     apdat_.resNum_.seb[20].DrawFrame(g, (float)(infoBox[0] + 115), (float)(infoBox[1] + 13), apdat_.resNum_.img, 23, -1);
-                    apdat_.DrawNumImage(g, 21, "", (long)this.list1_[i], "", infoBox[0] + 115 - 2, infoBox[1] + 13, 0, 4);
-                    apdat_.DrawNumImage(g, 20, "", (long)item.GetStock(), "", infoBox[0] + 115 + 10, infoBox[1] + 13, 0, 1);
+                    apdat_.DrawNumImage(g, 21, "", this.list1_[i], "", infoBox[0] + 115 - 2, infoBox[1] + 13, 0, 4);
+                    apdat_.DrawNumImage(g, 20, "", item.GetStock(), "", infoBox[0] + 115 + 10, infoBox[1] + 13, 0, 1);
                     if (this.select_ == i)
                     {
                         // For the selected row, touch areas are added for the minus and plus
@@ -3473,7 +3473,7 @@ namespace form
                     g.SetRenderMode(1, alpha, 255 - alpha);
                 }
                 int flags = WNDFLAG_BOX;
-                int[] wnd = this.DrawWindow(g, 240, 200, (string)null, 13, 14, 42, 0, flags);
+                int[] wnd = this.DrawWindow(g, 240, 200, null, 13, 14, 42, 0, flags);
                 if (fading)
                 {
                     g.SetRenderMode(1, alpha, 255 - alpha);
