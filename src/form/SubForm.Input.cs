@@ -41,7 +41,7 @@ namespace form
 					}
 					else if (dialog_.type_ == 38)
 					{
-						ary2_ = (Vector)human_.GetEquipNouryokuList(true);
+						ary2_ = human_.GetEquipNouryokuList(true);
 						touchScroll_ = 0;
 						numElements_ = ary2_.Size();
 						numMaxElements_ = numElements_;
@@ -68,7 +68,7 @@ namespace form
 				}
 				if (page_ != oldPage)
 				{
-					ary2_ = (Vector)human_.GetEquipNouryokuList(true);
+					ary2_ = human_.GetEquipNouryokuList(true);
 					touchScroll_ = 0;
 					numElements_ = ary2_.Size();
 					numMaxElements_ = numElements_;
@@ -143,7 +143,7 @@ namespace form
 				}
 				if (page_ != oldPage)
 				{
-					ary2_ = (Vector)human_.GetEquipNouryokuList(true);
+					ary2_ = human_.GetEquipNouryokuList(true);
 					touchScroll_ = 0;
 					numElements_ = ary2_.Size();
 					numMaxElements_ = numElements_;
@@ -2205,7 +2205,7 @@ namespace form
 							string message = StringUtil.Replace("<0>個のスキルを\nアイテムに戻しました", JString.ValueOf(returnedCount));
 							Push(MakeDialog(message));
 							apdat_.PlaySe(14);
-							ary1_ = (Vector)apdat_.GetResidentItemList();
+							ary1_ = apdat_.GetResidentItemList();
 							touchScroll_ = 0;
 							numElements_ = ary1_.Size();
 							numMaxElements_ = numElements_;
@@ -2254,7 +2254,7 @@ namespace form
 							string message = StringUtil.Replace("<0>個の能力を\nアイテムに戻しました", JString.ValueOf(returnedCount));
 							Push(MakeDialog(message));
 							apdat_.PlaySe(14);
-							ary1_ = (Vector)apdat_.GetResidentItemList();
+							ary1_ = apdat_.GetResidentItemList();
 							touchScroll_ = 0;
 							numElements_ = ary1_.Size();
 							numMaxElements_ = numElements_;
@@ -2264,7 +2264,7 @@ namespace form
 					}
 					else
 					{
-						ary1_ = (Vector)apdat_.GetResidentItemList();
+						ary1_ = apdat_.GetResidentItemList();
 						touchScroll_ = 0;
 						numElements_ = ary1_.Size();
 						numMaxElements_ = numElements_;
@@ -2310,7 +2310,7 @@ namespace form
 									resident.KaihukuZehhutyou();
 								}
 							}
-							ary1_ = (Vector)apdat_.GetResidentItemList();
+							ary1_ = apdat_.GetResidentItemList();
 							touchScroll_ = 0;
 							numElements_ = ary1_.Size();
 							numMaxElements_ = numElements_;
@@ -3171,7 +3171,7 @@ namespace form
 									if (knownFriend != null)
 									{
 										Human friendHuman = knownFriend.GetHuman();
-										if (((Vector)apdat_.GetResidentFriendList()).Contains(friendHuman))
+										if (apdat_.GetResidentFriendList().Contains(friendHuman))
 										{
 											Push(MakeDialog(MyFormBase.LT("既に入学しています。")));
 											return;
@@ -3359,7 +3359,7 @@ namespace form
 										if (knownFriend != null)
 										{
 											Human friendHuman = knownFriend.GetHuman();
-											if (((Vector)apdat_.GetResidentFriendList()).Contains(friendHuman))
+											if (apdat_.GetResidentFriendList().Contains(friendHuman))
 											{
 												Push(MakeDialog(MyFormBase.LT("既に入学しています。")));
 												return;
