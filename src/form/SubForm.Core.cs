@@ -26,7 +26,6 @@ public partial class SubForm {
 	public const string TEXT_EDIT_SORT = "入手順\tレベル順\tレア度順\t属性順";
 	public const int TYPE_CONFIRM_CONTINUE = 21;
 	public const int TYPE_CONTINUE = 22;
-	public const int TYPE_DEBUG_TIMEADVANCE = 74;
 	public const int TYPE_EDIT_ITEM = 39;
 	public const int TYPE_FRIEND_BONUS = 61;
 	public const int TYPE_FRIEND_INFO = 60;
