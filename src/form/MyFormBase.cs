@@ -22,7 +22,7 @@ public class MyFormBase : Form {
 	public const int WNDRET_LEFT = 0;
 	public const int WNDRET_TOP = 1;
 	public const int WNDRET_WIDTH = 2;
-	public const int KEY_LEFT = 1 << 16, KEY_UP = 1 << 17, KEY_RIGHT = 1 << 18, KEY_DOWN = 1 << 19, KEY_OK = 1 << 20;
+	public const int KEY_LEFT = Canvas.KEY_LEFT, KEY_UP = Canvas.KEY_UP, KEY_RIGHT = Canvas.KEY_RIGHT, KEY_DOWN = Canvas.KEY_DOWN, KEY_OK = Canvas.KEY_OK;
 	// The framework objects the start (GameMain) made; every form takes them when it is made.
 	public static Canvas sCanvas_;
 	public static GameView sView_;
